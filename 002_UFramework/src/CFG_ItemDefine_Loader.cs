@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UFramework;
+using GameCore.Utility;
+using GameCore.Table;
+using UnityEngine;
+using MyDebug = AssertionDebug;
+
+public class CFG_ItemDefine_Loader : ConfigLoaderT<CFG_ItemDefine_ARRAY>
+{
+	public static readonly string resName = "CFG_ItemDefine";
+	private Dictionary<int, CFG_ItemDefine> m_valueDic = new Dictionary<int, CFG_ItemDefine>();
+	protected override void OnLoaded(CFG_ItemDefine_ARRAY table)
+	{
+		for (int i = 0; i < table.Items.Count; i++)
+		{
+			if (m_valueDic.ContainsKey(table.Items[i].ID))
+			{
+				Debug.LogErrorFormat(string.Format("配置表[{0}]中配置了重复的数据！{1}", tableName, table.Items[i].ID));
+				continue;
+			}
+			CFG_ItemDefine config = table.Items[i];
+			m_valueDic.Add(table.Items[i].ID, config);
+		}
+	}
+	public CFG_ItemDefine GetValue(int id)
+	{
+		if (m_valueDic.ContainsKey(id))
+			return m_valueDic[id];
+		Debug.LogError(string.Format("Failed to find value by id[{0}] in CFG_ItemDefine.xls", id));
+		return null;
+	}
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using UFramework;
+using GameCore.Utility;
+using GameCore.Table;
+using UnityEngine;
+using MyDebug = AssertionDebug;
+
+public class CFG_Item_Loader : ConfigLoaderT<CFG_Item_ARRAY>
+{
+	public static readonly string resName = "CFG_Item";
+	private Dictionary<int, CFG_Item> m_valueDic = new Dictionary<int, CFG_Item>();
+	protected override void OnLoaded(CFG_Item_ARRAY table)
+	{
+		for (int i = 0; i < table.Items.Count; i++)
+		{
+			if (m_valueDic.ContainsKey(table.Items[i].ID))
+			{
+				Debug.LogErrorFormat(string.Format("配置表[{0}]中配置了重复的数据！{1}", tableName, table.Items[i].ID));
+				continue;
+			}
+			CFG_Item config = table.Items[i];
+			m_valueDic.Add(table.Items[i].ID, config);
+		}
+	}
+
+	public CFG_Item GetValue(int id)
+	{
+		if (m_valueDic.ContainsKey(id))
+			return m_valueDic[id];
+		Debug.LogError(string.Format("Failed to find value by id[{0}] in CFG_Item.xls", id));
+		return null;
+	}
+}

@@ -1,0 +1,45 @@
+using UFramework;
+using UnityEngine;
+using System.Collections.Generic;
+
+public class Plot
+{
+    public int TalkerId;
+    public bool IsLeft;
+    public int TalkMsgId;
+}
+
+public class CFG_PlotDialogue_Loader : ConfigLoaderT<CFG_PlotDialogue_ARRAY>
+{
+    public static readonly string resName = typeof(CFG_PlotDialogue).Name;
+    private Dictionary<int, CFG_PlotDialogue> m_valueDic = new Dictionary<int, CFG_PlotDialogue>();
+
+    public CFG_PlotDialogue_Loader() : base() { }
+
+    protected override void OnLoaded(CFG_PlotDialogue_ARRAY table)
+    {
+        for (int i = 0; i < table.Items.Count; ++i)
+        {
+            if (m_valueDic.ContainsKey(table.Items[i].ID))
+            {
+                Debug.LogErrorFormat(string.Format("配置表[{0}]中配置了重复的数据！{1}", tableName, table.Items[i].ID));
+                continue;
+            }
+            CFG_PlotDialogue item = table.Items[i];
+            m_valueDic.Add(table.Items[i].ID, item);
+        }
+
+
+    }
+
+    public CFG_PlotDialogue GetValue (int id)
+    {
+        if (m_valueDic.ContainsKey(id))
+        {
+            return m_valueDic[id];
+        }
+        
+        Debug.LogError(string.Format("Failed to find value by id[{0}] in PlotDialogue.xls", id));
+        return null;
+	}
+}

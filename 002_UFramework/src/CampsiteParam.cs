@@ -1,0 +1,5 @@
+public class CampsiteParam : EntityParam
+{
+    public bool isFull = false;
+    public XY xy;
+}

@@ -1,0 +1,7 @@
+public class FormationAttr : BaseAttr
+{
+    public FormationAttr()
+    {
+        
+    }
+}

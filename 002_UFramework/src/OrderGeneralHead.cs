@@ -1,0 +1,105 @@
+using ED;
+using System;
+using UFramework;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class OrderGeneralHead : MonoBehaviour
+{
+    public Action<UInt64> ClickAction;
+
+    public UInt64 m_Id { get; private set; }
+    public int m_Index { get; private set; }
+
+    public Text IndexText;
+
+    public Transform IconParent;
+
+    GameObject Icon;
+    PoolResLoadOperation IconLoader;
+    string IconName = string.Empty;
+
+    public Transform JobIconParent;
+
+    GameObject JobIcon;
+    PoolResLoadOperation JobIconLoader;
+    string JobIconName = string.Empty;
+
+    string SkinName;
+
+    public void Init(UInt64 Id, int Index)
+    {
+        m_Id = Id;
+        m_Index = Index;
+        GeneralLogic m_GlData = Map.master.GetGeneralLogicDic.GetValueT(m_Id);
+        CFG_General conf = Kernel<ConfigLoaderManager>.Instance().GetGeneralConfig(m_GlData.TempletID);
+        SkinName = Helper.GetSkinName(m_GlData.ClothId, m_GlData.FaceId);
+        if (!JobIconName.Equals(conf.GetJobResName(m_GlData.Attr.Grade)))
+        {
+            JobIconName = conf.GetJobResName(m_GlData.Attr.Grade);
+            JobIconLoader = Kernel<MapPool>.Instance().PreLoadTempRes(JobIconName);
+            MyDebug.Log("preload res " + JobIconName);
+            if (JobIcon != null)
+            {
+                Kernel<MapPool>.Instance().DespawnObj(JobIcon.transform);
+                JobIcon = null;
+            }
+        }
+
+        if (!IconName.Equals(conf.GetHeadResName(m_GlData.Attr.Grade)))
+        {
+            IconName = conf.GetHeadResName(m_GlData.Attr.Grade);
+            IconLoader = Kernel<MapPool>.Instance().PreLoadTempRes(IconName);
+
+            if (Icon != null)
+            {
+                Kernel<MapPool>.Instance().DespawnObj(Icon.transform);
+                Icon = null;
+            }
+        }
+        IndexText.text = Index.ToString();
+    }
+  
+    void Update()
+    {
+        if (IconLoader != null && IconLoader.IsDone())
+        {
+            IconLoader = null;
+            Transform icon = Kernel<MapPool>.Instance().SpawnObj(IconName, IconParent);
+            if (icon != null)
+            {
+                Icon = icon.gameObject;
+                Icon.transform.localPosition = Vector3.zero;
+                Icon.transform.localScale = Vector3.one;
+                Icon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                var graphic = icon.gameObject.GetComponent<Spine.Unity.SkeletonGraphic>();
+                if (graphic != null && !string.IsNullOrEmpty(SkinName))
+                {
+                    graphic.Skeleton.SetSkin(SkinName);
+                }
+            }
+        }
+        if (JobIconLoader != null && JobIconLoader.IsDone())
+        {
+            JobIconLoader = null;
+            Transform icon = Kernel<MapPool>.Instance().SpawnObj(JobIconName, JobIconParent);
+            if (icon != null)
+            {
+                JobIcon = icon.gameObject;
+                JobIcon.transform.localPosition = Vector3.zero;
+                JobIcon.transform.localScale = Vector3.one;
+                JobIcon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            }
+        }
+    }
+
+    void OnDestroy()
+    {
+    }
+
+    public void ChooseClick()
+    {
+        if (ClickAction != null)
+            ClickAction(m_Id);
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public abstract class RangerParam : EntityParam
+{
+    public float moveSpeedCity;
+    public float moveSpeedWorld;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ResurrectionCountdownTime : MonoBehaviour
+{
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,10 @@
+namespace UiExtComponent
+{
+    public enum ScrillViewRectType
+    {
+        LeftToRight,
+        RightToLeft,
+        BottomToTop,
+        TopToBottom,
+    }
+}

@@ -1,0 +1,8 @@
+namespace UiExtComponent
+{
+    public enum SideBarUnitAnimState
+    {
+        Folded,
+        Expanded
+    }
+}
