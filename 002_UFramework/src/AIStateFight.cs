@@ -1,4 +1,4 @@
-using NetMessage;
+using static NetMessage;
 using UFramework;
 
 public class AIStateFight : AIStateBehavior

@@ -1,4 +1,4 @@
-using NetMessage;
+using static NetMessage;
 
 /// <summary>
 /// AI自动战斗状态 - 放弃操作

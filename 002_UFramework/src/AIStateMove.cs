@@ -1,4 +1,4 @@
-using NetMessage;
+using static NetMessage;
 using System.Collections.Generic;
 using UFramework;
 

@@ -112,7 +112,7 @@ public class AccountCenterPageReg : AccountCenterPageBase
             LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject(jsonReader);
 
             int errCode = int.Parse(jsonData["err"].ToString());
-            if (errCode == (int)Err_Code.Err_Success)
+            if (errCode == (int)ErrorCode.Success)
             {//验证成功, 请求后台登录
 
                 Kernel<WorldManager>.Instance().login.AuthAcct(_tempAccount, _tempPassword);

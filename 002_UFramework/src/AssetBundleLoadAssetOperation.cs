@@ -56,4 +56,9 @@ public class AssetBundleLoadAssetOperationSimulation : AssetBundleLoadAssetOpera
         m_curProgress = m_maxProgress;
         return true;
     }
+
+    public override T GetAsset<T>()
+    {
+        return m_SimulatedObject as T;
+    }
 }

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UFramework;
-using GameCore.Utility;
-using GameCore.Table;
 using UnityEngine;
-using MyDebug = AssertionDebug;
 
 public class CFG_GameConfig_Loader : ConfigLoaderT<CFG_GameConfig_ARRAY>
 {

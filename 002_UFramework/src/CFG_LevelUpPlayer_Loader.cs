@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UFramework;
-using GameCore.Utility;
-using GameCore.Table;
 using UnityEngine;
-using MyDebug = AssertionDebug;
 
 public class CFG_LevelUpPlayer_Loader : ConfigLoaderT<CFG_LevelUpPlayer_ARRAY>
 {

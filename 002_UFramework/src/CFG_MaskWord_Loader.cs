@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UFramework;
-using GameCore.Utility;
-using GameCore.Table;
-using GameCore.Text;
 
 
 public class CFG_MaskWord_Loader : ConfigLoaderT<CFG_MaskWord_ARRAY>

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UFramework;
-using GameCore.Utility;
-using GameCore.Table;
 using UnityEngine;
-using MyDebug = AssertionDebug;
 
 public class CFG_Mission_Loader : ConfigLoaderT<CFG_Mission_ARRAY>
 {

@@ -25,7 +25,7 @@ public class DetailedBattleArrayIcon : MonoBehaviour {
 	public ulong GetId {
 		get { return m_Id; }
 	}
-	public void Init(ulong Id,bool IsSelete){
+	public void Init(ulong Id,bool IsSelete = true){
 		m_Id = Id;
 		GeneralLogic mGeneralLogic = Map.master.GetGeneralLogicDic.GetValueT (m_Id);
 		if (mGeneralLogic != null) {

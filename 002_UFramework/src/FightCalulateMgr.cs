@@ -1,6 +1,4 @@
-using Cmd;
 using UFramework;
-using Team;
 
 public class elementRelationship
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using NetMessage;
+using static NetMessage;
 
 public class FightFlow
 {
@@ -199,14 +199,14 @@ public class FightFlow
                 {
                     War warMgr = Kernel<WorldManager>.Instance().war;
                     General atkGeneral = Kernel<WorldManager>.Instance().war.GetEntity<General>(_fightBase.AtkFighterInsId);
-                    if (atkGeneral.GeneralState == GeneralStatus.EmEGeneralStatusNone)
+                    if (atkGeneral.GeneralState == General.State.Normal)
                     {
                         var allDefGeneFinished = true;
                         for(int i = 0;i < _fightDataList.Count;)
                         {
                             var data = _fightDataList[i];
                             var defGene = warMgr.GetEntity<General>(data.DfsInstanceID);
-                            if(defGene.GeneralState == GeneralStatus.EmEGeneralStatusNone)
+                            if(defGene.GeneralState == General.State.Normal)
                             {
                                 if(data.IsDfsRespond == false)
                                 {
@@ -244,12 +244,12 @@ public class FightFlow
                     War warMgr = Kernel<WorldManager>.Instance().war;
                     var allDefGeneFinished = true;
                     var atkGene = warMgr.GetEntity<General>(_fightBase.AtkFighterInsId);
-                    if (atkGene != null && atkGene.GeneralState != GeneralStatus.EmEGeneralStatusNone) return;
+                    if (atkGene != null && atkGene.GeneralState != General.State.Normal) return;
                     for(int i = 0;i < _fightDataList.Count;)
                     {
                         var data = _fightDataList[i];
                         var defGene = warMgr.GetEntity<General>(data.DfsInstanceID);
-                        if(defGene.GeneralState != GeneralStatus.EmEGeneralStatusNone)
+                        if(defGene.GeneralState != General.State.Normal)
                         {
                             allDefGeneFinished = false;
                         }

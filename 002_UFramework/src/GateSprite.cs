@@ -1,7 +1,5 @@
 using UnityEngine;
 using UFramework;
-using Message;
-using UFramework.UI;
 using System;
 
 public class GateSprite : MapSprite

@@ -434,7 +434,7 @@ public class General : Entity
         for (int i = 0; i < ActiveSkillList.Count; i++)
         {
             ActiveSkill item = ActiveSkillList[i];
-            if (item.CurrentState == ActiveSkill.State.Ready)
+            if (item.CurrentState == ActiveSkill.StateType.Ready)
             {
                 return item;
             }
@@ -809,7 +809,7 @@ public class General : Entity
             MyDebug.LogError(string.Format("被击退计算击退方向时发现受击方再退会超出地图范围:[{0}]->[{1}]", fromXY, dfsXY));
             return;
         }
-        if (war.CurrentMap.GetCollisionByXY(backXY) != CFG_Map_CollisionType.NoCollision)
+        if (war.CurrentMap.GetCollisionByXY(backXY) != eMapCollisionType.Passable)
         {
             MyDebug.LogError(string.Format("被击退计算击退方向时发现受击方再退会被阻挡:[{0}]->[{1}]", fromXY, dfsXY));
             return;
@@ -1257,7 +1257,7 @@ public class General : Entity
     }
 
     //这里引用的非常直接了，所以只有武将装备和升级是用到它
-    public AdvancedAttr ComputingCombatAttributes(SlotAttrs slot, int buffId)
+    public AdvancedAttr ComputingCombatAttributes(SlotAttrs slot, int buffId = 0)
     {
         mEquipAttr.GetEquipItem(m_Items);
         Dictionary<eEffectType, int> mBuffInfoAttr = m_BuffLogin.GetDic();

@@ -3,7 +3,6 @@ using System;
 using UFramework;
 using UnityEngine;
 using UnityEngine.UI;
-using ED;
 
 public class GeneralHead : GeneralChooseUnitBase
 {

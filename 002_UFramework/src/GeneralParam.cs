@@ -1,4 +1,3 @@
-using NetMsg;
 using System.Collections.Generic;
 
 public class GeneralParam : EntityParam

@@ -185,7 +185,7 @@ public class GeneralSprite : WarSprite
 		// 设置为正常状态
 		if(general.GeneralState == General.State.Normal)
 		{
-			PlayAction(IDLE_ACTION_NAME);
+			PlayAction(IDLE_ACTION_NAME, null, true);
 		} 
 
 		// 设置战棋角色模型控制脚本

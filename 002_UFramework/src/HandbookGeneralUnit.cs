@@ -1,7 +1,6 @@
 using UFramework;
 using UnityEngine;
 using UnityEngine.UI;
-using Wheels.UI.Components;
 
 public class HandbookGeneralUnit : MonoBehaviour {
     public IconHeadModel mRealHeroIcon;

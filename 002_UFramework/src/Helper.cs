@@ -40,7 +40,7 @@ public static class Helper
         {
             // Thread tasks are searched before branch tasks, and completed tasks are skipped. The
             // first open task whose configured war id equals WarId decides the result.
-            ThreadTask t = task.Thread[i];
+            Mission t = task.Thread[i];
             if (!t.IsComplete)
             {
                 if(t.GetConf.Warid == WarId)
@@ -60,7 +60,7 @@ public static class Helper
         //事件
         for (int i = 0; i < task.Branch.Count; i++)
         {
-            BranchTask t = task.Branch[i];
+            Mission t = task.Branch[i];
             if (!t.IsComplete)
             {
                 if (t.GetConf.Warid == WarId)

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.Events;
-using Cmd;
-using Newbie;
 
 public abstract class HeroParam : AttackerParam
 {
@@ -52,7 +50,7 @@ public abstract class Hero : Attacker
         }
     }
 
-    public bool CheckHeroState(Cmd.eRoleFlags eflag)
+    public bool CheckHeroState(eRoleFlags eflag)
     {
         if (eflag == eRoleFlags.None)
         {
@@ -68,7 +66,7 @@ public abstract class Hero : Attacker
         _flags = flag;
     }
 
-    public virtual void AddHeroState(Cmd.eRoleFlags eflag)
+    public virtual void AddHeroState(eRoleFlags eflag)
     {
         if (eflag == eRoleFlags.None)
         {
@@ -89,7 +87,7 @@ public abstract class Hero : Attacker
         _isDisplayed = false;
     }
 
-    public virtual void CancelHeroState(Cmd.eRoleFlags eflag)
+    public virtual void CancelHeroState(eRoleFlags eflag)
     {
         if (eflag == eRoleFlags.None)
         {

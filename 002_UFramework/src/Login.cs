@@ -388,7 +388,7 @@ public class Login : World
             PlayerPrefs.SetString(PASSWORD_KEY_NAME, Password);
             PlayerPrefs.SetString(ACCOUNT_KEY_NAME, Account);
             TapDB.setUser(AcctInfo.id.ToString(),
-                Account.IndexOf('@') == 0 ? TGTUserType.TGTUserTypeAnonymous : TGTUserType.TGTUserTypeRegistered,
+                Account.IndexOf('@') == 0 ? TGTUserType.TGTTypeAnonymous : TGTUserType.TGTTypeRegistered,
                 TGTUserSex.TGTSexUnknown, 0, AcctInfo.acct.ToString());
             _needSaveAcctData = false;
         }

@@ -12,7 +12,7 @@ public class MailHead : MonoBehaviour {
 		Tid = Id;
 		Mail mMail = Map.master.GetMail.GetMail (Tid);
 		if (mMail != null) {
-			Read.SetRadio(mMail.state == eMailStates.EMailStateNotRead ? 0 : 1);
+			Read.SetRadio(mMail.state == eMailStates.EMailStateNew ? 0 : 1);
 			MailName.text = mMail.Title;
             GetAward.SetActive(mMail.state != eMailStates.EMailStateRecved);
 		}

@@ -383,7 +383,7 @@ public class Master : Hero
 
         List<Vector2> path = null;
         XY destXY = MapHelper.GetXYByPos(dest.x, dest.y);
-        if (Kernel<WorldManager>.Instance().map.CurrentTileMap.GetCollisionByXY(destXY) == eMapCollisionType.Free)
+        if (Kernel<WorldManager>.Instance().map.CurrentTileMap.GetCollisionByXY(destXY) == eMapCollisionType.Passable)
         {
             List<A_STAR.PathNode> route = Kernel<WorldManager>.Instance().map.WayFinder.FindPath(1, GetXY().X, GetXY().Y, destXY.X, destXY.Y);
             if (route.Count > 0)
@@ -912,11 +912,11 @@ public class Master : Hero
         int nexit = 0;
         if (Map.master.GetTask.GetMission(TaskTargetId) != null && !Map.master.GetTask.GetMission(TaskTargetId).IsComplete)
         {
-            nexit= UFramework.TaskGuide.GetNextGateId(Kernel<WorldManager>.Instance().map.mapConfig.MapID,missionConfig.TrackingId);
+            nexit= TaskGuide.GetNextGateId(Kernel<WorldManager>.Instance().map.mapConfig.MapID,missionConfig.TrackingId);
         }
         else
         {
-            nexit= UFramework.TaskGuide.GetNextGateId(Kernel<WorldManager>.Instance().map.mapConfig.MapID, missionConfig.FinishTrackingId);
+            nexit= TaskGuide.GetNextGateId(Kernel<WorldManager>.Instance().map.mapConfig.MapID, missionConfig.FinishTrackingId);
         }
         switch (nexit)
         {

@@ -4,9 +4,10 @@ using UFramework;
 using Google.Protobuf;
 using System;
 using Google.Protobuf.Collections;
-using ErrorCode = Protocol.ErrorCode;
 using System.Text;
 using System.Linq;
+using EMissionType = eMissionType;
+using EMissionTargetType = eMissionTargetType;
 public class NetMessage
 {
 	public Action<List<int>> FormationLevelUpAction;
@@ -2256,7 +2257,7 @@ public class NetMessage
         if (m_Heart != null && m_Heart.IsSendUpdate())
         {
             PackageBody.Reset();
-            Kernel<NetworkManager>.Instance().SendToGame(m_Heart.GetMsgId());
+            Kernel<NetworkManager>.Instance().SendToGame((ushort)m_Heart.GetMsgId());
         }
         if (IsGetMsg)
         {

@@ -168,7 +168,7 @@ public class NetworkManager : Kernel<NetworkManager>
     /// 发送给游戏服务器
     /// </summary>
     /// <param name="msgId"></param>
-    public void SendToGame(short msgId)
+    public void SendToGame(ushort msgId)
     {
         // PackageBody is reset on both branches. A body written while disconnected is therefore
         // thrown away rather than carried into the next request.
@@ -179,7 +179,7 @@ public class NetworkManager : Kernel<NetworkManager>
             // SetParam copies the body out of the shared buffer before Reset runs. The next
             // request can therefore start writing at once while this one is still waiting in the
             // send queue.
-            h.SetParam(msgId, PackageBody.GetByte, PackageBody.GetSize);
+            h.SetParam((short)msgId, PackageBody.GetByte, PackageBody.GetSize);
             PackageBody.Reset();
             m_sendProcessor.submit(h);
         }

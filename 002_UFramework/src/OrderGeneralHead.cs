@@ -1,4 +1,3 @@
-using ED;
 using System;
 using UFramework;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Msg.ClientMessage;
 using UFramework;
 using UnityEngine;
 using UnityEngine.UI;

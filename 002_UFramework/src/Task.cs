@@ -476,7 +476,7 @@ public class MissionTarget
     public int mCurCount;
     public int mCount;
 
-    public MissionTarget(int type, int typeid, int curcount, int count)
+    public MissionTarget(eMissionTargetType type, int typeid, int curcount, int count)
     {
         this.mtype = (eMissionTargetType)type;
         this.mTypeId = typeid;

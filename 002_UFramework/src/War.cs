@@ -1,5 +1,3 @@
-using Com.Game;
-using Com.Game.Data;
 using LitJson;
 using System;
 using System.Collections.Generic;

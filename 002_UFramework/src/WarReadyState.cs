@@ -46,7 +46,7 @@ public class WarReadyState : WarStateBehavior
 
         CurTimer = war.WarTemplet.TimeLengthInPrepare;
 
-        Map map = war.CurrentMap;
+        TileMap map = war.CurrentMap;
 
         List<TileEventData> tileDatas = map.TileDatas;
         if (tileDatas != null)

@@ -6,10 +6,6 @@ using UnityEngine.Events;
 using System.Linq;
 using DG.Tweening;
 using UFramework;
-using UFramework.Map;
-using AniEvent_Namespace;
-using WeldaNix;
-using ClientServer;
 
 public class WatchGeneral : MonoBehaviour
 {

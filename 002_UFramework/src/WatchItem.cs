@@ -6,10 +6,6 @@ using UnityEngine.Events;
 using System.Linq;
 using DG.Tweening;
 using UFramework;
-using AniEvent_Namespace;
-using UFramework.Map;
-using WeldaNix;
-using ClientServer;
 public class WatchItem : MonoBehaviour 
 {
 

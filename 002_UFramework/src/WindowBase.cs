@@ -9,7 +9,7 @@ public abstract class WindowBase : MonoBehaviour
 {
     public Canvas _canvas = null;
 
-    public WindowSortOrderBase m_renderOrder = null;
+    public WindowSortOrderBase m_renderOrder;
 
     public string m_name = string.Empty;
 

@@ -96,7 +96,7 @@ public class WindowChoose : WindowBase
     {
         PackageBody.Reset();
         PackageBody.WriteUlong(ChooseTitle[MiddleId].GetComponent<ChooseRoleHead>().GetRoleId());
-        Kernel<NetworkManager>.Instance().SendToGame((ushort)CLIENT_GAME_COMMAND.CLIENT_GAME_SELECT_ROLE);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmRoleSelectReq);
     }
     public void DeleteClick()
     {
@@ -139,7 +139,7 @@ public class WindowChoose : WindowBase
     {
         PackageBody.Reset();
         PackageBody.WriteUlong(ChooseTitle[MiddleId].GetComponent<ChooseRoleHead>().GetRoleId());
-        Kernel<NetworkManager>.Instance().SendToGame((ushort)CLIENT_GAME_COMMAND.CLIENT_GAME_DELETE_ROLE);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmRoleDeleteReq);
     }
     void NotDelete()
     {

@@ -171,7 +171,7 @@ public class WindowCreatRole : WindowBase
                 PackageBody.WriteUshort(ClothId);
                 PackageBody.WriteByte(FaceId);
                 PackageBody.WriteByte((byte)SexId);
-                Kernel<NetworkManager>.Instance().SendToGame((ushort)CLIENT_GAME_COMMAND.CLIENT_GAME_CREATE_ROLE);
+                Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmRoleCreateReq);
             }
         }
         else

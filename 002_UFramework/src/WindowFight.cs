@@ -2,12 +2,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UFramework;
-using UFramework.UI;
 using UnityEngine.UI;
 using DG.Tweening;
 using Google.Protobuf;
-using UFramework.Excel.Core;
-using Wheels.UI.Components;
 using Spine.Unity;
 using TrackEntry = Spine.TrackEntry;
 

@@ -38,7 +38,7 @@ public class WindowGeneraAttribute : WindowBase
             if (generalLogic != null)
             {
 
-                if (type == ShowType.Show)
+                if (type == ShowType.UpLevel)
                 {
                     mlist[0].Init(generalLogic.Attr.Level + 1, 0);
                     mlist[1].Init(generalLogic.Attr.mOfficerAttrs.mBasicsAttr.HpMaxPlus, data.addHpMax);
@@ -137,7 +137,7 @@ public class WindowGeneraAttribute : WindowBase
     {
         if (IsClick)
         {
-            if (type == ShowType.Show)
+            if (type == ShowType.UpLevel)
             {
                
 

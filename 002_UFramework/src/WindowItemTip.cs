@@ -95,7 +95,7 @@ public class WindowItemTip : WindowBase
                 mBtn.SetRadio(2); //身上的道具可以被武将穿上
                 return;
             }
-            if(!mIB.isEquip && mIB.generalId == GeneralId && mIB.GetBaseConf.MainType == (int)eItemMainType.EmItemMainTypeFood)
+            if(!mIB.isEquip && mIB.generalId == GeneralId && mIB.GetBaseConf.MainType == (int)eItemMainType.EmItemMainTypeConsume)
             {
                 mBtn.SetRadio(3); //消耗道具
                 return ;
@@ -186,7 +186,7 @@ public class WindowItemTip : WindowBase
             MyDebug.LogError("没有找到对应的道具和武将");
             return;
         }
-        if(mItem.GetBaseConf.MainType == (int)eItemMainType.EmItemMainTypeFood)
+        if(mItem.GetBaseConf.MainType == (int)eItemMainType.EmItemMainTypeConsume)
         {
             switch((eItemSubType)mItem.GetBaseConf.SubType)
             {

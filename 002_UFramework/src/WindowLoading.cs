@@ -1,5 +1,4 @@
 using DG.Tweening;
-using DG.Tweening.Core;
 using UFramework;
 using UnityEngine;
 using UnityEngine.UI;

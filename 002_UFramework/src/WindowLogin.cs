@@ -81,7 +81,7 @@ public class WindowLogin : WindowBase
             _serverNum = tInfo.Num;
             if (mServerNameText != null)
             {
-                if (tInfo.eStatus == TRANSFSERVERSTATUS.TS_NEW)
+                if (tInfo.Status == (ushort)TRANSFSERVERSTATUS.TS_NEW)
                 {
                     mServerNameText.text = string.Format("{0} {1}", tInfo.Name, 
                         Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(11400050));

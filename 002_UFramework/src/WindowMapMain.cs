@@ -132,7 +132,7 @@ public class WindowMapMain : WindowBase
                     mFillImage.fillAmount = 0;
                     PackageBody.Reset();
                     PackageBody.WriteInt(npc.Npcconf.ID);
-                    Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmCollectSaltTransReq);
+                    Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmTouchNpcReq);
                 };
                 break;
             default:
@@ -171,12 +171,12 @@ public class WindowMapMain : WindowBase
                 if (curMap.MapTp == 1 && targetMap.MapTp == 0)
                 {
                     //进主城
-                    Map.master.SetHeadTag(isWar ? HeroHeadTag.WarInTown : HeroHeadTag.InTown);
+                    Map.master.SetHeadTag(isWar ? HeroHeadTag.VisitAndStage : HeroHeadTag.Visit);
                 }
                 else
                 {
                     //进地图
-                    Map.master.SetHeadTag(isWar ? HeroHeadTag.WarIn : HeroHeadTag.In);
+                    Map.master.SetHeadTag(isWar ? HeroHeadTag.LeaveAndStage : HeroHeadTag.Leave);
                 }
             }
         }
@@ -198,13 +198,13 @@ public class WindowMapMain : WindowBase
             TaskName.text = Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(targetMission.GetConf.Name);
             switch (targetMission.GetConf.MissionType)
             {
-                case (int)eMissionType.Normal:
+                case (int)eMissionType.Thread:
                     mTaskIcon.Init("MainZ");
                     break;
-                case (int)eMissionType.Circle:
+                case (int)eMissionType.Branch:
                     mTaskIcon.Init("MainC");
                     break;
-                case (int)eMissionType.Daily:
+                case (int)eMissionType.Day:
                     mTaskIcon.Init("MainRC");
                     break;
             }
@@ -228,7 +228,7 @@ public class WindowMapMain : WindowBase
         if (Map.master.GetMail.IsNeedLoad())
         {
             PackageBody.Reset();
-            Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmReceiveMailReq);
+            Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmMailListReq);
         }
         else
         {

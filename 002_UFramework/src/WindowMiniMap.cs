@@ -1,4 +1,3 @@
-using Assets.Scripts.Sprite;
 using UFramework;
 using UnityEngine;
 using UnityEngine.UI;

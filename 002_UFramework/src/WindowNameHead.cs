@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Sprite;
 using UFramework;
 using UnityEngine;
 using UnityEngine.UI;

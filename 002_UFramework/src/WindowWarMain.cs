@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.game;
 using UnityEngine.UI;
 using UFramework;
 using UiExtComponent;
-using com.game.module.map;
 
 
 

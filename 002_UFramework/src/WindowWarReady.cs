@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UFramework;
-using Wheels.UI.Components;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using NetMessage;
+using static NetMessage;
 using PathologicalGames;
 
 
@@ -119,7 +119,7 @@ public class WorldManager : Kernel<WorldManager>
     /// 进入登录界面
     /// </summary>
     /// <param name="id"></param>
-    public void EnterLogin(int id)
+    public void EnterLogin(int id = 0)
     {
         if (login.isActive)
         {
@@ -143,7 +143,7 @@ public class WorldManager : Kernel<WorldManager>
         login.Leave();
     }
 
-    public void EnterCreatRole(int id)
+    public void EnterCreatRole(int id = 0)
     {
         if (creatrole.isActive)
         {

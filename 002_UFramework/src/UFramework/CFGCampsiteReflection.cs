@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Google.Protobuf;
-using MyDebug;
 using Google.Protobuf.Reflection;
 using pbr = global::Google.Protobuf.Reflection;
 

@@ -6,7 +6,6 @@ using global::Google.Protobuf;
 using global::Google.Protobuf.Collections;
 using global::Google.Protobuf.Reflection;
 using pbr = global::Google.Protobuf.Reflection;
-namespace protocol {
 
   /// <summary>
   /// 约定：所有数据包以_REQ结束表示请求包,_RES结束表示应答包,_SYN结束表示同步包
@@ -262,6 +261,5 @@ namespace protocol {
     [pbr::OriginalName("eAccessType_WarId")] WarId = 3,
   }
 
-}
 
 #endregion Designer generated code

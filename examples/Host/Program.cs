@@ -1,0 +1,126 @@
+// The host: creates the object holding Main, runs the engine's frames in real time and does the player's part that
+// prefab wiring does in Unity, one command per line of standard input:
+//   click <path> <Component.Method> [args]   call a button's handler on the component of the object at path
+//   type <path> <text>                       set an InputField's text
+//   wait <frames>                            let frames pass before the next command
+//   look                                     print the open windows and their visible texts
+//   quit                                     quit the application (also at the end of input)
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+
+static class Program
+{
+    const float FrameTime = 1f / 30f;
+
+    static int Main()
+    {
+        BlockingCollection<string> lines = new BlockingCollection<string>();
+        Thread reader = new Thread(() =>
+        {
+            string line;
+            while ((line = Console.In.ReadLine()) != null) lines.Add(line);
+            lines.CompleteAdding();
+        });
+        reader.IsBackground = true;
+        reader.Start();
+
+        new GameObject("Main").AddComponent<global::Main>();
+        Stopwatch clock = Stopwatch.StartNew();
+        long frame = 0, waitUntil = 0;
+        while (Application.isPlaying)
+        {
+            Application.RunFrame(FrameTime);
+            frame++;
+            string command;
+            if (frame >= waitUntil && lines.TryTake(out command))
+                waitUntil = frame + Run(command.Trim());
+            else if (frame >= waitUntil && lines.IsCompleted)
+                Application.Quit();
+            int sleep = (int)(frame * FrameTime * 1000 - clock.ElapsedMilliseconds);
+            if (sleep > 0) Thread.Sleep(sleep);
+        }
+        return 0;
+    }
+
+    // Runs one command; returns the frames to wait before the next.
+    static long Run(string command)
+    {
+        string[] words = command.Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0 || words[0].StartsWith("#")) return 0;
+        Console.WriteLine("> " + command);
+        try
+        {
+            switch (words[0])
+            {
+                case "wait": return long.Parse(words[1]);
+                case "quit": Application.Quit(); return 0;
+                case "look": Look(); return 0;
+                case "type":
+                    words = command.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+                    ((InputField)Find(words[1], "InputField")).text = words.Length > 2 ? words[2] : string.Empty;
+                    return 1;
+                case "click":
+                    int dot = words[2].LastIndexOf('.');
+                    Component target = Find(words[1], words[2].Substring(0, dot));
+                    Call(target, words[2].Substring(dot + 1), words.Length > 3 ? words[3].Split(' ') : new string[0]);
+                    return 1;
+            }
+            Console.WriteLine("unknown command (click, type, wait, look, quit)");
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("failed: " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e));
+        }
+        return 0;
+    }
+
+    static Component Find(string path, string typeName)
+    {
+        GameObject go = GameObject.Find(path);
+        if (go == null) throw new ArgumentException("no active object at " + path);
+        foreach (Component c in go.GetComponents<Component>())
+            if (c != null && (c.GetType().Name == typeName || c.GetType().FullName == typeName)) return c;
+        throw new ArgumentException(path + " has no " + typeName);
+    }
+
+    // Calls the public method with as many parameters as args given (an args text is converted to the parameter's type).
+    static void Call(Component target, string name, string[] args)
+    {
+        foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
+        {
+            ParameterInfo[] ps = m.GetParameters();
+            if (m.Name != name || ps.Length != args.Length) continue;
+            object[] values = new object[ps.Length];
+            for (int i = 0; i < ps.Length; i++)
+            {
+                Type t = ps[i].ParameterType;
+                values[i] = t.IsEnum ? Enum.Parse(t, args[i]) : Convert.ChangeType(args[i], t, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            m.Invoke(target, values);
+            return;
+        }
+        throw new MissingMethodException(target.GetType().Name + " has no public " + name + " taking " + args.Length + " argument(s)");
+    }
+
+    static void Look()
+    {
+        foreach (WindowBase window in UnityEngine.Object.FindObjectsOfType<WindowBase>())
+        {
+            if (!window.gameObject.activeInHierarchy) continue;
+            Console.WriteLine("[" + PathOf(window.transform) + "]");
+            foreach (Text text in window.GetComponentsInChildren<Text>())
+                if (text.enabled && !string.IsNullOrEmpty(text.text))
+                    Console.WriteLine("  " + PathOf(text.transform) + ": " + text.text.Replace("\n", "\\n"));
+        }
+    }
+
+    static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    }
+}
