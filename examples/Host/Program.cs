@@ -7,10 +7,12 @@
 //   quit                                     quit the application (also at the end of input)
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 static class Program
@@ -83,7 +85,7 @@ static class Program
     {
         GameObject go = GameObject.Find(path);
         if (go == null) throw new ArgumentException("no active object at " + path);
-        foreach (Component c in go.GetComponents<Component>())
+        foreach (Component c in go.GetComponents(typeof(Component)))
             if (c != null && (c.GetType().Name == typeName || c.GetType().FullName == typeName)) return c;
         throw new ArgumentException(path + " has no " + typeName);
     }
@@ -109,9 +111,15 @@ static class Program
 
     static void Look()
     {
-        foreach (WindowBase window in UnityEngine.Object.FindObjectsOfType<WindowBase>())
+        // The windows under UIRoot, and those that the role scene holds (as its Unity build scene does).
+        List<WindowBase> windows = new List<WindowBase>();
+        GameObject uiRoot = GameObject.Find("UIRoot");
+        if (uiRoot != null) windows.AddRange(uiRoot.GetComponentsInChildren<WindowBase>());
+        Scene roleScene = SceneManager.GetSceneByName("CreatRole");
+        if (roleScene.isLoaded)
+            foreach (GameObject root in roleScene.GetRootGameObjects()) windows.AddRange(root.GetComponentsInChildren<WindowBase>());
+        foreach (WindowBase window in windows)
         {
-            if (!window.gameObject.activeInHierarchy) continue;
             Console.WriteLine("[" + PathOf(window.transform) + "]");
             foreach (Text text in window.GetComponentsInChildren<Text>())
                 if (text.enabled && !string.IsNullOrEmpty(text.text))

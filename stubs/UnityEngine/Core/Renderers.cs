@@ -69,7 +69,6 @@ namespace UnityEngine
     public sealed class TextMesh : Component
     {
         public string text { get; set; } = "";
-
     }
 
     public class Graphics

@@ -30,17 +30,10 @@ namespace UnityEngine.SceneManagement
 
         public bool isLoaded { get { return m_data != null && m_data.isLoaded; } }
 
-        public bool IsValid() { return m_data != null; }
-
         public GameObject[] GetRootGameObjects()
         {
             return SceneManager.RootsOf(m_data).ToArray();
         }
-
-        public override bool Equals(object other) { return other is Scene && ((Scene)other).m_data == m_data; }
-        public override int GetHashCode() { return m_data == null ? 0 : m_data.GetHashCode(); }
-        public static bool operator ==(Scene a, Scene b) { return a.m_data == b.m_data; }
-        public static bool operator !=(Scene a, Scene b) { return a.m_data != b.m_data; }
     }
 
     public class SceneManager

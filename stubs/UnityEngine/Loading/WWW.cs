@@ -11,7 +11,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             m_fetch = new WebFetch(url);
         }
 
@@ -20,8 +19,6 @@ namespace UnityEngine
         {
             return new WWW(url);
         }
-
-        public string url { get; private set; }
 
         public bool isDone { get { return m_fetch.isDone; } }
 

@@ -25,7 +25,7 @@ namespace UnityEngine.UI
         public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
         public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
-        protected RectTransform viewRect { get { return m_Viewport != null ? m_Viewport : (RectTransform)transform; } }
+        protected RectTransform viewRect { get { return m_Viewport != null ? m_Viewport : transform as RectTransform; } }
 
         public Vector2 normalizedPosition
         {
@@ -57,7 +57,7 @@ namespace UnityEngine.UI
         {
             float hidden = HiddenLength(axis), min = ContentMin(axis);
             if (hidden <= 0f) return min < 0f ? 1f : 0f;
-            return -min / hidden;
+            return (0f - min) / hidden;
         }
 
         protected virtual void SetNormalizedPosition(float value, int axis)
