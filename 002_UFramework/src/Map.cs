@@ -103,7 +103,7 @@ public class Map : World
         }
         CurrentTileMap = null;
         WayFinder = null;
-        if (mapConfig != null && string.IsNullOrEmpty(mapConfig.MapResName))
+        if (mapConfig != null && !string.IsNullOrEmpty(mapConfig.MapResName))
         {
             SceneManager.UnloadSceneAsync(mapConfig.MapResName);
             mapConfig = null;

@@ -1415,6 +1415,11 @@ public class NetMessage
             {
                 window.TryLevelShowAnimation(change);
             }
+            WindowGeneral generalWindow = Kernel<UIManager>.Instance().GetWindow<WindowGeneral>("WindowGeneral");
+            if (generalWindow != null && generalWindow.isActiveAndEnabled)
+            {
+                generalWindow.TryLevelShowAnimation(change);
+            }
         }
 	}
 

@@ -173,7 +173,7 @@ public class WindowItemTip : WindowBase
                 }
             }
             else
-                Kernel<UIManager>.Instance().OpenWindow("WindowTip",TipType.TipType_OneButton,Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(11400114), null, null);
+                Kernel<UIManager>.Instance().OpenWindow("WindowPromptBox",TipType.TipType_OneButton,Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(11400114), null, null);
         }
     }
     //使用药品

@@ -167,6 +167,7 @@ namespace Server
 
             SendEnterState();
             Send(2007, null);   // NmRoleGameinSyn: the map may finish loading
+            SendWarReconnect();
         }
 
         // The master's state the client keeps (sent after 2006, which creates the master).

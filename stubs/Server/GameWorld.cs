@@ -5,7 +5,7 @@ using UFramework;
 
 namespace Server
 {
-    public sealed class GameWorld
+    public sealed partial class GameWorld
     {
         public readonly Settings Settings;
         public readonly GameData Data;

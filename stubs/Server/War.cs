@@ -122,6 +122,7 @@ namespace Server
 
     public sealed class WarState
     {
+        public GameWorld World;
         public ulong InstanceId;
         public WarRow Row;
         public bool Pve;                                        // side B is the war's own enemies (Roles[2] has no session)
@@ -262,7 +263,8 @@ namespace Server
             {
                 foreach (JsonElement tile in doc.RootElement.EnumerateArray())
                 {
-                    if (tile.GetProperty("BornTp").GetInt32() == side)
+                    JsonElement born;
+                    if (tile.ValueKind == JsonValueKind.Object && tile.TryGetProperty("BornTp", out born) && born.GetInt32() == side)
                     {
                         tiles.Add(new[] { tile.GetProperty("X").GetInt32(), tile.GetProperty("Y").GetInt32() });
                     }
@@ -275,6 +277,7 @@ namespace Server
         public WarState NewWar(WarRow row, RoleState a, RoleState b)
         {
             WarState war = new WarState();
+            war.World = this;
             war.InstanceId = NewInstanceId();
             war.Row = row;
             war.Roles[1] = a;
@@ -331,23 +334,20 @@ namespace Server
             return true;
         }
 
-        // The first CFG_War row of WarType 1 (PvP), else the first row.
+        // The CFG_War row of WarType 1 (PvP) with the lowest id, else the lowest id of all.
         WarRow PvpWarRow()
         {
             WarRow(0);
-            WarRow first = null;
+            WarRow best = null;
             foreach (WarRow row in _warRows.Values)
             {
-                if (row.WarType == 1 && (first == null || first.WarType != 1 || row.ID < first.ID))
+                bool pvp = row.WarType == 1, bestPvp = best != null && best.WarType == 1;
+                if (best == null || (pvp && !bestPvp) || (pvp == bestPvp && row.ID < best.ID))
                 {
-                    first = row;
-                }
-                else if (first == null || (first.WarType != 1 && row.ID < first.ID))
-                {
-                    first = row;
+                    best = row;
                 }
             }
-            return first;
+            return best;
         }
     }
 }

@@ -43,7 +43,7 @@ namespace UnityEngine
             m_assets.Clear();
         }
 
-        // The placeholder text of a scene named sceneName in a loaded bundle, or null.
+        // The placeholder text of a scene named sceneName in a loaded bundle or among the build scenes, or null.
         internal static string FindSceneText(string sceneName, out string file)
         {
             file = null;
@@ -57,7 +57,11 @@ namespace UnityEngine
                     return File.ReadAllText(path);
                 }
             }
-            return null;
+            // Not in a bundle: one of the scenes built into the player, <bin>/Scenes/N.unity where it has a placeholder.
+            string built = Path.Combine(AppContext.BaseDirectory, "Scenes", sceneName + ".unity");
+            if (!File.Exists(built)) return null;
+            file = built;
+            return File.ReadAllText(built);
         }
 
         Object LoadAssetNow(string assetName, Type type)

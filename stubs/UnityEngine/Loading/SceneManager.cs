@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.SceneManagement (SceneManager, Scene, LoadSceneMode): scenes by name, loaded on a later frame.
-// A scene named N is the placeholder file N.unity in a loaded asset bundle (its root objects are built into the scene);
-// any other name (the build scenes "Login" and "CreatRole") loads as an empty scene.
+// A scene named N is the placeholder file N.unity in a loaded asset bundle or, for the scenes built into the player
+// ("Login", "CreatRole"), in <bin>/Scenes (its root objects are built into the scene); any other name loads empty.
 using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
