@@ -83,7 +83,7 @@ public class GeneralSprite : WarSprite
 		{
 			skillTrans.transform.localPosition = Vector3.zero;
 			_spawnedTrans.Add(skillTrans);
-			_skillCDGizmos = skillTrans.GetComponentInChildren<SkillCDGizmos>();
+			_skillCDGizmos = skillTrans.GetComponentInChildren<SkillCDGizmos>(true);
 			_skillCDGizmos.transform.localScale = Vector3.one;
 			for (int i = 0; i < _skillCDGizmos.transform.childCount; i++)
 			{

@@ -1,7 +1,10 @@
 // The host: creates the object holding Main, runs the engine's frames in real time and does the player's part that
 // prefab wiring does in Unity, one command per line of standard input:
 //   click <path> <Component.Method> [args]   call a button's handler on the component of the object at path
+//                                            (an argument "x,y" for a pointer-event parameter: a pointer at that screen point;
+//                                            a path with spaces in double quotes)
 //   type <path> <text>                       set an InputField's text
+//   tap <x> <y>                              press and release the mouse at a world point of the main camera's view
 //   wait <frames>                            let frames pass before the next command
 //   look                                     print the open windows and their visible texts
 //   quit                                     quit the application (also at the end of input)
@@ -9,7 +12,9 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -18,6 +23,7 @@ using UnityEngine.UI;
 static class Program
 {
     const float FrameTime = 1f / 30f;
+    static long s_frame, s_releaseAt = -1;
 
     static int Main()
     {
@@ -31,13 +37,16 @@ static class Program
         reader.IsBackground = true;
         reader.Start();
 
+        // The boot scene's event system (Unity's default one): pointer handlers read the pointer through its input module.
+        GameObject.DontDestroyOnLoad(new GameObject("EventSystem", typeof(UnityEngine.EventSystems.StandaloneInputModule)));
         new GameObject("Main").AddComponent<global::Main>();
         Stopwatch clock = Stopwatch.StartNew();
         long frame = 0, waitUntil = 0;
         while (Application.isPlaying)
         {
+            if (frame == s_releaseAt) Input.SetMouseButton(0, false);
             Application.RunFrame(FrameTime);
-            frame++;
+            s_frame = ++frame;
             string command;
             if (frame >= waitUntil && lines.TryTake(out command))
                 waitUntil = frame + Run(command.Trim());
@@ -52,7 +61,10 @@ static class Program
     // Runs one command; returns the frames to wait before the next.
     static long Run(string command)
     {
-        string[] words = command.Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+        // Words are split at spaces; a path with spaces is written in double quotes.
+        MatchCollection matches = Regex.Matches(command, "\"[^\"]*\"|\\S+");
+        string[] words = new string[matches.Count];
+        for (int i = 0; i < words.Length; i++) words[i] = matches[i].Value.Trim('"');
         if (words.Length == 0 || words[0].StartsWith("#")) return 0;
         Console.WriteLine("> " + command);
         try
@@ -62,17 +74,22 @@ static class Program
                 case "wait": return long.Parse(words[1]);
                 case "quit": Application.Quit(); return 0;
                 case "look": Look(); return 0;
+                case "tap":
+                    Vector3 world = new Vector3(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture), 0f);
+                    Input.mousePosition = Camera.main != null ? Camera.main.WorldToScreenPoint(world) : world;
+                    Input.SetMouseButton(0, true);
+                    s_releaseAt = s_frame + 1;
+                    return 3;
                 case "type":
-                    words = command.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-                    ((InputField)Find(words[1], "InputField")).text = words.Length > 2 ? words[2] : string.Empty;
+                    ((InputField)Find(words[1], "InputField")).text = words.Length > 2 ? command.Substring(matches[2].Index) : string.Empty;
                     return 1;
                 case "click":
                     int dot = words[2].LastIndexOf('.');
                     Component target = Find(words[1], words[2].Substring(0, dot));
-                    Call(target, words[2].Substring(dot + 1), words.Length > 3 ? words[3].Split(' ') : new string[0]);
+                    Call(target, words[2].Substring(dot + 1), words.Skip(3).ToArray());
                     return 1;
             }
-            Console.WriteLine("unknown command (click, type, wait, look, quit)");
+            Console.WriteLine("unknown command (click, type, tap, wait, look, quit)");
         }
         catch (Exception e)
         {
@@ -101,12 +118,22 @@ static class Program
             for (int i = 0; i < ps.Length; i++)
             {
                 Type t = ps[i].ParameterType;
-                values[i] = t.IsEnum ? Enum.Parse(t, args[i]) : Convert.ChangeType(args[i], t, System.Globalization.CultureInfo.InvariantCulture);
+                values[i] = t.IsEnum ? Enum.Parse(t, args[i])
+                    : typeof(UnityEngine.EventSystems.BaseEventData).IsAssignableFrom(t) ? Pointer(args[i])
+                    : Convert.ChangeType(args[i], t, System.Globalization.CultureInfo.InvariantCulture);
             }
             m.Invoke(target, values);
             return;
         }
         throw new MissingMethodException(target.GetType().Name + " has no public " + name + " taking " + args.Length + " argument(s)");
+    }
+
+    // A pointer event at screen point "x,y" (pixels from the bottom left), as the input module would pass it.
+    static UnityEngine.EventSystems.PointerEventData Pointer(string xy)
+    {
+        string[] p = xy.Split(',');
+        Input.mousePosition = new Vector3(float.Parse(p[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture), 0f);
+        return new UnityEngine.EventSystems.PointerEventData(UnityEngine.EventSystems.EventSystem.current);
     }
 
     static void Look()

@@ -45,6 +45,11 @@ namespace Server
                 SendErr(2002, Err.AccountAuthFailed);
                 return;
             }
+            // The account's other connection is kicked (2009 NmRoleKickedSyn: u16 reason, 1 = logged in elsewhere); that client closes it.
+            foreach (GameSession other in World.Sessions.Where(s => s != this && s.Account != null && s.Account.Id == account.Id).ToList())
+            {
+                other.Send(2009, new PacketWriter().UShort(1));
+            }
             Account = account;
             Role = null;
             SendErr(2002, Err.Success);
@@ -167,6 +172,7 @@ namespace Server
 
             SendEnterState();
             Send(2007, null);   // NmRoleGameinSyn: the map may finish loading
+            SendMapEntered();   // the map's players and campsites (GameSession.Map.cs)
             SendWarReconnect();
         }
 

@@ -323,7 +323,8 @@ namespace Server
             return war.Pve && side == 2 ? null : war.World.SessionOf(war.Roles[side]);
         }
 
-        // General exp from CFG_LevelUpGeneral at the target's level (AttackExp, KilledExp on a kill) -> 2040 {u64 id, u16 exp};
+        // General exp from CFG_LevelUpGeneral at the target's level (AttackExp, KilledExp on a kill) -> 2040 {u64 id, u16 exp},
+        // then 2041 when it reaches the next level;
         // formation exp (AttackFormationExp, KilledFormationExp) for the active formations holding the fighter -> 2085.
         void AddFightExp(WarState war, WarFighter atk, WarFighter dfs)
         {
@@ -337,6 +338,7 @@ namespace Server
             {
                 atk.General.Exp += exp;
                 Send(2040, new PacketWriter().ULong(atk.Id).UShort(exp));
+                TryLevelUp(atk.General);
             }
             int formationExp = level.Int(10) + (dfs.Alive ? 0 : level.Int(11));
             List<int> slots = new List<int>();

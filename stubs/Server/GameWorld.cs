@@ -75,7 +75,7 @@ namespace Server
                 role.X = map.BornX;
                 role.Y = map.BornY;
             }
-            role.Camp.RecvYMD = role.Camp.RobYMD = Ymd();
+            role.Camp.RobYMD = Ymd();          // RecvYMD stays 0: a new role has not harvested yet
 
             GeneralState main = AddGeneral(role, player.PlayerGeneralID);
             if (main != null)
@@ -102,7 +102,21 @@ namespace Server
             {
                 AddItem(role, entry[0], entry[1]);
             }
+            // A new role's purse (by eCurrencyType): copper and spirit of jade to train its first generals.
+            role.Currency[3] = 500;
+            role.Currency[5] = 1000;
             role.AcceptableMissions.AddRange(AcceptableMissions(role));
+            // A welcome mail carrying the rewards of CFG_Rewards row 1.
+            MailState welcome = new MailState { Id = 1, Title = "Welcome", Content = "Welcome, " + name + "! A gift for your journey." };
+            CFG_Rewards gift;
+            if (WorldTables.Of(Data).Rewards.TryGetValue(1, out gift))
+            {
+                foreach (CFG_Rewards.Types.RewardConfig r in gift.Rewards)
+                {
+                    welcome.Rewards.Add(new[] { r.Type, r.TpId, r.Count });
+                }
+            }
+            role.Mails.Add(welcome);
             return role;
         }
 
@@ -123,7 +137,7 @@ namespace Server
             int[] attrs = { cfg.Hp, cfg.Power, cfg.Technique, cfg.Speed, cfg.Lucky, cfg.Garrison, cfg.MagicAgainest, cfg.Physical, cfg.MoveAbility };
             Array.Copy(attrs, g.Attrs, attrs.Length);
             g.CurHp = cfg.Hp;
-            g.Index = role.Generals.Count;
+            g.Index = role.Generals.Count + 1;            // 1-based: the client looks generals up by index from 1 (1 = the main general)
             g.ActiveSkill = cfg.ActiveSkillID;
             g.Passive1 = cfg.PassiveSkillID1;
             g.Passive2 = cfg.PassiveSkillID2;

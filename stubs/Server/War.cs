@@ -48,7 +48,7 @@ namespace Server
         }
     }
 
-    // A config row read field by field: varint fields as ints, length-delimited ones as strings.
+    // A config row read field by field: varint fields as ints, length-delimited ones (strings, sub-messages) as strings.
     public sealed class ConfigRow
     {
         readonly Dictionary<int, long> _ints = new Dictionary<int, long>();
@@ -93,7 +93,7 @@ namespace Server
                 switch (WireFormat.GetTagWireType(tag))
                 {
                     case WireFormat.WireType.Varint: row._ints[field] = input.ReadInt64(); break;
-                    case WireFormat.WireType.LengthDelimited: row._strings[field] = input.ReadString(); break;
+                    case WireFormat.WireType.LengthDelimited: row._strings[field] = input.ReadBytes().ToStringUtf8(); break;   // sub-messages too: no UTF-8 check
                     default: input.SkipLastField(); break;
                 }
             }

@@ -31,6 +31,10 @@ namespace Spine.Unity
             {
                 skeletonData = new SkeletonData(() => animations);
                 skeleton = new Skeleton(this);
+                // As the real renderer does, its MeshRenderer draws with the skeleton's atlas material.
+                MeshRenderer meshRenderer = GetComponent<MeshRenderer>();
+                if (meshRenderer != null && meshRenderer.sharedMaterial == null)
+                    meshRenderer.sharedMaterial = new Material((Shader)null) { name = name };
             }
         }
 

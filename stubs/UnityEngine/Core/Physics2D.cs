@@ -1,4 +1,4 @@
-// Stand-in for Unity's 2D physics (Collider2D, BoxCollider2D, Rigidbody2D, Physics2D): held values; nothing collides and raycasts hit nothing.
+// Stand-in for Unity's 2D physics (Collider2D, BoxCollider2D, Rigidbody2D, Physics2D): held values; nothing collides, a raycast finds the box colliders at its origin.
 namespace UnityEngine
 {
     public partial class Collider2D : Behaviour
@@ -26,6 +26,19 @@ namespace UnityEngine
 
     public class Physics2D
     {
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) { return new RaycastHit2D(); }
+        // A ray cast with no direction (a tap) hits the enabled box collider on the mask's layers that holds the point.
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
+        {
+            foreach (Object o in PlayerLoop.FindLive(typeof(BoxCollider2D), false))
+            {
+                BoxCollider2D box = (BoxCollider2D)o;
+                if (!box.enabled || (layerMask & (1 << box.gameObject.layer)) == 0) continue;
+                Vector3 scale = box.transform.lossyScale, pos = box.transform.position;
+                Vector2 centre = new Vector2(pos.x + box.offset.x * scale.x, pos.y + box.offset.y * scale.y);
+                if (Mathf.Abs(origin.x - centre.x) <= Mathf.Abs(box.size.x * scale.x) / 2f && Mathf.Abs(origin.y - centre.y) <= Mathf.Abs(box.size.y * scale.y) / 2f)
+                    return new RaycastHit2D { collider = box };
+            }
+            return new RaycastHit2D();
+        }
     }
 }

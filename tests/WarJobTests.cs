@@ -1,0 +1,172 @@
+// Jobs of group D (battle) and the guide war of E.37: a new player's first map entry plays the scripted war 9002,
+// tapping tiles of the war map ("tap x y", world units: tile (x, y) is centred at ((x + .5) * .64, (y + .5) * .64)).
+// War 9002's data puts the hero's one born tile at (5, 2) and the bandit (general 103) at (6, 6).
+using Xunit;
+
+[Collection("Game")]
+public class WarJobTests
+{
+    const string Login = "click UIRoot/WindowLogin(Clone)/mFirstLoginCompomentRoot FirstLoginCompoment.OnClickGuestLogin";
+
+    // The guide war, played as a new player's first map entry, up to the map.
+    static readonly string[] GuideWar =
+    {
+        "expect OpenWindow + WindowLogin", "wait 30", Login,
+        "expect CreateRole Enter.",
+        "type WindowCreatRole/mInput {name}",
+        "click WindowCreatRole WindowCreatRole.EnterCreatClick",
+        "expect OpenWindow + WindowBlackTalk",
+        "wait 20",
+        "click UIRoot/WindowBlackTalk(Clone) WindowBlackTalk.NextClick",
+        "wait 10",
+        "click UIRoot/WindowBlackTalk(Clone) WindowBlackTalk.OverClick",
+        "expect OpenWindow + WindowNoviceGuidance",
+        "wait 10",
+        "click UIRoot/WindowNoviceGuidance(Clone) WindowNoviceGuidance.CloseClick",
+        "wait 10",
+        "tap 3.52 1.60",            // the hero at (5, 2): its move field opens
+        "wait 10",
+        "tap 3.52 2.88",            // (5, 4): the hero walks there
+        "wait 60",
+        "tap 3.52 2.88",            // the hero again: move confirmed
+        "expect 移动到 X:[5] Y:[4]",
+        "expect OpenWindow + WindowNoviceGuidance",
+        "wait 10",
+        "click UIRoot/WindowNoviceGuidance(Clone) WindowNoviceGuidance.CloseClick",
+        "wait 10",
+        "tap 3.52 2.88",            // the hero
+        "wait 10",
+        "tap 3.52 3.52",            // the bandit, come next to the hero at (5, 5): target chosen
+        "wait 10",
+        "tap 3.52 3.52",            // again: attack
+        "expect 战棋成功发送比试包",
+        "expect OpenWindow + WindowGetExp",
+        "expect OpenWindow + WindowPVESettle",
+        "wait 10",
+        "look",
+        "click UIRoot/WindowPVESettle(Clone) WindowPVESettle.OnPointerClick 640,360",
+        "expect OpenWindow + WindowMiniMap",
+    };
+
+    static string[] Then(string[] first, params string[] rest)
+    {
+        string[] all = new string[first.Length + rest.Length];
+        first.CopyTo(all, 0);
+        rest.CopyTo(all, first.Length);
+        return all;
+    }
+
+    // Jobs 37, 30, 31, 32, 33: the story, the move lesson to (5, 4) (1009), the attack lesson on general 103 (1010),
+    // then auto battle to the win; the result window's tap returns to the map.
+    [Fact]
+    public void TheGuideWarIsPlayedOnTheFirstMapEntryAndLeadsToTheMap()
+    {
+        Player player = new Player();
+        string output = player.Play(Then(GuideWar, "quit"));
+        Assert.Contains("m_Title/Win: Victory", output);
+        Assert.Contains("War Leave.", output);
+    }
+
+    // War 1001 (opened by winning 9002), chosen at the Eastgate's challenge list, up to its preparation.
+    static readonly string[] ToStage =
+    {
+        "click SpriteRoot/Eastgate EventTrigger.OnPointerClick 640,360",
+        "expect OpenWindow + WindowTransGate",
+        "wait 60",
+        "click UIRoot/WindowTransGate(Clone) WindowTransGate.ChallengeClick",
+        "expect OpenWindow + WindowWarsInfo",
+        "wait 10",
+        "look",
+        "click UIRoot/WindowWarsInfo(Clone) WindowWarsInfo.OnClickEnterWar",
+        "expect OpenWindow + WindowWarReady",
+        "wait 10",
+    };
+
+    // Job 12: the stage list shows war 1001's cost and the start request enters its preparation.
+    [Fact]
+    public void AStageChosenAtTheGateStartsItsBattle()
+    {
+        Player player = new Player();
+        string output = player.Play(Then(Then(GuideWar, ToStage), "look", "quit"));
+        Assert.Contains("m_warTagContainer/WarTagPfb(Clone)/m_highLightedNameTxt: Bandit Camp", output);
+        Assert.Contains("m_challengeCostText: 1", output);
+        Assert.Contains("[UIRoot/WindowWarReady(Clone)]", output.Substring(output.LastIndexOf("> look")));
+    }
+
+    // Job 29: leaving in preparation surrenders (1007 -> 2031) back to the map; ready starts the first turn (1006 -> 2029).
+    [Fact]
+    public void LeavingThePreparationReturnsToTheMapAndReadyStartsTheBattle()
+    {
+        Player player = new Player();
+        string output = player.Play(Then(Then(Then(GuideWar, ToStage),
+            "click UIRoot/WindowWarReady(Clone) WindowWarReady.OnClickLeaveWar",
+            "expect NmWarEndRes",
+            "expect OpenWindow + WindowMiniMap"), Then(ToStage,
+            "click UIRoot/WindowWarReady(Clone) WindowWarReady.OnClickStartBattle",
+            "expect NmWarBeginRoundRes",
+            "expect OpenWindow + WindowWarMain",
+            "quit")));
+        Assert.Contains("War Leave.", output);
+    }
+
+    // War 1001 started with its ready button, on the first turn.
+    static readonly string[] Started = Then(Then(GuideWar, ToStage),
+        "click UIRoot/WindowWarReady(Clone) WindowWarReady.OnClickStartBattle",
+        "expect OpenWindow + WindowWarMain",
+        "wait 60");
+
+    // Jobs 30 and 33: giving up the turn (1012 -> 2037, 1013) hands it to the enemy and back (2030); surrender (1007)
+    // loses (2031), and the result window's retry starts the stage again (1046).
+    [Fact]
+    public void GivingUpTheTurnThenSurrenderLosesAndTheStageCanBeRetried()
+    {
+        Player player = new Player();
+        string output = player.Play(Then(Started,
+            "click UIRoot/WindowWarMain(Clone) WindowWarMain.OnClickGiveupRound",
+            "expect NmWarRoundGiveupRes",
+            "expect NmWarNextRoundRes",
+            "expect NmWarNextRoundRes",
+            "wait 60",
+            "click UIRoot/WindowWarMain(Clone) WindowWarMain.OnClickSurrender",
+            "expect OpenWindow + WindowPVESettle",
+            "wait 10",
+            "look",
+            "click UIRoot/WindowPVESettle(Clone) WindowPVESettle.OnClickChallengeAgain",
+            "expect OpenWindow + WindowWarReady",
+            "quit"));
+        Assert.Contains("m_Title/Lose: Defeat", output);
+    }
+
+    // Jobs 31 and 32: auto battle moves the generals toward the enemy (1009) and attacks after a move (1011) by itself; the attacker's
+    // exp comes with it (2040).
+    [Fact]
+    public void AutoBattleMovesAndAttacksOnItsOwn()
+    {
+        Player player = new Player();
+        string output = player.Play(Then(Started,
+            "click UIRoot/WindowWarMain(Clone) WindowWarMain.OnClickAutoFight",
+            "expect 战棋成功发送移动包",
+            "expect 战棋成功发送(移动并比试)请求",
+            "expect NmFighterAddExpSyn",
+            "quit"));
+        Assert.Contains("OpenWindow + WindowGetExp", output);
+    }
+
+    // Job 34: a player who leaves during a battle and logs in again gets it back (2025) and plays on.
+    [Fact]
+    public void ABattleLeftByLoggingOutComesBackOnTheNextLogin()
+    {
+        Player player = new Player();
+        player.Play(Then(Started, "quit"));
+        string output = player.Play(
+            "expect OpenWindow + WindowLogin", "wait 30",
+            "click UIRoot/WindowLogin(Clone)/mSecLoginCompomentRoot SecondLoginCompoment.OnClickEnter",
+            "expect [WindowChoose]",
+            "wait 30",
+            "click WindowChoose WindowChoose.EnterInClick",
+            "expect NmWarReconnectSyn",
+            "expect OpenWindow + WindowWarMain",
+            "quit");
+        Assert.Contains("NmWarReconnectSyn", output);
+    }
+}

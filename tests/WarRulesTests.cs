@@ -1,0 +1,148 @@
+using System;
+using System.IO;
+using System.Threading;
+using Google.Protobuf;
+using UFramework;
+using UnityEngine;
+using Xunit;
+
+// The war rules the war list and the fights rest on: a war's open conditions as CFG_War_Loader reads
+// them from the table and Master checks them, and the element/job/weapon restraint tables as
+// CFG_GameConfig_Loader builds them. Tables are loaded through the bundle path as the game loads them.
+[Collection("Engine")]
+public class WarRulesTests : IClassFixture<WarRulesTests.Loaded>
+{
+    public class Loaded : IDisposable
+    {
+        public ConfigLoaderManager Manager;
+        readonly string m_root;
+
+        public Loaded()
+        {
+            KernelManager kernels = new KernelManager();
+            AssetBundleManager assets = kernels.AddKernel<AssetBundleManager>();
+            AssetBundleInitializeOperation init = assets.Initialize();
+            RunUntil(() => !init.keepWaiting);
+
+            m_root = Path.Combine(Path.GetTempPath(), "WarRulesTests-" + Guid.NewGuid().ToString("N"));
+            string folder = Path.Combine(m_root, "config");
+            Directory.CreateDirectory(folder);
+            File.WriteAllBytes(Path.Combine(folder, CFG_War_Loader.resName + ".bytes"), Wars().ToByteArray());
+            File.WriteAllBytes(Path.Combine(folder, CFG_GameConfig_Loader.resName + ".bytes"), Restraints().ToByteArray());
+            WWW www = new WWW(folder);
+            RunUntil(() => www.isDone);
+            assets.m_LoadedAssetBundles["config"] = new LoadedAssetBundle(www.assetBundle);
+
+            Manager = kernels.AddKernel<ConfigLoaderManager>();
+            ConfigLoader wars = Manager.LoadConfig<CFG_War_Loader>(CFG_War_Loader.resName);
+            RunUntil(() => !wars.keepWaiting);
+            ConfigLoader restraints = Manager.LoadConfig<CFG_GameConfig_Loader>(CFG_GameConfig_Loader.resName);
+            RunUntil(() => !restraints.keepWaiting);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(m_root, true);
+        }
+
+        static void RunUntil(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(5);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.RunFrame(0.02f);
+                Thread.Sleep(1);
+            }
+            Assert.True(done());
+        }
+    }
+
+    static CFG_War_ARRAY Wars()
+    {
+        CFG_War_ARRAY table = new CFG_War_ARRAY();
+        table.Items.Add(new CFG_War { WarID = 9002, OpenConditions = "null" });
+        table.Items.Add(new CFG_War { WarID = 1001, OpenConditions = "[{\"openType\":1,\"value\":9002}]" });
+        table.Items.Add(new CFG_War { WarID = 1002, OpenConditions = "[{\"openType\":2,\"value\":5},{\"openType\":3,\"value\":1060}]" });
+        table.Items.Add(new CFG_War { WarID = 1003, OpenConditions = "[{\"openType\":9,\"value\":1}]" });
+        table.Items.Add(new CFG_War { WarID = 1004, OpenConditions = "[{\"openType\":1," });
+        return table;
+    }
+
+    static CFG_GameConfig_ARRAY Restraints()
+    {
+        CFG_GameConfig_ARRAY table = new CFG_GameConfig_ARRAY();
+        // Element rows None, Ice, Fire, Thunder: ice beats fire, fire beats thunder, thunder beats ice.
+        table.Items.Add(new CFG_GameConfig { Id = (int)eGameConfig.GameConfigRestraintElement0, StrValue = "0,0,0,0" });
+        table.Items.Add(new CFG_GameConfig { Id = (int)eGameConfig.GameConfigRestraintElement1, StrValue = "0,0,1,-1" });
+        table.Items.Add(new CFG_GameConfig { Id = (int)eGameConfig.GameConfigRestraintElement2, StrValue = "0,-1,0,1" });
+        table.Items.Add(new CFG_GameConfig { Id = (int)eGameConfig.GameConfigRestraintElement3, StrValue = "0,1,-1,0" });
+        // Weapon rows by eEquipSubClassType (None .. Arch): only the bow row (5) is non-zero.
+        for (int i = 0; i < 6; i++)
+            table.Items.Add(new CFG_GameConfig { Id = (int)eGameConfig.GameConfigRestraintWeapon0 + i, StrValue = i == 5 ? "0,0,1,-1,0,0" : "0,0,0,0,0,0" });
+        // Job rows Job1..Job7 hold the jobs 0..6: the cavalry row (Job3) beats infantry, the archer row (Job6) beats cavalry.
+        for (int i = 0; i < 7; i++)
+        {
+            string row = "0,0,0,0,0,0,0";
+            if (i == 2) row = "0,0,0,1,0,0,0";
+            if (i == 5) row = "0,0,1,0,0,0,-1";
+            table.Items.Add(new CFG_GameConfig { Id = (int)eGameConfig.GameConfigRestraintJob1 + i, StrValue = row });
+        }
+        table.Items.Add(new CFG_GameConfig { Id = 1000, StrValue = "0.5" });
+        return table;
+    }
+
+    readonly ConfigLoaderManager m_manager;
+
+    public WarRulesTests(Loaded loaded)
+    {
+        m_manager = loaded.Manager;
+    }
+
+    [Fact]
+    public void AWarOpensOnlyWhenEveryConditionOfItsRowIsMet()
+    {
+        m_manager.AssignInstance();
+        Master master = new Master();
+
+        Assert.True(master.CheckWarOpened(9002));                   // "null": no conditions
+        Assert.False(master.CheckWarOpened(1001));                  // needs war 9002 passed
+        Assert.False(master.CheckWarOpened(1002));                  // needs renown level 5 and mission 1060
+        Assert.False(master.CheckWarOpened(1003));                  // an unknown condition type never opens
+        Assert.True(master.CheckWarOpened(1004));                   // unreadable conditions are dropped
+        Assert.False(master.CheckWarOpened(4242));                  // no such war
+
+        master.PassedWarSet = new System.Collections.Generic.HashSet<uint> { 9002 };
+        Assert.True(master.CheckWarOpened(1001));
+        Assert.True(master.CheckWarPassed(9002));
+        Assert.False(master.CheckWarPassed(1001));
+
+        master.SetRenown(5, 0);
+        Assert.False(master.CheckWarOpened(1002));                  // level reached, mission not done
+        master.GetTask.Complete.Add(1060);
+        Assert.True(master.CheckWarOpened(1002));
+        master.SetRenown(4, 0);
+        Assert.False(master.CheckWarOpened(1002));                  // mission done, level one short
+
+        master.PassedWarSet = null;                                  // a sync with no set clears the passed wars
+        Assert.False(master.CheckWarOpened(1001));
+    }
+
+    [Fact]
+    public void RestraintsAreLookedUpByAttackerRowAndDefenderColumn()
+    {
+        Assert.Equal(1, m_manager.GetElementRelationship(eElementType.Ice, eElementType.Fire));
+        Assert.Equal(-1, m_manager.GetElementRelationship(eElementType.Fire, eElementType.Ice));
+        Assert.Equal(1, m_manager.GetElementRelationship(eElementType.Thunder, eElementType.Ice));
+        Assert.Equal(0, m_manager.GetElementRelationship(eElementType.None, eElementType.Fire));
+        Assert.Equal(0, m_manager.GetElementRelationship((eElementType)(-1), eElementType.Fire));
+
+        Assert.Equal(1, m_manager.GetJobRelationship(eGeneralJobType.EmEGeneralJobTypeCavalry, eGeneralJobType.EmEGeneralJobTypeInfantry));
+        Assert.Equal(1, m_manager.GetJobRelationship(eGeneralJobType.EmEGeneralJobTypeArcher, eGeneralJobType.EmEGeneralJobTypeCavalry));
+        Assert.Equal(-1, m_manager.GetJobRelationship(eGeneralJobType.EmEGeneralJobTypeArcher, eGeneralJobType.EmEGeneralJobTypeStrategicAdviser));
+        Assert.Equal(0, m_manager.GetJobRelationship(eGeneralJobType.EmEGeneralJobTypeInfantry, eGeneralJobType.EmEGeneralJobTypeCavalry));
+
+        Assert.Equal(1, m_manager.GetWeaponRelationship(eEquipSubClassType.Arch, eEquipSubClassType.LongWeapon));
+        Assert.Equal(-1, m_manager.GetWeaponRelationship(eEquipSubClassType.Arch, eEquipSubClassType.Shield));
+        Assert.Equal(0, m_manager.GetWeaponRelationship(eEquipSubClassType.LongWeapon, eEquipSubClassType.Arch));
+    }
+}
