@@ -60,7 +60,7 @@ public class ArmyJobTests
         string look = LastLook(output);
         Assert.Contains("mGeneralAttrWindow/mLv: 2", look);
         Assert.Contains("mGeneralAttrWindow/Hp: 101", look);
-        Assert.Contains("WindowGeneralEquiment(Clone)/mCopper: 900", look);
+        Assert.Contains("WindowGeneralEquiment(Clone)/mCopper: 19900", look);
         Assert.DoesNotContain("[UIRoot/WindowGeneraAttribute(Clone)]", look);
     }
 
@@ -238,5 +238,91 @@ public class ArmyJobTests
             "look"));
         Assert.Contains("BigIcon(Clone)/mNameText: Hero", output);
         Assert.Contains("WindowGeneralPokedex(Clone)/mGeneralNameText: Hero", LastLook(output));
+    }
+    // Items on a general: the sword and a potion given from the bag are then equipped (1022), drunk (1021) and the sword
+    // taken back to the bag (1025).
+    [Fact]
+    public void AGivenItemIsEquippedUsedAndTakenBack()
+    {
+        Player player = new Player();
+        const string Equiment = "UIRoot/WindowGeneralEquiment(Clone)";
+        string output = player.Play(OnMap(player,
+            "click UIRoot/WindowMapMain(Clone) WindowMapMain.OpenGeneralEquipClick",
+            "expect OpenWindow + WindowGeneralEquiment",
+            "wait 10",
+            "click " + Equiment + " WindowGeneralEquiment.OpenItemPackageClick",
+            "wait 5",
+            "click " + Equiment + "/mItemListWindow/mContent/mItemHeadPfb(Clone) ItemHead.ChooseClick",
+            "expect [UIRoot/WindowItemTip(Clone)]",
+            "click UIRoot/WindowItemTip(Clone) WindowItemTip.EquipmentClick",
+            "expect 2055---------",
+            "click " + Equiment + "/mItemListWindow ItemListWindow.SwapTitleClick 3",
+            "wait 5",
+            "click " + Equiment + "/mItemListWindow/mContent/mItemHeadPfb(Clone) ItemHead.ChooseClick",
+            "expect [UIRoot/WindowItemTip(Clone)]",
+            "click UIRoot/WindowItemTip(Clone) WindowItemTip.EquipmentClick",
+            "expect 2055---------",
+            "click " + Equiment + " WindowGeneralEquiment.OpenMsgInfoClick",
+            "wait 5",
+            "click " + Equiment + "/ItemTra[0]/mItemHeadPfb(Clone) ItemHead.ChooseClick",
+            "expect [UIRoot/WindowItemTip(Clone)]",
+            "click UIRoot/WindowItemTip(Clone) WindowItemTip.UseEquipmentClick",
+            "expect 2053---------",
+            "wait 5",
+            "click " + Equiment + "/ItemTra[1]/mItemHeadPfb(Clone) ItemHead.ChooseClick",
+            "expect [UIRoot/WindowItemTip(Clone)]",
+            "click UIRoot/WindowItemTip(Clone) WindowItemTip.UseConsumablesClick",
+            "expect 2059---------",
+            "wait 5",
+            "click " + Equiment + " WindowGeneralEquiment.OpenItemPackageClick",
+            "wait 5",
+            "click " + Equiment + "/ItemTra[0]/mItemHeadPfb(Clone) ItemHead.ChooseClick",
+            "expect 2056---------",
+            "wait 10",
+            "look"));
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    // Rebirth: the main general bought up to level 20 (19 level-ups, 19000 copper), then reborn in WindowGeneral with
+    // its token (1018 -> 2044), back to level 1.
+    [Fact]
+    public void ARebornGeneralStartsAgainAtLevelOne()
+    {
+        Player player = new Player();
+        const string Equiment = "UIRoot/WindowGeneralEquiment(Clone)";
+        System.Collections.Generic.List<string> steps = new System.Collections.Generic.List<string>
+        {
+            "click UIRoot/WindowMapMain(Clone) WindowMapMain.OpenGeneralEquipClick",
+            "expect [" + Equiment + "]",
+        };
+        for (int level = 1; level < 20; level++)
+        {
+            steps.Add("click " + Equiment + " WindowGeneralEquiment.LevelUpClick");
+            steps.Add("expect [UIRoot/WindowGeneraAttribute(Clone)]");
+            steps.Add("click UIRoot/WindowGeneraAttribute(Clone) WindowGeneraAttribute.CloseClick");
+            steps.Add("expect 2042---------");
+        }
+        steps.AddRange(new[]
+        {
+            "wait 5",
+            "click " + Equiment + " WindowGeneralEquiment.CloseClick",
+            "click UIRoot/WindowMapMain(Clone) WindowMapMain.OpenGeneral",
+            "expect [UIRoot/WindowGate(Clone)]",
+            "click UIRoot/WindowGate(Clone) WindowGate.OpenGeneralClick",
+            "expect [UIRoot/WindowGeneral(Clone)]",
+            "wait 5",
+            "look",
+            "click UIRoot/WindowGeneral(Clone) WindowGeneral.TransUpClick",
+            "expect 2044---------",
+            "expect [UIRoot/WindowGeneraAdvance(Clone)]",
+            "wait 5",
+            "look",
+        });
+        string output = player.Play(OnMap(player, steps.ToArray()));
+        string before = output.Substring(0, output.IndexOf("2044---------"));
+        Assert.Contains("WindowGeneral(Clone)/Lv: 20", before.Substring(before.LastIndexOf("> look")));
+        string after = output.Substring(output.IndexOf("2044---------"));
+        Assert.DoesNotContain("Exception", after);
+        Assert.Contains("WindowGeneral(Clone)/Lv: 1\n", LastLook(output).Replace("\r", ""));
     }
 }

@@ -12,62 +12,14 @@ using Xunit;
 [Collection("Engine")]
 public class ConfigLoaderManagerTests : IClassFixture<ConfigLoaderManagerTests.Loaded>
 {
-    public class Loaded : IDisposable
+    public class Loaded : ConfigTables
     {
-        public ConfigLoaderManager Manager;
-        readonly string m_root;
-
         public Loaded()
+            : base(new Table<CFG_Language_Loader>(CFG_Language_Loader.resName, Language()),
+                new Table<CFG_ServerUrl_Loader>(CFG_ServerUrl_Loader.resName, ServerUrl()),
+                new Table<CFG_OtherItem_Loader>(CFG_OtherItem_Loader.resName, OtherItem()),
+                new Table<CFG_MaskWord_Loader>(CFG_MaskWord_Loader.resName, MaskWord()))
         {
-            KernelManager kernels = new KernelManager();
-            AssetBundleManager assets = kernels.AddKernel<AssetBundleManager>();
-            AssetBundleInitializeOperation init = assets.Initialize();
-            RunUntil(() => !init.keepWaiting);
-
-            m_root = Path.Combine(Path.GetTempPath(), "ConfigLoaderManagerTests-" + Guid.NewGuid().ToString("N"));
-            string folder = Path.Combine(m_root, "config");
-            Directory.CreateDirectory(folder);
-            Write(folder, CFG_Language_Loader.resName, Language());
-            Write(folder, CFG_ServerUrl_Loader.resName, ServerUrl());
-            Write(folder, CFG_OtherItem_Loader.resName, OtherItem());
-            Write(folder, CFG_MaskWord_Loader.resName, MaskWord());
-            WWW www = new WWW(folder);
-            RunUntil(() => www.isDone);
-            assets.m_LoadedAssetBundles["config"] = new LoadedAssetBundle(www.assetBundle);
-
-            Manager = kernels.AddKernel<ConfigLoaderManager>();
-            Wait(Manager.LoadConfig<CFG_Language_Loader>(CFG_Language_Loader.resName));
-            Wait(Manager.LoadConfig<CFG_ServerUrl_Loader>(CFG_ServerUrl_Loader.resName));
-            Wait(Manager.LoadConfig<CFG_OtherItem_Loader>(CFG_OtherItem_Loader.resName));
-            Wait(Manager.LoadConfig<CFG_MaskWord_Loader>(CFG_MaskWord_Loader.resName));
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(m_root, true);
-        }
-
-        static void Write(string folder, string name, IMessage table)
-        {
-            File.WriteAllBytes(Path.Combine(folder, name + ".bytes"), table.ToByteArray());
-        }
-
-        static void Wait(ConfigLoader loader)
-        {
-            Assert.True(loader.keepWaiting);
-            RunUntil(() => !loader.keepWaiting);
-        }
-
-        // Files are read on background tasks, so frames are run until done or five seconds pass.
-        static void RunUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(5);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.RunFrame(0.02f);
-                Thread.Sleep(1);
-            }
-            Assert.True(done());
         }
     }
 

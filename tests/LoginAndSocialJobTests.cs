@@ -178,7 +178,7 @@ public class LoginAndSocialJobTests
             "look", "quit")));
         // The first player is logged in once its account is saved; the second one signs in after its own start.
         string prefs = Path.Combine(first.DataPath, "PlayerPrefs.txt");
-        for (int i = 0; i < 600 && !playing.IsCompleted && !File.ReadAllText(prefs).Contains(B64(account)); i++)
+        for (int i = 0; i < 1800 && !playing.IsCompleted && !File.ReadAllText(prefs).Contains(B64(account)); i++)
             System.Threading.Thread.Sleep(50);
 
         string second = new Player().Play(

@@ -12,48 +12,12 @@ using Xunit;
 [Collection("Engine")]
 public class WarRulesTests : IClassFixture<WarRulesTests.Loaded>
 {
-    public class Loaded : IDisposable
+    public class Loaded : ConfigTables
     {
-        public ConfigLoaderManager Manager;
-        readonly string m_root;
-
         public Loaded()
+            : base(new Table<CFG_War_Loader>(CFG_War_Loader.resName, Wars()),
+                new Table<CFG_GameConfig_Loader>(CFG_GameConfig_Loader.resName, Restraints()))
         {
-            KernelManager kernels = new KernelManager();
-            AssetBundleManager assets = kernels.AddKernel<AssetBundleManager>();
-            AssetBundleInitializeOperation init = assets.Initialize();
-            RunUntil(() => !init.keepWaiting);
-
-            m_root = Path.Combine(Path.GetTempPath(), "WarRulesTests-" + Guid.NewGuid().ToString("N"));
-            string folder = Path.Combine(m_root, "config");
-            Directory.CreateDirectory(folder);
-            File.WriteAllBytes(Path.Combine(folder, CFG_War_Loader.resName + ".bytes"), Wars().ToByteArray());
-            File.WriteAllBytes(Path.Combine(folder, CFG_GameConfig_Loader.resName + ".bytes"), Restraints().ToByteArray());
-            WWW www = new WWW(folder);
-            RunUntil(() => www.isDone);
-            assets.m_LoadedAssetBundles["config"] = new LoadedAssetBundle(www.assetBundle);
-
-            Manager = kernels.AddKernel<ConfigLoaderManager>();
-            ConfigLoader wars = Manager.LoadConfig<CFG_War_Loader>(CFG_War_Loader.resName);
-            RunUntil(() => !wars.keepWaiting);
-            ConfigLoader restraints = Manager.LoadConfig<CFG_GameConfig_Loader>(CFG_GameConfig_Loader.resName);
-            RunUntil(() => !restraints.keepWaiting);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(m_root, true);
-        }
-
-        static void RunUntil(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(5);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.RunFrame(0.02f);
-                Thread.Sleep(1);
-            }
-            Assert.True(done());
         }
     }
 

@@ -179,6 +179,8 @@ public class Package
                 ulong result = mDic[id].generalId;
                 if (mDic[id].GetBaseConf.MainType != (int)eItemMainType.EmItemMainTypeEquip)
                 {
+                    // The general drops the used-up item before the bag does, so no view meets an item that is gone.
+                    Map.master.GetGeneralLogicDic.GetValueT(result)?.UnEquip(id);
                     Remove(id);
                 }
                 PlayItemChange();

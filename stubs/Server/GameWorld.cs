@@ -102,9 +102,10 @@ namespace Server
             {
                 AddItem(role, entry[0], entry[1]);
             }
-            // A new role's purse (by eCurrencyType): copper and spirit of jade to train its first generals.
+            // A new role's purse (by eCurrencyType): copper and spirit of jade to train its first generals (copper buys
+            // the exp of levels 1-19 at the CFG_GameConfig 9005 rate: 19000).
             role.Currency[3] = 500;
-            role.Currency[5] = 1000;
+            role.Currency[5] = 20000;
             role.AcceptableMissions.AddRange(AcceptableMissions(role));
             // A welcome mail carrying the rewards of CFG_Rewards row 1.
             MailState welcome = new MailState { Id = 1, Title = "Welcome", Content = "Welcome, " + name + "! A gift for your journey." };
