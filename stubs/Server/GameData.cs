@@ -95,21 +95,7 @@ namespace Server
 
         public static List<MissionRow> ReadAll(byte[] bytes)
         {
-            List<MissionRow> rows = new List<MissionRow>();
-            CodedInputStream input = new CodedInputStream(bytes);
-            uint tag;
-            while ((tag = input.ReadTag()) != 0)
-            {
-                if (WireFormat.GetTagFieldNumber(tag) == 1 && WireFormat.GetTagWireType(tag) == WireFormat.WireType.LengthDelimited)
-                {
-                    rows.Add(Read(input.ReadBytes()));
-                }
-                else
-                {
-                    input.SkipLastField();
-                }
-            }
-            return rows;
+            return ConfigRow.Rows(bytes).ConvertAll(Read);
         }
 
         static MissionRow Read(ByteString bytes)

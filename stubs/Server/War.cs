@@ -60,19 +60,30 @@ namespace Server
         // The rows of a CFG_<Table>_ARRAY (field 1, repeated).
         public static List<ConfigRow> ReadAll(string path)
         {
-            List<ConfigRow> rows = new List<ConfigRow>();
+            return Rows(path).ConvertAll(Read);
+        }
+
+        // The encoded rows of a CFG_<Table>_ARRAY file (field 1, repeated); a missing file has none.
+        public static List<ByteString> Rows(string path)
+        {
             if (!File.Exists(path))
             {
                 Log.Info("config: no {0}", path);
-                return rows;
+                return new List<ByteString>();
             }
-            CodedInputStream input = new CodedInputStream(File.ReadAllBytes(path));
+            return Rows(File.ReadAllBytes(path));
+        }
+
+        public static List<ByteString> Rows(byte[] bytes)
+        {
+            List<ByteString> rows = new List<ByteString>();
+            CodedInputStream input = new CodedInputStream(bytes);
             uint tag;
             while ((tag = input.ReadTag()) != 0)
             {
                 if (WireFormat.GetTagFieldNumber(tag) == 1 && WireFormat.GetTagWireType(tag) == WireFormat.WireType.LengthDelimited)
                 {
-                    rows.Add(Read(input.ReadBytes()));
+                    rows.Add(input.ReadBytes());
                 }
                 else
                 {

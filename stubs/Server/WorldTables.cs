@@ -83,26 +83,7 @@ namespace Server
 
         public static List<CampsiteRow> ReadAll(string path)
         {
-            List<CampsiteRow> rows = new List<CampsiteRow>();
-            if (!File.Exists(path))
-            {
-                Log.Info("config: no {0}", path);
-                return rows;
-            }
-            CodedInputStream input = new CodedInputStream(File.ReadAllBytes(path));
-            uint tag;
-            while ((tag = input.ReadTag()) != 0)
-            {
-                if (WireFormat.GetTagFieldNumber(tag) == 1 && WireFormat.GetTagWireType(tag) == WireFormat.WireType.LengthDelimited)
-                {
-                    rows.Add(Read(input.ReadBytes().CreateCodedInput()));
-                }
-                else
-                {
-                    input.SkipLastField();
-                }
-            }
-            return rows;
+            return ConfigRow.Rows(path).ConvertAll(bytes => Read(bytes.CreateCodedInput()));
         }
 
         static CampsiteRow Read(CodedInputStream input)
