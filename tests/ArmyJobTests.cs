@@ -20,7 +20,7 @@ public class ArmyJobTests
         File.WriteAllText(Path.Combine(player.DataPath, "PlayerPrefs.txt"), prefs.ToString());
         string[] enter =
         {
-            "expect OpenWindow + WindowLogin", "wait 30", Login,
+            "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]", Login,
             "expect CreateRole Enter.",
             "type WindowCreatRole/mInput A" + player.DeviceId.Substring(5, 10),
             "click WindowCreatRole WindowCreatRole.EnterCreatClick",

@@ -21,7 +21,7 @@ public class GettingInTests
     {
         Player player = new Player();
         string output = player.Play(
-            "expect [" + Login + "]",
+            "expect ReceiveDataCallback, 4001", "expect [" + Login + "]",
             "click " + Login + "/mFirstLoginCompomentRoot FirstLoginCompoment.OnClickGuestLogin",
             "expect [WindowCreatRole]",
             "type WindowCreatRole/mInput " + player.Name,
@@ -40,7 +40,7 @@ public class GettingInTests
         string account = "t" + Guid.NewGuid().ToString("N").Substring(0, 10);
         Player player = new Player();
         player.Play(
-            "expect [" + Login + "]",
+            "expect ReceiveDataCallback, 4001", "expect [" + Login + "]",
             "click " + Login + " WindowLogin.OnClickAccountCenter",
             "click " + Login + "/mCenter/Main AccountCenterPageMain.OnClickReg",
             "type " + Login + "/mCenter/Reg/mAccountInputField " + account,
@@ -53,7 +53,7 @@ public class GettingInTests
             "expect Map Enter.");
 
         string output = new Player().Play(
-            "expect [" + Login + "]",
+            "expect ReceiveDataCallback, 4001", "expect [" + Login + "]",
             "click " + Login + " WindowLogin.OnClickAccountCenter",
             "click " + Login + "/mCenter/Main AccountCenterPageMain.OnClickSign",
             "type " + Login + "/mCenter/Sign/mAccountInputField " + account,

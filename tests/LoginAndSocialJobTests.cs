@@ -56,7 +56,7 @@ public class LoginAndSocialJobTests
     public void TheServerListShowsTheServerAndPicksIt()
     {
         string output = new Player().Play(
-            "expect OpenWindow + WindowLogin", "wait 20",
+            "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]",
             "click " + Login + " WindowLogin.OnClickShowServerList", "wait 5",
             "look",
             "click " + Login + "/mSeverListCompoment/mListContainer/SeverUnit(Clone) SeverUnit.OnClick",
@@ -74,10 +74,10 @@ public class LoginAndSocialJobTests
     {
         Player player = NewPlayer();
         string name = Unique("G");
-        player.Play(Script("expect OpenWindow + WindowLogin", "wait 20", Guest, CreateRoleAndEnterMap(name), "quit"));
+        player.Play(Script("expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]", Guest, CreateRoleAndEnterMap(name), "quit"));
 
         string output = player.Play(
-            "expect OpenWindow + WindowLogin", "wait 20",
+            "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]",
             "look",
             "click " + Login + "/mBindingTip AccountBindTip.OnClickEnterGame",
             "expect CreateRole Enter.", "wait 30",
@@ -93,10 +93,10 @@ public class LoginAndSocialJobTests
     {
         Player player = NewPlayer();
         string name = Unique("B"), account = Unique("b");
-        player.Play(Script("expect OpenWindow + WindowLogin", "wait 20", Guest, CreateRoleAndEnterMap(name), "quit"));
+        player.Play(Script("expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]", Guest, CreateRoleAndEnterMap(name), "quit"));
 
         string output = player.Play(
-            "expect OpenWindow + WindowLogin", "wait 20",
+            "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]",
             "click " + Login + "/mBindingTip AccountBindTip.OnClickBindAccount",
             "type " + Login + "/mCenter/Bind/mAccountInputField " + account,
             "type " + Login + "/mCenter/Bind/mPasswordInputField pass1234",
@@ -108,7 +108,7 @@ public class LoginAndSocialJobTests
         Assert.Contains("RoleName: " + name, LastLook(output));
 
         // The bound account is saved: the next start offers "enter" without the guest reminder.
-        output = player.Play("expect OpenWindow + WindowLogin", "wait 20", "look",
+        output = player.Play("expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]", "look",
             "click " + Login + "/mSecLoginCompomentRoot SecondLoginCompoment.OnClickEnter",
             "expect CreateRole Enter.", "wait 30", "look", "quit");
         Assert.DoesNotContain("mBindingTip/mNameText", output);
@@ -120,7 +120,7 @@ public class LoginAndSocialJobTests
     {
         string account = Unique("r");
         string output = new Player().Play(
-            "expect OpenWindow + WindowLogin", "wait 20",
+            "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]",
             "type " + Login + "/mFirstLoginCompomentRoot/mAccountInputField " + account,
             "type " + Login + "/mFirstLoginCompomentRoot/mPasswordInputField pass1234",
             "type " + Login + "/mFirstLoginCompomentRoot/mPasswordConfirmInputField pass9999",
@@ -143,10 +143,10 @@ public class LoginAndSocialJobTests
     {
         Player player = NewPlayer();
         string name = Unique("D");
-        player.Play(Script("expect OpenWindow + WindowLogin", "wait 20", Guest, CreateRoleAndEnterMap(name), "quit"));
+        player.Play(Script("expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]", Guest, CreateRoleAndEnterMap(name), "quit"));
 
         string output = player.Play(
-            "expect OpenWindow + WindowLogin", "wait 20",
+            "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]",
             "click " + Login + "/mSecLoginCompomentRoot SecondLoginCompoment.OnClickEnter",
             "expect CreateRole Enter.", "wait 30",
             "click WindowChoose WindowChoose.DeleteClick",
@@ -167,22 +167,20 @@ public class LoginAndSocialJobTests
         string account = Unique("k");
         Player first = NewPlayer();
         Task<string> playing = System.Threading.Tasks.Task.Run(() => first.Play(Script(
-            "expect OpenWindow + WindowLogin", "wait 20",
+            "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]",
             "type " + Login + "/mFirstLoginCompomentRoot/mAccountInputField " + account,
             "type " + Login + "/mFirstLoginCompomentRoot/mPasswordInputField pass1234",
             "type " + Login + "/mFirstLoginCompomentRoot/mPasswordConfirmInputField pass1234",
             "click " + Login + "/mFirstLoginCompomentRoot FirstLoginCompoment.OnClickConfirmLogin",
             CreateRoleAndEnterMap(Unique("K")),
             "expect kicked out1",
-            "expect OpenWindow + WindowLogin", "wait 20",
+            "expect [UIRoot/WindowLogin(Clone)]",
             "look", "quit")));
-        // The first player is logged in once its account is saved; the second one signs in after its own start.
-        string prefs = Path.Combine(first.DataPath, "PlayerPrefs.txt");
-        for (int i = 0; i < 1800 && !playing.IsCompleted && !File.ReadAllText(prefs).Contains(B64(account)); i++)
-            System.Threading.Thread.Sleep(50);
+        // The second one signs in once the first is on the map.
+        first.WaitUntilShown("OpenWindow + WindowMapMain", playing);
 
         string second = new Player().Play(
-            "expect OpenWindow + WindowLogin", "wait 120",
+            "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]",
             "click " + Login + " WindowLogin.OnClickAccountCenter",
             "click " + Login + "/mCenter/Main AccountCenterPageMain.OnClickSign",
             "type " + Login + "/mCenter/Sign/mAccountInputField " + account,
@@ -202,7 +200,7 @@ public class LoginAndSocialJobTests
     {
         string name = Unique("C"), text = Unique("hello");
         string output = NewPlayer().Play(Script(
-            "expect OpenWindow + WindowLogin", "wait 20", Guest, CreateRoleAndEnterMap(name),
+            "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]", Guest, CreateRoleAndEnterMap(name),
             "type UIRoot/WindowChat(Clone)/mInput " + text,
             "click UIRoot/WindowChat(Clone) WindowChat.SendMsg",
             "expect 2095---------NmChatSendChatRes", "wait 15",
@@ -218,7 +216,7 @@ public class LoginAndSocialJobTests
     {
         string name = Unique("M");
         string output = NewPlayer().Play(Script(
-            "expect OpenWindow + WindowLogin", "wait 20", Guest, CreateRoleAndEnterMap(name),
+            "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]", Guest, CreateRoleAndEnterMap(name),
             "click UIRoot/WindowMapMain(Clone) WindowMapMain.OpenMailClick",
             "expect OpenWindow + WindowMail", "wait 15",
             "look",
@@ -240,7 +238,7 @@ public class LoginAndSocialJobTests
     public void WebErrorsAndEmptyFieldsShowTheirPrompts()
     {
         string output = new Player().Play(
-            "expect OpenWindow + WindowLogin", "wait 20",
+            "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]",
             "click " + Login + " WindowLogin.OnClickAccountCenter",
             "click " + Login + "/mCenter/Main AccountCenterPageMain.OnClickSign",
             "click " + Login + "/mCenter/Sign AccountCenterPageSign.OnClickLogin",

@@ -23,7 +23,7 @@ public class MapJobTests
         File.WriteAllText(Path.Combine(player.DataPath, "PlayerPrefs.txt"), prefs.ToString());
         enter = new[]
         {
-            "expect [UIRoot/WindowLogin(Clone)]", Login,
+            "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]", Login,
             "expect CreateRole Enter.",
             "type WindowCreatRole/mInput {name}",
             "click WindowCreatRole WindowCreatRole.EnterCreatClick",

@@ -118,6 +118,18 @@ public sealed class Player
     // A role name no other player of the run has (the random names are few: a taken one fails with error 10024).
     public readonly string Name = "Hero" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
+    StringBuilder _output = new StringBuilder();
+
+    // The output of the Play that runs now, or ran last, so far.
+    public string Output { get { return Text(_output); } }
+
+    // Waits until the Play that runs on another thread shows this text, ends, or Timeout passes.
+    public void WaitUntilShown(string text, System.Threading.Tasks.Task playing)
+    {
+        Stopwatch clock = Stopwatch.StartNew();
+        while (!playing.IsCompleted && clock.Elapsed < Timeout && !Output.Contains(text)) Thread.Sleep(50);
+    }
+
     public Player()
     {
         Directory.CreateDirectory(DataPath);
@@ -127,7 +139,7 @@ public sealed class Player
     public string Play(params string[] script)
     {
         ServerStandIn.Ensure();
-        StringBuilder output = new StringBuilder();
+        StringBuilder output = _output = new StringBuilder();
         Dictionary<string, string> env = new Dictionary<string, string>
         {
             { "UNITY_PERSISTENT_DATA_PATH", DataPath }, { "UNITY_DEVICE_ID", DeviceId }

@@ -27,8 +27,8 @@ public class TradeJobTests
         File.WriteAllText(Path.Combine(player.DataPath, "PlayerPrefs.txt"), prefs.ToString());
         script = new List<string>
         {
-            "expect OpenWindow + WindowLogin",
-            "wait 20",
+            "expect ReceiveDataCallback, 4001",
+            "expect [UIRoot/WindowLogin(Clone)]",
             "click UIRoot/WindowLogin(Clone)/mFirstLoginCompomentRoot FirstLoginCompoment.OnClickGuestLogin",
             "expect CreateRole Enter.",
             "type WindowCreatRole/mInput T" + Guid.NewGuid().ToString("N").Substring(0, 10),
@@ -158,9 +158,9 @@ public class TradeJobTests
             "wait 10", "quit",
         });
         System.Threading.Tasks.Task<string> answer = System.Threading.Tasks.Task.Run(() => invitee.Play(second.ToArray()));
+        invitee.WaitUntilShown("OpenWindow + WindowMapMain", answer);
         first.AddRange(new[]
         {
-            "wait 300",     // the other player enters the map meanwhile
             "click SpriteRoot/" + inviteeName + " EventTrigger.OnPointerClick 0,0",
             "expect OpenWindow + WindowInteractive",
             "expect NmQueryRoleBaseInfoRes",
@@ -284,9 +284,9 @@ public class TradeJobTests
         });
         first.AddRange(StrikeCamp());
         System.Threading.Tasks.Task<string> camped = System.Threading.Tasks.Task.Run(() => camper.Play(first.ToArray()));
+        camper.WaitUntilShown("NmCampsiteCampingRes", camped);
         second.AddRange(new[]
         {
-            "wait 240",     // the other player camps meanwhile
             Campsite,
             "expect OpenWindow + WindowCampsiteTalk",
             "wait 60",

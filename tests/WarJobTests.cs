@@ -11,7 +11,7 @@ public class WarJobTests
     // The guide war, played as a new player's first map entry, up to the map.
     static readonly string[] GuideWar =
     {
-        "expect OpenWindow + WindowLogin", "wait 30", Login,
+        "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]", Login,
         "expect CreateRole Enter.",
         "type WindowCreatRole/mInput {name}",
         "click WindowCreatRole WindowCreatRole.EnterCreatClick",
@@ -159,7 +159,7 @@ public class WarJobTests
         Player player = new Player();
         player.Play(Then(Started, "quit"));
         string output = player.Play(
-            "expect OpenWindow + WindowLogin", "wait 30",
+            "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]",
             "click UIRoot/WindowLogin(Clone)/mSecLoginCompomentRoot SecondLoginCompoment.OnClickEnter",
             "expect [WindowChoose]",
             "wait 30",

@@ -23,7 +23,8 @@ using UnityEngine.UI;
 static class Program
 {
     const float FrameTime = 1f / 30f;
-    static long s_frame, s_releaseAt = -1;
+    const long ObjectWait = 300;   // frames that a click or type waits for its object to appear
+    static long s_frame, s_releaseAt = -1, s_giveUpAt;
 
     static int Main()
     {
@@ -42,23 +43,34 @@ static class Program
         new GameObject("Main").AddComponent<global::Main>();
         Stopwatch clock = Stopwatch.StartNew();
         long frame = 0, waitUntil = 0;
+        string command = null;
         while (Application.isPlaying)
         {
+            // A frame takes at least FrameTime; a late one isn't made up by running the next ones sooner, as in Unity.
+            long start = clock.ElapsedMilliseconds;
             if (frame == s_releaseAt) Input.SetMouseButton(0, false);
             Application.RunFrame(FrameTime);
             s_frame = ++frame;
-            string command;
-            if (frame >= waitUntil && lines.TryTake(out command))
-                waitUntil = frame + Run(command.Trim());
+            if (frame >= waitUntil && (command != null || lines.TryTake(out command)))
+            {
+                if (s_giveUpAt == 0) s_giveUpAt = frame + ObjectWait;
+                long wait = Run(command.Trim());
+                if (wait >= 0)
+                {
+                    waitUntil = frame + wait;
+                    command = null;
+                    s_giveUpAt = 0;
+                }
+            }
             else if (frame >= waitUntil && lines.IsCompleted)
                 Application.Quit();
-            int sleep = (int)(frame * FrameTime * 1000 - clock.ElapsedMilliseconds);
+            int sleep = (int)(start + FrameTime * 1000 - clock.ElapsedMilliseconds);
             if (sleep > 0) Thread.Sleep(sleep);
         }
         return 0;
     }
 
-    // Runs one command; returns the frames to wait before the next.
+    // Runs one command; returns the frames to wait before the next, or -1 to try it again next frame.
     static long Run(string command)
     {
         // Words are split at spaces; a path with spaces is written in double quotes.
@@ -66,6 +78,9 @@ static class Program
         string[] words = new string[matches.Count];
         for (int i = 0; i < words.Length; i++) words[i] = matches[i].Value.Trim('"');
         if (words.Length == 0 || words[0].StartsWith("#")) return 0;
+        // A window's objects are there some frames after it is asked for: a click or type waits for its object.
+        if ((words[0] == "click" || words[0] == "type") && words.Length > 1 && GameObject.Find(words[1]) == null && s_frame < s_giveUpAt)
+            return -1;
         Console.WriteLine("> " + command);
         try
         {
