@@ -283,8 +283,8 @@ public class ArmyJobTests
         Assert.DoesNotContain("Exception", output);
     }
 
-    // Rebirth: the main general bought up to level 20 (19 level-ups, 19000 copper), then reborn in WindowGeneral with
-    // its token (1018 -> 2044), back to level 1.
+    // Rebirth: the main general bought up to level 20 (19 level-ups, 19000 copper), advanced (1017 -> 2043), then reborn
+    // in WindowGeneral with its token (1018 -> 2044), back to level 1 and its first grade: the rebirth window opens.
     [Fact]
     public void ARebornGeneralStartsAgainAtLevelOne()
     {
@@ -312,6 +312,11 @@ public class ArmyJobTests
             "expect [UIRoot/WindowGeneral(Clone)]",
             "wait 5",
             "look",
+            "click UIRoot/WindowGeneral(Clone) WindowGeneral.GradeUpClick",
+            "expect 2043---------",
+            "expect [UIRoot/WindowGeneraAdvance(Clone)]",
+            "click UIRoot/WindowGeneraAdvance(Clone) WindowGeneraAdvance.CloseClick",
+            "wait 5",
             "click UIRoot/WindowGeneral(Clone) WindowGeneral.TransUpClick",
             "expect 2044---------",
             "expect [UIRoot/WindowGeneraAdvance(Clone)]",
@@ -324,5 +329,6 @@ public class ArmyJobTests
         string after = output.Substring(output.IndexOf("2044---------"));
         Assert.DoesNotContain("Exception", after);
         Assert.Contains("WindowGeneral(Clone)/Lv: 1\n", LastLook(output).Replace("\r", ""));
+        Assert.Contains("[UIRoot/WindowGeneraAdvance(Clone)]", LastLook(output));
     }
 }

@@ -116,8 +116,9 @@ public class TradeJobTests
         return int.Parse(output.Substring(at, end - at).Trim());
     }
 
+    // The day's free draw, then a paid one (CFG_Pub: 100 acer, the new role's purse).
     [Fact]
-    public void FreeDrawAtThePubRecruitsAGeneral()
+    public void FreeAndPaidDrawsAtThePubRecruitGenerals()
     {
         List<string> script;
         Player player = NewPlayer(out script);
@@ -130,12 +131,20 @@ public class TradeJobTests
             "click UIRoot/WindowPub(Clone) WindowPub.BuyClick true",
             "expect NmGeneralListSyn",
             "expect NmPubOpenRes",
+            "wait 10", "look",
+            "click UIRoot/WindowPub(Clone) WindowPub.BuyClick false",
+            "expect NmGeneralListSyn",
+            "expect NmPubOpenRes",
             "wait 10", "look", "quit",
         });
         string output = player.Play(script.ToArray());
+        int paid = output.IndexOf("WindowPub.BuyClick false", StringComparison.Ordinal);
+        Assert.Contains("UIRoot/WindowPub(Clone)/AwardGeneral/mName: ", output.Substring(0, paid));
+        Assert.Contains("/title(Clone)/Acer: 100", output.Substring(0, paid));
         string shown = output.Substring(output.LastIndexOf("> look", StringComparison.Ordinal));
         Assert.Contains("UIRoot/WindowPub(Clone)/AwardGeneral/mName: ", shown);
         Assert.Contains("UIRoot/WindowPub(Clone)/Attr[0]: ", shown);
+        Assert.Contains("/title(Clone)/Acer: 0", shown);
     }
 
     // Two players on map 1001: the first taps the second and challenges; the second answers through the new-info flag.

@@ -15,7 +15,7 @@ public class MasterCampInfo
         LostResources = lostRes;
 
         // 更新上次刷新抢夺次数的时间
-        if (RecvYMD != Utility.GetCustomTimeValue()) {
+        if (RobYMD != Utility.GetCustomTimeValue()) {
             RobCount = 0;
         }
     }

@@ -80,11 +80,10 @@ namespace Server
                 other.Send(2091, CampsiteInfo(campsiteId));
                 other.Send(2011, new PacketWriter().Long((long)Role.Id).Byte(1).Byte(10).Int(Role.Flags));
             }
-            Role.Camp.CampSecTimer = CampSeconds(Role);
             SendCampInfo();
         }
 
-        // Seconds camped (CampSecTimer).
+        // Seconds camped so far (2092 campSecTimer).
         int CampSeconds(RoleState role)
         {
             long start;
@@ -133,7 +132,6 @@ namespace Server
             Array.Clear(Role.Camp.LostRes, 0, 3);
             World.CampStart[Role.Id] = GameWorld.Now();
             Role.Flags |= 1 << 2;           // eRoleFlags.Camping
-            Role.Camp.CampSecTimer = 0;
             Send(2087, CampTail(new PacketWriter().Int(Err.Success).Long((long)id).Int(0)));
             CampsiteChanged(id);
         }
@@ -166,7 +164,6 @@ namespace Server
                 Role.Camp.RecvYMD = GameWorld.Ymd();
             }
             Role.Camp.CampsiteId = 0;
-            Role.Camp.CampSecTimer = 0;
             Array.Clear(Role.Camp.LostRes, 0, 3);
             World.CampStart.Remove(Role.Id);
             Role.Flags &= ~(1 << 2);
@@ -299,7 +296,6 @@ namespace Server
             if (other != null)
             {
                 other.Send(2093, Report(new PacketWriter().Long((long)target.Id), report));
-                target.Camp.CampSecTimer = CampSeconds(target);
                 other.SendCampInfo();
             }
         }

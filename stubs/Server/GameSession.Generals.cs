@@ -224,9 +224,10 @@ namespace Server
                 SendErr(2044, Err.FighterNoFind);
                 return;
             }
-            // Rebirth from a level whose CFG_LevelUpGeneral row allows it (IsTransform), back to level 1.
+            // Rebirth from a level whose CFG_LevelUpGeneral row allows it (IsTransform), of a general advanced past its
+            // CFG_General grade, back to level 1 and one grade down (the client reads the grade before it as the new + 1).
             CFG_LevelUpGeneral row = Tables.GeneralLevel(g.Level);
-            if (row == null || row.IsTransform == 0)
+            if (row == null || row.IsTransform == 0 || g.Grade <= cfg.Grade)
             {
                 SendErr(2044, Err.FighterTransLevelError);
                 return;
@@ -239,11 +240,13 @@ namespace Server
             }
             int[] change = EvolutionGain(cfg);
             g.TransLevel++;
+            g.Grade--;
             g.Level = 1;
             g.Exp = 0;
             ApplyChange(g, change);
             if (g.IsMain)
             {
+                Role.GradeLevel = g.Grade;
                 Role.TransLevel = g.TransLevel;
             }
             Send(2044, Change(new PacketWriter().Int(Err.Success).ULong(g.InstanceId).Short(g.Grade).Short(g.TransLevel)

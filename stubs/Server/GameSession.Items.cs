@@ -43,12 +43,20 @@ namespace Server
             RefreshMissions();
         }
 
-        // Bag items of a template stack (all but equipment); a new stack is 2060, a grown one 2062.
+        // Bag items of a template stack (all but equipment, which comes one item each); a new stack is 2060, a grown one 2062.
         public void GiveItem(int templateId, int count)
         {
             if (!World.Data.IsItem(templateId) || count <= 0)
             {
                 Log.Info("game: no item {0} to give", templateId);
+                return;
+            }
+            if (World.Data.Items[templateId].MainType == 1 && count > 1)
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    GiveItem(templateId, 1);
+                }
                 return;
             }
             ItemState stack = World.Data.Items[templateId].MainType == 1 ? null

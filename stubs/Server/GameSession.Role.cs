@@ -249,7 +249,7 @@ namespace Server
         {
             CampState c = Role.Camp;
             PacketWriter w = new PacketWriter().Long((long)c.CampsiteId).Byte(c.CampLevel).Short(c.ReportCount)
-                .Int(c.RobYMD).Int(c.RobCount).Int(c.RecvYMD).Int(c.CampSecTimer);
+                .Int(c.RobYMD).Int(c.RobCount).Int(c.RecvYMD).Int(CampSeconds(Role));
             foreach (int v in c.LostRes)
             {
                 w.Int(v);

@@ -103,8 +103,9 @@ namespace Server
                 AddItem(role, entry[0], entry[1]);
             }
             // A new role's purse (by eCurrencyType): copper and spirit of jade to train its first generals (copper buys
-            // the exp of levels 1-19 at the CFG_GameConfig 9005 rate: 19000).
+            // the exp of levels 1-19 at the CFG_GameConfig 9005 rate: 19000), acer for a paid pub draw (CFG_Pub Cv).
             role.Currency[3] = 500;
+            role.Currency[4] = 100;
             role.Currency[5] = 20000;
             role.AcceptableMissions.AddRange(AcceptableMissions(role));
             // A welcome mail carrying the rewards of CFG_Rewards row 1.

@@ -116,7 +116,6 @@ namespace Server
         public int CampLevel = 1;
         public int ReportCount;
         public int RobYMD, RobCount, RecvYMD;
-        public int CampSecTimer;
         public readonly int[] LostRes = new int[3];
     }
 }
