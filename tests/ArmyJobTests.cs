@@ -132,7 +132,7 @@ public class ArmyJobTests
             "expect 2049---------",
             "wait 10",
             "look"));
-        Assert.Contains("WindowSkillTip(Clone)/SkillName[0]: Heavy Blow", output);
+        Assert.Contains("WindowSkillTip(Clone)/mTipRadio/mList[0]/SkillName: Heavy Blow", output);
         string look = LastLook(output);
         Assert.Contains("mSkillParent/mSkillIconPfb(Clone)/mLv: 2", look);
         Assert.Contains("mGeneralAttrWindow/mSkillPointText: 0", look);
@@ -163,7 +163,7 @@ public class ArmyJobTests
             "wait 5",
             "look"));
         // Sorted by stars, the first general is the three-star archer: team 1 holds it after the window reopens.
-        Assert.Contains("WindowTeam(Clone)/mTeamList[0]/mName: Archer Scout", LastLook(output));
+        Assert.Contains("WindowTeam(Clone)/mTeamList[0]/mHead/mList[1]/mName: Archer Scout", LastLook(output));
     }
 
     [Fact]

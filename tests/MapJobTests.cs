@@ -113,6 +113,7 @@ public class MapJobTests
         Assert.Contains("WindowTalk(Clone)/AwardObj/Label: Claim reward", output);
         string last = output.Substring(output.LastIndexOf("> look"));
         Assert.DoesNotContain("TaskName: Scout the Pass", last);
+        Assert.DoesNotContain("MisstionTarget", last);
         Assert.Contains("mMapNameText: Green Valley", last);
     }
 

@@ -377,7 +377,7 @@ public class WatchGeneral : MonoBehaviour
 			}
 			for( ; i < 4 ; i++)
 			{
-				mItemInGeneral[i].Init(0);
+				mItemInGeneral[i].Init(0UL);
 				mItemInGeneral[i].SetBackGroud(false);
 
 				UiExtComponent.BaseButton t = mItemInGeneral[i].GetComponent<UiExtComponent.BaseButton>();

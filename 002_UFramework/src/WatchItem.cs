@@ -184,7 +184,7 @@ public class WatchItem : MonoBehaviour
 			}
 			for( ; i < 4 ; i++)
 			{
-				mItemInGeneral[i].Init(0);
+				mItemInGeneral[i].Init(0UL);
 				mItemInGeneral[i].SetBackGroud(false);
 			}
 		}
