@@ -169,4 +169,34 @@ public class WarJobTests
             "quit");
         Assert.Contains("NmWarReconnectSyn", output);
     }
+
+    // Jobs 30 and 32: a fighter walks up (1009, its turns given up) until the enemies come next to it and hit it; then a tap on
+    // the selected fighter shows its HP, a tap on the bandit next to it (general 103, 8 hp, at (4, 10)) its fight preview, a
+    // second tap attacks (1010): the bandit's shown HP drops by the server's damage (20 - (10 + 10 / 2) = 5) and the exp
+    // gain shows. War 1001 puts three fighters on four random start tiles of (4..7, 2): the taps at (4, 2) and (5, 2) bring
+    // whichever stands there to (4, 5).
+    [Fact]
+    public void TappingAnEnemyNextToTheSelectedFighterAttacksIt()
+    {
+        Player player = new Player();
+        string output = player.Play(Then(Started,
+            "tap 2.88 1.60", "wait 10", "tap 2.88 3.52", "wait 60", "tap 2.88 3.52", "wait 30",
+            "tap 3.52 1.60", "wait 10", "tap 2.88 3.52", "wait 60", "tap 2.88 3.52", "wait 30",
+            "click UIRoot/WindowWarMain(Clone) WindowWarMain.OnClickGiveupRound",
+            "expect 进行第[3]回合", "wait 90",
+            "tap 2.88 3.52", "wait 10", "tap 2.88 6.08", "wait 60", "tap 2.88 6.08", "wait 30",
+            "click UIRoot/WindowWarMain(Clone) WindowWarMain.OnClickGiveupRound",
+            "expect 进行第[5]回合", "wait 90",
+            "tap 2.88 6.08", "wait 10", "look",
+            "tap 2.88 6.72", "wait 10", "look",
+            "tap 2.88 6.72",
+            "expect 战棋成功发送比试包",
+            "expect [UIRoot/WindowGetExp(Clone)]",
+            "wait 60",
+            "tap 2.88 6.72", "wait 10", "look", "quit"));
+        Assert.Contains("GeneralInfoUnit[0]/m_hpTxt: 90", output);
+        Assert.Contains("GeneralPKInfoUnit/m_curHpTxtArr[1]: 8", output);
+        Assert.Contains("WindowGetExp(Clone)/mexp: ", output);
+        Assert.Contains("GeneralInfoUnit[1]/m_hpTxt: 3", output);
+    }
 }
