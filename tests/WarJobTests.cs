@@ -152,7 +152,8 @@ public class WarJobTests
         Assert.Contains("OpenWindow + WindowGetExp", output);
     }
 
-    // Job 34: a player who leaves during a battle and logs in again gets it back (2025) and plays on.
+    // Job 34: a player who leaves during a battle and logs in again gets it back (2025) and plays on; when it ends, the
+    // map's windows are back.
     [Fact]
     public void ABattleLeftByLoggingOutComesBackOnTheNextLogin()
     {
@@ -165,8 +166,16 @@ public class WarJobTests
             "wait 30",
             "click WindowChoose WindowChoose.EnterInClick",
             "expect NmWarReconnectSyn",
-            "expect OpenWindow + WindowWarMain",
+            "expect [UIRoot/WindowWarMain(Clone)]",
+            "wait 60",
+            "click UIRoot/WindowWarMain(Clone) WindowWarMain.OnClickSurrender",
+            "expect [UIRoot/WindowPVESettle(Clone)]",
+            "click UIRoot/WindowPVESettle(Clone) WindowPVESettle.OnPointerClick 640,360",
+            "expect War Leave.",
+            "expect [UIRoot/WindowMiniMap(Clone)]",
+            "wait 30",
+            "look",
             "quit");
-        Assert.Contains("NmWarReconnectSyn", output);
+        Assert.Contains("[UIRoot/WindowMapMain(Clone)]", output.Substring(output.LastIndexOf("> look")));
     }
 }

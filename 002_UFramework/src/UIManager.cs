@@ -50,7 +50,7 @@ public class WindowOpenOperation : CustomYieldInstruction
 
 	public bool IsDone()
 	{
-		return !string.IsNullOrEmpty (LoadAssetFailedMsg) || (window != null && window.CurState == WindowState.Opened);
+		return !string.IsNullOrEmpty (LoadAssetFailedMsg) || (window != null && window.CurState == WindowState.Opened) || (window == null && _loadAssetOpe == null);
 	}
 
 	public string WindowName { get;private set; }

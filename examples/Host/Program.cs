@@ -2,9 +2,11 @@
 // prefab wiring does in Unity, one command per line of standard input:
 //   click <path> <Component.Method> [args]   call a button's handler on the component of the object at path
 //                                            (an argument "x,y" for a pointer-event parameter: a pointer at that screen point;
-//                                            a path with spaces in double quotes)
+//                                            a path with spaces in double quotes; a step "Name#n" after the first: the
+//                                            n-th active object of that name there, from 1)
 //   type <path> <text>                       set an InputField's text
 //   tap <x> <y>                              press and release the mouse at a world point of the main camera's view
+//   drag <x1> <y1> <x2> <y2>                 press at the first world point, move to the second, release there
 //   wait <frames>                            let frames pass before the next command
 //   look                                     print the open windows and their visible texts
 //   quit                                     quit the application (also at the end of input)
@@ -25,6 +27,7 @@ static class Program
     const float FrameTime = 1f / 30f;
     const long ObjectWait = 300;   // frames that a click or type waits for its object to appear
     static long s_frame, s_releaseAt = -1, s_giveUpAt;
+    static Vector3 s_moveTo;   // where the pointer is in the frame before the release
 
     static int Main()
     {
@@ -49,6 +52,7 @@ static class Program
             // A frame takes at least FrameTime; a late one isn't made up by running the next ones sooner, as in Unity.
             long start = clock.ElapsedMilliseconds;
             if (frame == s_releaseAt) Input.SetMouseButton(0, false);
+            if (frame == s_releaseAt - 1) Input.mousePosition = s_moveTo;
             Application.RunFrame(FrameTime);
             s_frame = ++frame;
             if (frame >= waitUntil && (command != null || lines.TryTake(out command)))
@@ -79,7 +83,7 @@ static class Program
         for (int i = 0; i < words.Length; i++) words[i] = matches[i].Value.Trim('"');
         if (words.Length == 0 || words[0].StartsWith("#")) return 0;
         // A window's objects are there some frames after it is asked for: a click or type waits for its object.
-        if ((words[0] == "click" || words[0] == "type") && words.Length > 1 && GameObject.Find(words[1]) == null && s_frame < s_giveUpAt)
+        if ((words[0] == "click" || words[0] == "type") && words.Length > 1 && FindObject(words[1]) == null && s_frame < s_giveUpAt)
             return -1;
         Console.WriteLine("> " + command);
         try
@@ -90,11 +94,12 @@ static class Program
                 case "quit": Application.Quit(); return 0;
                 case "look": Look(); return 0;
                 case "tap":
-                    Vector3 world = new Vector3(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture), 0f);
-                    Input.mousePosition = Camera.main != null ? Camera.main.WorldToScreenPoint(world) : world;
+                case "drag":
+                    Input.mousePosition = s_moveTo = ScreenPoint(words[1], words[2]);
+                    if (words[0] == "drag") s_moveTo = ScreenPoint(words[3], words[4]);
                     Input.SetMouseButton(0, true);
-                    s_releaseAt = s_frame + 1;
-                    return 3;
+                    s_releaseAt = s_frame + (words[0] == "drag" ? 2 : 1);
+                    return s_releaseAt - s_frame + 2;
                 case "type":
                     ((InputField)Find(words[1], "InputField")).text = words.Length > 2 ? command.Substring(matches[2].Index) : string.Empty;
                     return 1;
@@ -104,7 +109,7 @@ static class Program
                     Call(target, words[2].Substring(dot + 1), words.Skip(3).ToArray());
                     return 1;
             }
-            Console.WriteLine("unknown command (click, type, tap, wait, look, quit)");
+            Console.WriteLine("unknown command (click, type, tap, drag, wait, look, quit)");
         }
         catch (Exception e)
         {
@@ -113,9 +118,35 @@ static class Program
         return 0;
     }
 
+    // World point (x, y) of the main camera's view on the screen.
+    static Vector3 ScreenPoint(string x, string y)
+    {
+        Vector3 world = new Vector3(float.Parse(x, System.Globalization.CultureInfo.InvariantCulture), float.Parse(y, System.Globalization.CultureInfo.InvariantCulture), 0f);
+        return Camera.main != null ? Camera.main.WorldToScreenPoint(world) : world;
+    }
+
+    // GameObject.Find, where a step "Name#n" after the first is the n-th active child of that name (a list's entries share one).
+    static GameObject FindObject(string path)
+    {
+        int hash = path.IndexOf('#'), slash = hash < 0 ? -1 : path.LastIndexOf('/', hash);
+        GameObject go = GameObject.Find(slash < 0 ? path : path.Substring(0, slash));
+        if (slash < 0) return go;
+        foreach (string step in path.Substring(slash + 1).Split('/'))
+        {
+            string[] name = step.Split('#');
+            int n = name.Length > 1 ? int.Parse(name[1]) : 1;
+            Transform found = null;
+            if (go != null)
+                foreach (Transform child in go.transform)
+                    if (child.name == name[0] && child.gameObject.activeInHierarchy && --n == 0) { found = child; break; }
+            go = found != null ? found.gameObject : null;
+        }
+        return go;
+    }
+
     static Component Find(string path, string typeName)
     {
-        GameObject go = GameObject.Find(path);
+        GameObject go = FindObject(path);
         if (go == null) throw new ArgumentException("no active object at " + path);
         foreach (Component c in go.GetComponents(typeof(Component)))
             if (c != null && (c.GetType().Name == typeName || c.GetType().FullName == typeName)) return c;

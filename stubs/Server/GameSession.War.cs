@@ -418,7 +418,7 @@ namespace Server
             {
                 f.Done = false;
             }
-            if (war.Operator == 1 && war.Row.MaxRound > 0 && (war.Round - 1) / 2 >= war.Row.MaxRound)
+            if (war.Operator == 1 && war.Row.MaxRound > 0 && (war.Round - 1) / 2 >= war.Row.MaxRound / 2)
             {
                 EndWar(war, 0);
                 return;

@@ -16,7 +16,7 @@ namespace Server
         public int WarType;             // 4  WarType: 0 PvE, 1 PvP
         public string DataResName;      // 6  the war map's tile data (WarData_<id>.json)
         public int ColCnt, RowCnt;      // 8, 9
-        public int MaxRound;            // 14 full turns before the war ends in a draw
+        public int MaxRound;            // 14 half turns (MaxRound / 2 full turns, the client's count) before the war ends in a draw
         public string Enemys;           // 17 CFG_General ids of the enemy side
         public int ChallengeCost;       // 18 phy
         public readonly int[] FirstPassCurrency = new int[5];   // 20-24 wood, ore, jade, acer, copper
