@@ -251,7 +251,7 @@ public class LoginAndSocialJobTests
             "expect OpenWindow + WindowPromptBox", "wait 10",
             "look", "quit");
 
-        Assert.Contains("UIRoot/WindowPromptBox(Clone)/Msg: Account or password is empty.", output);
+        Assert.Contains("UIRoot/WindowPromptBox(Clone)/Msg: Account or password is empty or wrong.", output);
         Assert.Contains("UIRoot/WindowPromptBox(Clone)/Msg: The account does not exist.", LastLook(output));
         Assert.DoesNotContain("CreateRole Enter.", output);
     }

@@ -152,6 +152,38 @@ public class WarJobTests
         Assert.Contains("OpenWindow + WindowGetExp", output);
     }
 
+    // The Elder's battle mission: taken, then its talk button starts its war 1001 (1046), whose first turn opens with the
+    // mission's story talk (CFG_Mission.Startalk), the Elder's line and then the player's.
+    [Fact]
+    public void TheEldersBattleMissionStartsItsWarWithItsStory()
+    {
+        Player player = new Player();
+        string output = player.Play(Then(GuideWar,
+            "click SpriteRoot/Elder EventTrigger.OnPointerClick 640,360",
+            "expect OpenWindow + WindowTalk",
+            "wait 60",
+            "click UIRoot/WindowTalk(Clone) WindowTalk.GetTaskClick",
+            "expect 接取任务",
+            "click SpriteRoot/Elder EventTrigger.OnPointerClick 640,360",
+            "expect OpenWindow + WindowTalk",
+            "wait 60",
+            "click UIRoot/WindowTalk(Clone) WindowTalk.GetTaskClick",
+            "expect OpenWindow + WindowWarReady",
+            "wait 10",
+            "click UIRoot/WindowWarReady(Clone) WindowWarReady.OnClickStartBattle",
+            "expect OpenWindow + WindowStoryTalk",
+            "wait 90",
+            "click UIRoot/WindowStoryTalk(Clone) WindowStoryTalk.NextClick",
+            "wait 60",
+            "look",
+            "click UIRoot/WindowStoryTalk(Clone) WindowStoryTalk.NextClick",
+            "expect OpenWindow + WindowWarMain",
+            "quit"));
+        Assert.Contains("loading scene 'War_1001'", output);
+        Assert.Contains("WindowStoryTalk(Clone)/LeftName: Elder", output);
+        Assert.Contains("WindowStoryTalk(Clone)/RightTalk/mtext: Leave it to me.", output);
+    }
+
     // Job 34: a player who leaves during a battle and logs in again gets it back (2025) and plays on.
     [Fact]
     public void ABattleLeftByLoggingOutComesBackOnTheNextLogin()
