@@ -173,6 +173,7 @@ public class WarJobTests
             "click UIRoot/WindowWarReady(Clone) WindowWarReady.OnClickStartBattle",
             "expect OpenWindow + WindowStoryTalk",
             "wait 90",
+            "look",
             "click UIRoot/WindowStoryTalk(Clone) WindowStoryTalk.NextClick",
             "wait 60",
             "look",
@@ -180,8 +181,10 @@ public class WarJobTests
             "expect OpenWindow + WindowWarMain",
             "quit"));
         Assert.Contains("loading scene 'War_1001'", output);
-        Assert.Contains("WindowStoryTalk(Clone)/LeftName: Elder", output);
-        Assert.Contains("WindowStoryTalk(Clone)/RightTalk/mtext: Leave it to me.", output);
+        Assert.Contains("WindowStoryTalk(Clone)/Leftobj/LeftName: Elder", output);
+        string last = output.Substring(output.LastIndexOf("> look"));
+        Assert.Contains("WindowStoryTalk(Clone)/Rightobj/RightTalk: Leave it to me.", last);
+        Assert.DoesNotContain("Leftobj", last);
     }
 
     // Job 34: a player who leaves during a battle and logs in again gets it back (2025) and plays on; when it ends, the

@@ -199,13 +199,13 @@ public class WarGeneralInfoUnit : MonoBehaviour
                 else
                 {
                     if (h != null)
-                        h.Init(0);
+                        h.Init(0UL);
                 }
             }
             else
             {
                 if (h != null)
-                    h.Init(0);
+                    h.Init(0UL);
             }
         }
         UpdateAttr(null);
