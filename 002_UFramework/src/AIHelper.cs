@@ -554,7 +554,7 @@ public class AIHelper
         //警戒范围内的被克制的随从列表按照体力升序  添加到被克制的过滤列表构成 SelectRestrainedTargets
         List<General> sortedRestrained = fightersInAlertArea;
         sortedRestrained.Sort(delegate(General lhs, General rhs){
-            return SortByLife(lhs, rhs) ? -1 : 1;
+            return SortByLife(lhs, rhs) ? -1 : (SortByLife(rhs, lhs) ? 1 : 0);
         });
 
         //将最后返回的 警戒范围内的被克制的随从列表
