@@ -5,6 +5,8 @@ public class AIStateEscape : AIStateBehavior
     private AIManager _mgr;
     private bool      _waitingServerResp;
     private bool      _readyToStop;
+    private War       _moveWar;
+    private System.Action<ulong> _moveCb;
 
     private AIStateEscape() {}
 
@@ -28,7 +30,12 @@ public class AIStateEscape : AIStateBehavior
 
     public override void Stop()
     {
-
+        if (_moveCb != null && _moveWar != null)
+        {
+            _moveWar.OnParsedMoveCmd -= _moveCb;
+        }
+        _moveCb  = null;
+        _moveWar = null;
     }
 
     public override eAIStateType Update(float timeInterval)
@@ -108,6 +115,8 @@ public class AIStateEscape : AIStateBehavior
                 _readyToStop = true;
 
                 war.OnParsedMoveCmd -= cb;
+                _moveCb  = null;
+                _moveWar = null;
 
                 //update逃跑冷却时间
                 if (handler != null)
@@ -118,6 +127,8 @@ public class AIStateEscape : AIStateBehavior
         };
 
         war.OnParsedMoveCmd += cb;
+        _moveCb  = cb;
+        _moveWar = war;
 
         _waitingServerResp = true;
 

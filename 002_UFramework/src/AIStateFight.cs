@@ -15,6 +15,8 @@ public class AIStateFight : AIStateBehavior
     /// </summary>
     private bool _readyToStop;
 
+    private System.Action _action;
+
     private AIStateFight() {
     }
 
@@ -58,10 +60,15 @@ public class AIStateFight : AIStateBehavior
             warMgr.OnParsedFightCmd -= action;
         };
         warMgr.OnParsedFightCmd += action;
+        _action = action;
         _waitingServerResp = true;
     }
 
     public override void Stop() {
+        if (_action != null) {
+            _mgr.CurrentWar.OnParsedFightCmd -= _action;
+            _action = null;
+        }
     }
 
     public override eAIStateType Update(float timeInterval) {

@@ -17,6 +17,8 @@ public class AIStateGiveup : AIStateBehavior
     /// </summary>
     private bool _readyToStop;
 
+    private System.Action<ulong> _action;
+
     private AIStateGiveup() {
     }
 
@@ -56,10 +58,15 @@ public class AIStateGiveup : AIStateBehavior
             }
         };
         warMgr.OnParsedIdleCmd += action;
+        _action = action;
         _waitingServerResp = true;
     }
 
     public override void Stop() {
+        if (_action != null) {
+            _mgr.CurrentWar.OnParsedIdleCmd -= _action;
+            _action = null;
+        }
     }
 
     public override eAIStateType Update(float timeInterval) {

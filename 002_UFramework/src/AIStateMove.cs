@@ -22,6 +22,8 @@ public class AIStateMove : AIStateBehavior
     /// </summary>
     private bool _readyToStop;
 
+    private System.Action<ulong> _action;
+
     private AIStateMove() {
     }
 
@@ -39,6 +41,10 @@ public class AIStateMove : AIStateBehavior
     }
 
     public override void Stop() {
+        if (_action != null) {
+            _mgr.CurrentWar.OnParsedMoveCmd -= _action;
+            _action = null;
+        }
     }
 
     public override eAIStateType Update(float timeInterval) {
@@ -72,6 +78,7 @@ public class AIStateMove : AIStateBehavior
                     }
                 };
                 warMgr.OnParsedMoveCmd += action;
+                _action = action;
                 _waitingServerResp = true;
                 return eAIStateType.AI_STATE_NONE;
             }

@@ -22,6 +22,8 @@ public class AIStateMoveAndFight : AIStateBehavior
     /// </summary>
     private bool _readyToStop;
 
+    private System.Action _action;
+
     private AIStateMoveAndFight() {
     }
 
@@ -39,6 +41,10 @@ public class AIStateMoveAndFight : AIStateBehavior
     }
 
     public override void Stop() {
+        if (_action != null) {
+            _mgr.CurrentWar.OnParsedMoveAndFightCmd -= _action;
+            _action = null;
+        }
     }
 
     public override eAIStateType Update(float timeInterval) {
@@ -79,6 +85,7 @@ public class AIStateMoveAndFight : AIStateBehavior
                         warMgr.OnParsedMoveAndFightCmd -= action;
                     };
                     warMgr.OnParsedMoveAndFightCmd += action;
+                    _action = action;
                     _waitingServerResp = true;
                     return eAIStateType.AI_STATE_NONE;
                 }
