@@ -30,7 +30,7 @@ public class AIStateFight : AIStateBehavior
 
     public override void Start() {
         _waitingServerResp = false;
-        _readyToStop = false;
+        _readyToStop = true;
         //
         War warMgr = _mgr.CurrentWar;
         if (warMgr == null) {
@@ -59,6 +59,7 @@ public class AIStateFight : AIStateBehavior
             //
             warMgr.OnParsedFightCmd -= action;
         };
+        _readyToStop = false;
         warMgr.OnParsedFightCmd += action;
         _action = action;
         _waitingServerResp = true;
