@@ -37,12 +37,14 @@ public class AIStateGiveup : AIStateBehavior
         War warMgr = _mgr.CurrentWar;
         if (warMgr == null) {
             MyDebug.LogError("AIManager.CurrentWar is null!");
+            _readyToStop = true;
             return;
         }
         //
         General gen = _mgr.Handler;
         if (gen == null) {
             MyDebug.LogError("AIManager.Handler is null!");
+            _readyToStop = true;
             return;
         }
         //
