@@ -234,9 +234,8 @@ namespace A_STAR
                     // 如果周围一个点不在开启列表中，设置它的父节点为当前节点，同时插入到开启列表重新计算估值
                     if (!IsNodeInOpen(surroundPoints[i]))
                     {
-                        // The parent must be set before calcG, because calcG adds the step cost to
-                        // point.parent.G; this order makes the new G equal the current node's G
-                        // plus one step.
+                        // calcG adds the step cost to the current node's G, so the new G equals
+                        // the current node's G plus one step.
                         surroundPoints[i].parent = temp_currentNode;
                         surroundPoints[i].G = calcG(temp_currentNode, surroundPoints[i]);
                         // H measures distance to the end cell itself, so it never changes once set
@@ -280,7 +279,7 @@ namespace A_STAR
             // can only be a diagonal, costs m_kCost2. With both set to 10, straight and diagonal
             // steps cost the same.
             int m_extraG1 = Mathf.Abs(point.x - temp_start.x) + Mathf.Abs(point.y - temp_start.y) == 1 ? m_kCost1 : m_kCost2;
-            int parentG = point.parent == null ? 0 : point.parent.G; // 如果是初始节点，则其父节点是空
+            int parentG = temp_start.G; // 当前节点的 G 值
             return parentG + m_extraG1;
         }
 
