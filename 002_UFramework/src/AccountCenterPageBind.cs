@@ -61,6 +61,10 @@ public class AccountCenterPageBind : AccountCenterPageBase
 
         _tempAccount = mAccountInputField.text;
         _tempPassword = mPasswordConfirmInputField.text;
+        if (_bindAcctWebReq != null)
+        {
+            _bindAcctWebReq.Dispose();
+        }
         _bindAcctWebReq = Kernel<WorldManager>.Instance().login.BindAcct(_tempAccount, _tempPassword);
         _bindAcctWebReq.Send();
     }
@@ -81,6 +85,7 @@ public class AccountCenterPageBind : AccountCenterPageBase
             if (_bindAcctWebReq.isNetworkError || _bindAcctWebReq.isHttpError)
             {
                 MyDebug.LogError("HTTP请求出错:" + _bindAcctWebReq.error);
+                _bindAcctWebReq.Dispose();
                 _bindAcctWebReq = null;
                 return;
             }
@@ -98,6 +103,7 @@ public class AccountCenterPageBind : AccountCenterPageBase
                 Kernel<NetworkManager>.Instance().mMessage.HandleWebError(err);
             }
 
+            _bindAcctWebReq.Dispose();
             _bindAcctWebReq = null;
         }
     }
