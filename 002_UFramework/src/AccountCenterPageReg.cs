@@ -82,6 +82,10 @@ public class AccountCenterPageReg : AccountCenterPageBase
         _tempAccount = mAccountInputField.text;
         _tempPassword = mPasswordConfirmInputField.text;
 
+        if (null != _regAcctWebReq)
+        {
+            _regAcctWebReq.Dispose();
+        }
         _regAcctWebReq = Kernel<WorldManager>.Instance().login.RegisterAcct( _tempAccount, _tempPassword );
         _regAcctWebReq.Send();
     }
@@ -103,6 +107,7 @@ public class AccountCenterPageReg : AccountCenterPageBase
             if (_regAcctWebReq.isNetworkError || _regAcctWebReq.isHttpError)
             {
                 MyDebug.LogError("HTTP请求出错:" + _regAcctWebReq.error);
+                _regAcctWebReq.Dispose();
                 _regAcctWebReq = null;
                 return;
             }
@@ -121,6 +126,7 @@ public class AccountCenterPageReg : AccountCenterPageBase
             {
                 Kernel<NetworkManager>.Instance().mMessage.HandleWebError( errCode );
             }
+            _regAcctWebReq.Dispose();
             _regAcctWebReq = null;
         }
     }
