@@ -53,7 +53,7 @@ public class ActiveSkill
             _timer = value;
             if (OnCDChanged != null)
             {
-                OnCDChanged(_timer > Template.CD ? Template.CD : _timer);
+                OnCDChanged(Template != null && _timer > Template.CD ? Template.CD : _timer);
             }
         }
     }
