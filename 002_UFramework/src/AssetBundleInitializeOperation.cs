@@ -153,7 +153,7 @@ public class AssetBundleInitializeOperation : AssetBundleLoadOperation
                 Debug.Log("AssetBundleManager - Download remote manifest.");
                 break;
             case AssetBundleInitializeProgress.LoadRemoteManifestAsset:
-                if (m_RemoteManifestRequest == null)
+                if (m_RemoteManifestRequest == null || (m_RemoteManifestRequest.isDone && !(m_RemoteManifestRequest.asset is AssetBundleManifest)))
                 {
                     //远端AB清单读取失败，使用本地缓存资源。
                     Kernel<AssetBundleManager>.Instance().OnLocalAssetBundleManifestDownloaded(m_LocalAssetBundleManifest);
