@@ -214,7 +214,7 @@ public class AssetBundleManager : Kernel<AssetBundleManager>
         // Make sure all dependencies are loaded
         foreach (var dependency in dependencies)
         {
-            if (m_DownloadingErrors.TryGetValue(assetBundleName, out error))
+            if (m_DownloadingErrors.TryGetValue(dependency, out error))
                 return bundle;
 
             // Wait all the dependent assetBundles being loaded.
@@ -251,7 +251,8 @@ public class AssetBundleManager : Kernel<AssetBundleManager>
     public void UnloadAssetBundle(string assetBundleName)
     {
         UnloadAssetBundleInternal(assetBundleName);
-        UnloadDependencies(assetBundleName);
+        if (!m_LoadedAssetBundles.ContainsKey(assetBundleName))
+            UnloadDependencies(assetBundleName);
     }
 
     protected bool LoadAssetBundleInternal(string assetBundleName, string assetBundlePath)
@@ -404,6 +405,7 @@ public class AssetBundleManager : Kernel<AssetBundleManager>
             WWW download = m_DownloadingWWWs[key];
             m_DownloadingWWWs.Remove(key);
 
+            download.Dispose();
             download = null;
         }
 
@@ -426,6 +428,11 @@ public class AssetBundleManager : Kernel<AssetBundleManager>
         m_AssetBundleManifest = null;
         m_AssetRecords.Clear();
         m_AssetBundleInfos.Clear();
+        foreach (var loaded in m_LoadedAssetBundles.Values)
+        {
+            if (loaded.m_AssetBundle != null)
+                loaded.m_AssetBundle.Unload(false);
+        }
         m_LoadedAssetBundles.Clear();
         m_DownloadingWWWs.Clear();
         m_DownloadingErrors.Clear();
@@ -611,6 +618,7 @@ public class AssetBundleManager : Kernel<AssetBundleManager>
         if (!string.IsNullOrEmpty(m_DownloadingAssetRecordWWW.error))
         {
             Debug.LogError(m_DownloadingAssetRecordWWW.error);
+            m_DownloadingAssetRecordWWW.Dispose();
             m_DownloadingAssetRecordWWW = null;
             yield break;
         }
@@ -626,6 +634,7 @@ public class AssetBundleManager : Kernel<AssetBundleManager>
         }
         catch
         {
+            m_DownloadingAssetRecordWWW.Dispose();
             m_DownloadingAssetRecordWWW = null;
             Debug.LogError("Failed to read 'AssetRecord.xml'!");
             yield break;
@@ -650,6 +659,7 @@ public class AssetBundleManager : Kernel<AssetBundleManager>
             m_AssetRecords.Add(aeElement.Text, abElement.Text);
         }
 
+        m_DownloadingAssetRecordWWW.Dispose();
         m_DownloadingAssetRecordWWW = null;
     }
 }
