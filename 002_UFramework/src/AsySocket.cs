@@ -120,6 +120,8 @@ public class AsySocket
 			// An exception here, for example from BeginConnect, resets the state and reports type
 			// 2, using the socket error code as the message when it is a SocketException.
 			m_socketStatus = SocketStatus.UNCONNECT;
+			if (m_connector != null)
+				m_connector.Close();
 			m_connector = null;
 			
 			SocketException socketEx = ex as SocketException;
@@ -255,6 +257,9 @@ public class AsySocket
     public void OnReceiveFinish(IAsyncResult ar)  
     {  
         int bytesToRead = 0;
+		// A read started on a client that has since been closed or replaced is ignored.
+		if (!object.ReferenceEquals(ar.AsyncState, m_connector))
+			return;
 		try 
 		{
 			if(m_connector != null && m_connector.Connected)
@@ -318,7 +323,7 @@ public class AsySocket
 		try
 		{
 			// OnReceive runs when the read completes, normally on a thread-pool thread.
-			m_readerAsyncResult = m_connector.GetStream().BeginRead (m_readBuffer, 0, m_readBuffer.Length, new AsyncCallback (OnReceive), null);
+			m_readerAsyncResult = m_connector.GetStream().BeginRead (m_readBuffer, 0, m_readBuffer.Length, new AsyncCallback (OnReceive), m_connector);
 		}
 		catch(Exception e)
 		{
@@ -456,7 +461,7 @@ public class AsySocket
 				{
 					MyDebug.LogError("收到了异常的空包");
 				}
-				break;
+				continue;
 			}
 			
 			// When the body has not fully arrived, resetHead receives the 8 header bytes already
