@@ -52,8 +52,6 @@ public class AudioManager : Kernel<AudioManager> {
 		m_BgMusic = m_MyselfBgMusic;
 		//初始化列表
 		mList_Sound = new Dictionary<int, AudioSource>();
-		BgMusicVulome = Bg;
-		SoundVulome = Sound;
 	}
 	
 	/// <summary>背景音乐控制</summary>
