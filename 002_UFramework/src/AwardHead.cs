@@ -35,6 +35,7 @@ public class AwardHead : MonoBehaviour {
                     if (Icon != null)
                     {
                         Kernel<MapPool>.Instance().DespawnObj(Icon.transform);
+                        Icon = null;
                     }
                 }
                 break;
@@ -47,6 +48,7 @@ public class AwardHead : MonoBehaviour {
                     if (Icon != null)
                     {
                         Kernel<MapPool>.Instance().DespawnObj(Icon.transform);
+                        Icon = null;
                     }
                 }
                 break;
@@ -64,6 +66,7 @@ public class AwardHead : MonoBehaviour {
                     if (Icon != null)
                     {
                         Kernel<MapPool>.Instance().DespawnObj(Icon.transform);
+                        Icon = null;
                     }
                 }
                 break;
@@ -94,7 +97,7 @@ public class AwardHead : MonoBehaviour {
 				Icon=trans.gameObject;
 				Icon.transform.localPosition=Vector3.zero;
 				Icon.transform.localScale=new Vector3(1f,1f,1f);
-				Icon.transform.localRotation=new Quaternion(0,0,0,0);
+				Icon.transform.localRotation=Quaternion.identity;
 			}
         }
     }

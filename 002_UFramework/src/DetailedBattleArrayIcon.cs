@@ -74,7 +74,7 @@ public class DetailedBattleArrayIcon : MonoBehaviour {
 				Icon=trans.gameObject;
 				Icon.transform.localPosition=Vector3.zero;
 				Icon.transform.localScale=new Vector3(1f,1f,1f);
-				Icon.transform.localRotation=new Quaternion(0,0,0,0);
+				Icon.transform.localRotation=Quaternion.identity;
 				Spine.Unity.SkeletonGraphic mSpine= trans.gameObject.GetComponent<Spine.Unity.SkeletonGraphic>();
 				if(mSpine!=null&& !string.IsNullOrEmpty(SkinName))
 					mSpine.Skeleton.SetSkin(SkinName);
@@ -89,7 +89,7 @@ public class DetailedBattleArrayIcon : MonoBehaviour {
 				JobIcon=trans.gameObject;
 				JobIcon.transform.localPosition=Vector3.zero;
 				JobIcon.transform.localScale=new Vector3(1f,1f,1f);
-				JobIcon.transform.localRotation=new Quaternion(0,0,0,0);
+				JobIcon.transform.localRotation=Quaternion.identity;
 			}
         }
 	}

@@ -109,7 +109,7 @@ public class ItemHead : MonoBehaviour
                 Icon = icon.gameObject;
                 Icon.transform.localPosition = Vector3.zero;
                 Icon.transform.localScale = new Vector3(1f, 1f, 1f);
-                Icon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                Icon.transform.localRotation = Quaternion.identity;
             }
         }
     }
