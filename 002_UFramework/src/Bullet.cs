@@ -41,7 +41,7 @@ public class Bullet : MonoBehaviour
         float dis = Vector2.SqrMagnitude(transform.position - _targetPos);
         if (dis >= 0.02)
         {
-            transform.position += MultiplyingPower * _dirNormal * 0.2f;
+            transform.position = Vector3.MoveTowards(transform.position, _targetPos, MultiplyingPower * 0.2f);
         }
         else
         {
