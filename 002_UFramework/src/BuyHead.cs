@@ -27,7 +27,8 @@ public class BuyHead : MonoBehaviour {
 		if(mOtherItem!=null)
 			mCurHead.Init(mOtherItem.ResIcon);
 		
-		mItemName.text = Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(mConfItem.NameId);
+		if(mConfItem != null)
+			mItemName.text = Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(mConfItem.NameId);
 
 		Sprice.text = mConf.Price.ToString();
 	}
