@@ -61,7 +61,7 @@ public class CampBattleReportPage : CampSubPage
             if (unitComp != null)
             {
                 unitComp.Init(newReport);
-                _currentUnitList.Add(unitComp);
+                _currentUnitList.Insert(0, unitComp);
             }
         }
     }
