@@ -56,7 +56,7 @@ public class CampListUnit : MonoBehaviour
             var rabLabel = RabLabels[i];
             var harvestLabel = HarvestLabels[i];
 
-            if (rabLabel != null && harvestLabel != null && i < campCfg.MakeRes.Count)
+            if (rabLabel != null && harvestLabel != null && campCfg != null && i < campCfg.MakeRes.Count)
             {
                 rabLabel.text = _info.GetOnceRabValueInReal(i).ToString();
                 harvestLabel.text = _info.GetResMakeValue(i).ToString();
