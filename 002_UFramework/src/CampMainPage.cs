@@ -184,7 +184,7 @@ public class CampMainPage : CampSubPage
                 }
                 else
                 {
-                    float remainTimer = master.CampInfo.CampSecTimer == 0 ? 0 : campsiteCfg.Time / master.CampInfo.CampSecTimer;
+                    float remainTimer = master.CampInfo.CampSecTimer == 0 ? 0 : (float) master.CampInfo.CampSecTimer / campsiteCfg.Time;
                     int leftCnt = makeV - lostV;
                     float leftPercent = remainTimer * (makeV == 0 ? 0 : (float) leftCnt / makeV);
                     makeProgress.fillAmount = leftPercent;
@@ -230,7 +230,7 @@ public class CampMainPage : CampSubPage
             }
             else
             {
-                TimerText.text = new System.DateTime((long) (int) (campsiteCfg.Time - master.CampInfo.CampSecTimer)).ToString("HH:mm:ss");
+                TimerText.text = new System.DateTime(System.TimeSpan.FromSeconds((int) (campsiteCfg.Time - master.CampInfo.CampSecTimer)).Ticks).ToString("HH:mm:ss");
             }
         }
 
