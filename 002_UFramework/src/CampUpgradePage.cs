@@ -126,6 +126,7 @@ public class CampUpgradePage : CampSubPage
 
         if (mCostResources != null)
         {
+            bool allEnough = true;
             for (int i = 0; i < mCostResources.Count; i++)
             {
                 if (i < curCampsiteCfg.UpgradeCost.Count)
@@ -142,9 +143,10 @@ public class CampUpgradePage : CampSubPage
                         costResLabel.color = isEnough == false ? Color.red : Color.white;
                     }
 
+                    allEnough &= isEnough;
                     if (mConfirmBtn != null)
                     {
-                        mConfirmBtn.state = isEnough ? ButtonStateType.Normal : ButtonStateType.Disabled;
+                        mConfirmBtn.state = allEnough ? ButtonStateType.Normal : ButtonStateType.Disabled;
                     }
                 }
             }
