@@ -130,6 +130,7 @@ public class CampsiteSprite : WorldSprite
             }
         }
 
+        if (_camps != null)
         foreach (var pair in _camps)
         {
             if (pair.Value != null && pair.Value.GetComponent<AutoSetSortingOrder>() == null
