@@ -9,8 +9,6 @@ public class ChatHead : MonoBehaviour {
     
     public void Load()
     {
-        if (IconModel != null)
-            return;
         IconLoader = Kernel<MapPool>.Instance().PreLoadTempRes(IconName);
         if (IconModel != null)
         {
@@ -42,7 +40,7 @@ public class ChatHead : MonoBehaviour {
                 IconModel = trans.gameObject;
                 IconModel.transform.localPosition = Vector3.zero;
                 IconModel.transform.localScale = new Vector3(1f, 1f, 1f);
-                IconModel.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                IconModel.transform.localRotation = Quaternion.identity;
                 IconModel.GetComponent<UnityEngine.UI.Image>().enabled = true;
             }
         }
