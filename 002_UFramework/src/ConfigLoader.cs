@@ -51,6 +51,7 @@ public abstract class ConfigLoader : CustomYieldInstruction
         }
 
         this.tableName = tableName;
+        isLoaded = false;
         m_loadOP = Kernel<AssetBundleManager>.Instance().LoadAssetAsync(
             this.tableName,
             typeof(Object)
