@@ -76,7 +76,7 @@ namespace UnityEngine
             this.width = width; this.height = height;
         }
 
-        
+        public void Release() { }
     }
 
     public enum RenderTextureFormat { ARGB32 = 0, Default = 7 }
