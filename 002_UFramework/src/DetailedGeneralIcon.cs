@@ -132,7 +132,7 @@ public class DetailedGeneralIcon : MonoBehaviour
                 Icon = icon.gameObject;
                 Icon.transform.localPosition = Vector3.zero;
                 Icon.transform.localScale = new Vector3(1f, 1f, 1f);
-                Icon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                Icon.transform.localRotation = Quaternion.identity;
                 var graphic = icon.gameObject.GetComponent<Spine.Unity.SkeletonGraphic>();
                 if (graphic != null && !string.IsNullOrEmpty(SkinName))
                 {
@@ -150,7 +150,7 @@ public class DetailedGeneralIcon : MonoBehaviour
                 JobIcon = icon.gameObject;
                 JobIcon.transform.localPosition = Vector3.zero;
                 JobIcon.transform.localScale = new Vector3(1f, 1f, 1f);
-                JobIcon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                JobIcon.transform.localRotation = Quaternion.identity;
             }
         }
         #region 进图信息
@@ -176,7 +176,7 @@ public class DetailedGeneralIcon : MonoBehaviour
     /// </summary>
     public void Refresh()
     {
-        Init(m_Id, true);
+        Init(m_Id, IsGeneral);
     }
 
   public  void ChooseClick()
