@@ -36,6 +36,11 @@ public class DetailedItemIcon : MonoBehaviour
             Itmeid = id;
             ItemName.text = Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(11100001);
             DurabilityText.text = string.Empty;
+            Msg.text = string.Empty;
+            mUseGeneral.Init(string.Empty);
+            IsHaveObj.SetActive(false);
+            IconName = string.Empty;
+            IconLoader = null;
             if (Icon != null)
             {
                 Kernel<MapPool>.Instance().DespawnObj(Icon.transform);
@@ -95,7 +100,7 @@ public class DetailedItemIcon : MonoBehaviour
                 Icon = icon.gameObject;
                 Icon.transform.localPosition = Vector3.zero;
                 Icon.transform.localScale = new Vector3(1f, 1f, 1f);
-                Icon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                Icon.transform.localRotation = Quaternion.identity;
             }
         }
     }

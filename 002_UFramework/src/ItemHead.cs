@@ -28,6 +28,7 @@ public class ItemHead : MonoBehaviour
             item_id = id;
             general_id = id2;
             IconName = string.Empty;
+            IconLoader = null;
 
             if (Icon != null)
             {
