@@ -107,8 +107,8 @@ public class FSMCondition
 		// the converted values exactly.
 		var _input = System.Convert.ToSingle(input);
 		var _value = System.Convert.ToSingle(value);
-		// Floats handle only Equal, NotEqual, Greate and Less; GreateEqual and LessEqual fall
-		// through to the final return false.
+		// Floats handle Equal, NotEqual, Greate, GreateEqual, Less and LessEqual; any other
+		// comparison falls through to the final return false.
 		switch (compare)
 		{
 		case FSMConditionType.Equal:
@@ -131,6 +131,18 @@ public class FSMCondition
 			return false;
 		case FSMConditionType.Less:
 			if (_input < _value)
+			{
+				return true;
+			}
+			return false;
+		case FSMConditionType.GreateEqual:
+			if (_input >= _value)
+			{
+				return true;
+			}
+			return false;
+		case FSMConditionType.LessEqual:
+			if (_input <= _value)
 			{
 				return true;
 			}
