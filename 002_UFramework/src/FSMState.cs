@@ -131,14 +131,19 @@ public class FSMStateGroup<T> : FSMState where T : FSMState
     }
 
     /// <summary>
-    /// Start restarts only the current child. It does not rewind to the first child; RePlay does
-    /// that.
+    /// Start restarts only the current child. It rewinds to the first child only once every child
+    /// has finished; RePlay always does that.
     /// </summary>
     public override void Start()
     {
         base.Start();
         if (m_curState != null)
         {
+            if (m_curStateIndex >= m_children.Count)
+            {
+                m_curStateIndex = 0;
+                m_curState = m_children[0];
+            }
             m_curState.Start();
         }
     }
