@@ -59,6 +59,11 @@ public class FSMSystem<T> where T : FSMState
     /// </summary>
     protected Dictionary<string, T> m_stateDict = new Dictionary<string, T>();
 
+    /// <summary>
+    /// Index of the transition being taken in the current state's list
+    /// </summary>
+    private int m_takenTransitionIndex = -1;
+
     // ----- 方法-----
 
     /// <summary>
@@ -448,6 +453,7 @@ public class FSMSystem<T> where T : FSMState
             {
                 // The first passing transition in list order wins and the check stops, so list
                 // order sets priority.
+                m_takenTransitionIndex = i;
                 TransitState(trans.nextStateName);
                 break;
             }
@@ -476,11 +482,11 @@ public class FSMSystem<T> where T : FSMState
             //清除触发器的状态
             for (int i = 0; i < preState.stateTransitionList.Count; ++i)
             {
-                // Otherwise only trigger parameters are reset, and only those named by the first
-                // transition in the previous state's list that targets the new state; plain values
+                // Otherwise only trigger parameters are reset, and only those named by the
+                // transition that was taken from the previous state's list; plain values
                 // stay. Any State transitions are covered too, because Enable copied them into
                 // that list.
-                if (preState.stateTransitionList[i].nextStateName.Equals(nextStateName))
+                if (i == m_takenTransitionIndex)
                 {
                     for (int j = 0; j < preState.stateTransitionList[i].conditionGroup.conditions.Count; ++j)
                     {
