@@ -86,6 +86,7 @@ public class Fight : World
         WindowFight tmp = Kernel<UIManager>.Instance().GetWindow<WindowFight>("WindowFight");
         if (tmp == null || tmp.gameObject.activeSelf == false) {
             Kernel<UIManager>.Instance().OpenWindow("WindowFight", new object[] { rightid, leftid, IsFar, mAnimations });
+            IsPlaying = true;
         }
         else {
             tmp.OpenFight(rightid, leftid, IsFar, mAnimations);
@@ -125,6 +126,8 @@ public class Fight : World
 
         AnimationOver = null;
         IsPlaying = false;
+        IsCallBack = false;
+        IsGetExpMsg.Clear();
     }
 
     public override void Update()
