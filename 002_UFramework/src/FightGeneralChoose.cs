@@ -354,7 +354,7 @@ public class FightGeneralChoose : MonoBehaviour
 
     public void OnClickAdjustComplete()
     {
-        if (_selectGeneralList.Count == 0)
+        if (_selectGeneralList.TrueForAll(a => a == null))
         {
             MyDebug.LogError("至少得有一名武将上阵!");
             return;
