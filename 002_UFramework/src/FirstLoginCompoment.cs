@@ -109,6 +109,7 @@ public class FirstLoginCompoment : MonoBehaviour
             if (_regAcctWebReq.isNetworkError || _regAcctWebReq.isHttpError)
             {
                 MyDebug.LogError("HTTP请求出错:" + _regAcctWebReq.error);
+                _regAcctWebReq.Dispose();
                 _regAcctWebReq = null;
                 return;
             }
@@ -127,6 +128,7 @@ public class FirstLoginCompoment : MonoBehaviour
             {
                 Kernel<NetworkManager>.Instance().mMessage.HandleWebError( errCode );
             }
+            _regAcctWebReq.Dispose();
             _regAcctWebReq = null;
         }
     }
