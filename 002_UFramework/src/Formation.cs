@@ -39,7 +39,7 @@ public class Formation
         {
             if (Exp < Conf.LevelExp[i])
             {
-                if (FormationLv != 0 && FormationLv != (i + 1))
+                if (FormationLv != -1 && FormationLv != (i + 1))
                 {
                     MyDebug.Log("阵法升级了");
                     FormationLv = i + 1;
