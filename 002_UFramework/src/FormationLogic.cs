@@ -112,7 +112,7 @@ public class FormationLogic
             { continue; }
             if (UnLockList[i].UseFormation.GeneralList.Contains(Id))
             {
-                if (IsActive)
+                if (!IsActive)
                 {
                     FormationList.Add(UnLockList[i].UseFormation.Templateid);
                 }
