@@ -33,6 +33,16 @@ public class FrameAnimation : MonoBehaviour
         Init();
     }
 
+    void OnDestroy()
+    {
+        foreach (Sprite sprite in mSprites)
+        {
+            Destroy(sprite.texture);
+            Destroy(sprite);
+        }
+        mSprites.Clear();
+    }
+
     void Init()
     {
         mRender = this.gameObject.GetComponent<SpriteRenderer>();
