@@ -54,11 +54,14 @@ public class General : Entity
                 if (null != skeletonAnimation)
                 {
                     skeletonAnimation.AnimationState.SetAnimation(0, "play", false);
-                    skeletonAnimation.AnimationState.Complete += (trackEntry) =>
+                    Spine.AnimationState.TrackEntryDelegate onComplete = null;
+                    onComplete = (trackEntry) =>
                     {
+                        skeletonAnimation.AnimationState.Complete -= onComplete;
                         Kernel<WarPool>.Instance().DespawnObj(trans);
                         PlaySpineAnimation(transform);
                     };
+                    skeletonAnimation.AnimationState.Complete += onComplete;
                 }
                 else
                 {
@@ -114,7 +117,7 @@ public class General : Entity
     /// </summary>
     public bool CanAIEscape()
     {
-        return _escapeCD > 0;
+        return _escapeCD <= 0;
     }
 
     /// <summary>
@@ -673,10 +676,16 @@ public class General : Entity
             //远程
             evtFuncMap.Add(AtkActionEventTp.Bullet, () =>
             {
+                int remainBullets = atkData.TargetDataList.Count;
+                System.Action bulletComplete = () =>
+                {
+                    remainBullets -= 1;
+                    if (remainBullets == 0) completeAction();
+                };
                 for (int i = 0; i < atkData.TargetDataList.Count; i++)
                 {
                     var targetData = atkData.TargetDataList[i];
-                    generalSprite.FireBullet(targetData.SkillTemplate.BulletEffect, targetData.SkillTemplate.BulletPoint, targetData.Target.GetPosition(), atkData, targetData, completeAction);
+                    generalSprite.FireBullet(targetData.SkillTemplate.BulletEffect, targetData.SkillTemplate.BulletPoint, targetData.Target.GetPosition(), atkData, targetData, bulletComplete);
                 }
             });
         }
