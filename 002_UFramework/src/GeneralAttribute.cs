@@ -63,10 +63,12 @@ public class GeneralAttribute : MonoBehaviour
         if (mItembase == null)
         {
             m_Weapon.text = Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(11000003); ;
+            m_Icon.gameObject.SetActive(false);
         }
         else
         {
             m_Weapon.text = Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(mItembase.GetBaseConf.NameId); ;
+            m_Icon.gameObject.SetActive(true);
             m_Icon.Init(mItembase.GetBaseConf.IconRes); ;
         }
         SetArrow();
