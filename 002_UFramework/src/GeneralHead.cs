@@ -69,6 +69,7 @@ public class GeneralHead : GeneralChooseUnitBase
                     if (Icon != null)
                     {
                         Kernel<MapPool>.Instance().DespawnObj(Icon.transform);
+                        Icon = null;
                     }
                 }
             }
@@ -91,7 +92,7 @@ public class GeneralHead : GeneralChooseUnitBase
                 Icon = icon.gameObject;
                 Icon.transform.localPosition = Vector3.zero;
                 Icon.transform.localScale = Vector3.one;
-                Icon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                Icon.transform.localRotation = Quaternion.identity;
                 var graphic= icon.gameObject.GetComponent<Spine.Unity.SkeletonGraphic>();
                 if(graphic!=null&&!string.IsNullOrEmpty(SkinName))
                 {
@@ -108,7 +109,7 @@ public class GeneralHead : GeneralChooseUnitBase
                 JobIcon = icon.gameObject;
                 JobIcon.transform.localPosition = Vector3.zero;
                 JobIcon.transform.localScale = Vector3.one;
-                JobIcon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                JobIcon.transform.localRotation = Quaternion.identity;
             }
         }
     }
@@ -117,7 +118,7 @@ public class GeneralHead : GeneralChooseUnitBase
     /// </summary>
     public void Refresh()
     {
-        Init(m_Id, true);
+        Init(m_Id, IsGeneral);
     }
 
     public  void ChooseClick()
