@@ -83,6 +83,8 @@ public class GeneralIcon : MonoBehaviour
         if(mId!=0)
         {
             GeneralLogic data = Map.master.GetGeneralLogicDic.GetValueT(mId);
+            if (data == null)
+                return;
             mLv.text = data.Attr.Level.ToString();
             mHead.Init(data.GetConf().GetHeadResName(data.Attr.Grade));
         }
