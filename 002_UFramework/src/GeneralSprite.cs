@@ -127,8 +127,22 @@ public class GeneralSprite : WarSprite
 					pool.DespawnObj(trans);
 				}
 			}
+			for (int i = 0; i < mBuffList.Count; i++)
+			{
+				if (mBuffList[i].Value != null)
+				{
+					pool.DespawnObj(mBuffList[i].Value.transform);
+				}
+			}
 		}
 		_spawnedTrans.Clear();
+		mBuffList.Clear();
+		CurShowBuff = -1;
+		for (int i = 0; i < BuffIconLoader.Length; i++)
+		{
+			BuffIconLoader[i] = null;
+			BuffTid[i] = 0;
+		}
 	}
 
 	public void FocusPos(Vector2 pos)
@@ -424,8 +438,8 @@ public class GeneralSprite : WarSprite
         if (BuffIconLoader[0] != null && BuffIconLoader[0].IsDone())
         {
 			var conf = Kernel<ConfigLoaderManager>.Instance().GetBuffConfig(BuffTid[0]);
-			if (conf != null) {
-				var buff = Kernel<WarPool>.Instance().SpawnObj(conf.BuffIconRes, this.transform);
+			var buff = conf != null ? Kernel<WarPool>.Instance().SpawnObj(conf.BuffIconRes, this.transform) : null;
+			if (buff != null) {
 				mBuffList.Add(new KeyValuePair<int, GameObject> (BuffTid[0], buff.gameObject));
 				buff.localPosition = new Vector3 (-0.16f, -0.15f, -2f);
 				buff.gameObject.SetActive (false);
@@ -446,8 +460,8 @@ public class GeneralSprite : WarSprite
         {
             //加载完成后就生成Buff图
 			var conf = Kernel<ConfigLoaderManager>.Instance().GetBuffConfig(BuffTid[1]);
-			if (conf != null) {
-				var buff = Kernel<WarPool>.Instance().SpawnObj(conf.BuffIconRes, this.transform);
+			var buff = conf != null ? Kernel<WarPool>.Instance().SpawnObj(conf.BuffIconRes, this.transform) : null;
+			if (buff != null) {
 				mBuffList.Add(new KeyValuePair<int, GameObject> (BuffTid[1], buff.gameObject));
 				buff.localPosition = new Vector3 (-0.16f, -0.15f, -2f);
 				buff.gameObject.SetActive (false);
@@ -467,8 +481,8 @@ public class GeneralSprite : WarSprite
         if (BuffIconLoader[2] != null && BuffIconLoader[2].IsDone())
         {
 			var conf = Kernel<ConfigLoaderManager>.Instance().GetBuffConfig(BuffTid[2]);
-			if (conf != null) {
-				var buff = Kernel<WarPool>.Instance().SpawnObj(conf.BuffIconRes, this.transform);
+			var buff = conf != null ? Kernel<WarPool>.Instance().SpawnObj(conf.BuffIconRes, this.transform) : null;
+			if (buff != null) {
 				mBuffList.Add(new KeyValuePair<int, GameObject> (BuffTid[2], buff.gameObject));
 				buff.localPosition = new Vector3 (-0.16f, -0.15f, -2f);
 				buff.gameObject.SetActive (false);
@@ -515,6 +529,18 @@ public class GeneralSprite : WarSprite
                 return;
             }
         }
+        if (!IsAdd)
+        {
+            for (int i = 0; i < BuffIconLoader.Length; i++)
+            {
+                if (BuffIconLoader[i] != null && BuffTid[i] == Tid)
+                {
+                    BuffIconLoader[i] = null;
+                    BuffTid[i] = 0;
+                }
+            }
+            return;
+        }
         AddBuff(Tid);
     }
 
@@ -553,6 +579,7 @@ public class GeneralSprite : WarSprite
             {
 				Kernel<WarPool>.Instance().DespawnObj(mBuffList[i].Value.transform);
                 mBuffList.RemoveAt(i);
+                if (i <= CurShowBuff) CurShowBuff--;
 
                 UpdateBuff();
                 return;
