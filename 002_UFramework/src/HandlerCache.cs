@@ -40,6 +40,7 @@ public class HandlerCache {
     Dictionary<HandlerType, Queue<Handler>> mDic_Handler;
     object m_syncObj;
     public static HandlerCache m_instance = null;
+    private static readonly object s_instanceLock = new object();
     private HandlerCache(int size)
     {
         m_syncObj = new object();
@@ -61,11 +62,14 @@ public class HandlerCache {
 
     public static HandlerCache GetInstance()
     {
-        if (m_instance == null)
+        lock (s_instanceLock)
         {
-            m_instance = new HandlerCache(20);
+            if (m_instance == null)
+            {
+                m_instance = new HandlerCache(20);
+            }
+            return m_instance;
         }
-        return m_instance;
     }
 
     private Handler _CreateHandler(HandlerType type)
@@ -131,12 +135,15 @@ public class HandlerCache {
     /// </summary>
     public void Clear()
     {
-        Dictionary<HandlerType, Queue<Handler>>.Enumerator enumerator = mDic_Handler.GetEnumerator();
-        while (enumerator.MoveNext())
+        lock (m_syncObj)
         {
-            enumerator.Current.Value.Clear();
+            Dictionary<HandlerType, Queue<Handler>>.Enumerator enumerator = mDic_Handler.GetEnumerator();
+            while (enumerator.MoveNext())
+            {
+                enumerator.Current.Value.Clear();
+            }
+            mDic_Handler.Clear();
         }
-        mDic_Handler.Clear();
     }
 
     /// <summary>
