@@ -18,6 +18,7 @@ public class IconHeadModel : MonoBehaviour
         if(IconStr==string.Empty)
         {
             IconName = IconStr;
+            IconLoader = null;
             if (IconModel != null)
             {
                 Kernel<MapPool>.Instance().DespawnObj(IconModel.transform);
@@ -55,7 +56,7 @@ public class IconHeadModel : MonoBehaviour
                 IconModel = icon.gameObject;
                 IconModel.transform.localPosition = Vector3.zero;
                 IconModel.transform.localScale = new Vector3(1f, 1f, 1f);
-                IconModel.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                IconModel.transform.localRotation = Quaternion.identity;
                 if(IsNone==false)
                 {
                     Image mAmount = IconModel.GetComponent<Image>();
