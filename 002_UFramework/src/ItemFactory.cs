@@ -22,6 +22,9 @@ public class ItemFactory
                     return CreatEquip(templeteId, bytes, ref offset);
                 case eItemMainType.EmItemMainTypeNormal:
                     return CreatNormal(templeteId, bytes, ref offset);
+                default:
+                    CreatNormal(templeteId, bytes, ref offset);
+                    break;
             }
         }
         else
