@@ -137,6 +137,8 @@ public class ItemForDrag : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         if (IconLoader != null && IconLoader.IsDone())
         {
             IconLoader = null;
+            if (!IsDrag || !ISINDRAG)
+                return;
             Transform parent = gameObject.GetComponentInParent<WindowBase>().transform;
             if (parent == null)
             {
@@ -149,7 +151,7 @@ public class ItemForDrag : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                 IconModel = itemT.gameObject;
                 IconModel.transform.position = Input.mousePosition;
                 IconModel.transform.localScale = new Vector3(1,1,1);
-                IconModel.transform.localRotation = new Quaternion(0,0,0,0);
+                IconModel.transform.localRotation = Quaternion.identity;
                 IconModel.transform.position = Input.mousePosition;
                 var iconModelIcon = IconModel.GetComponent<Image>();
                 if (iconModelIcon != null)
