@@ -68,6 +68,8 @@ public class ItemInGeneral : MonoBehaviour {
                     Icon = null;
                     IconName = string.Empty;
                 }
+                IconLoader = null;
+                IconName = string.Empty;
                 IsHaveObj.SetActive(false);
                 DescribeText.text = string.Empty;
             }
@@ -81,6 +83,8 @@ public class ItemInGeneral : MonoBehaviour {
                 Icon = null;
                 IconName = string.Empty;
             }
+            IconLoader = null;
+            IconName = string.Empty;
             IsHaveObj.SetActive(false);
             DescribeText.text = string.Empty;
         }
@@ -124,7 +128,7 @@ public class ItemInGeneral : MonoBehaviour {
                     Icon = tra.gameObject;
                     Icon.transform.localPosition = Vector3.zero;
                     Icon.transform.localScale = new Vector3(1, 1, 1);
-                    Icon.transform.localRotation = new Quaternion(0,0,0,0);
+                    Icon.transform.localRotation = Quaternion.identity;
                 }
             }
         }
