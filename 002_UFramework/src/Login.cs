@@ -116,7 +116,7 @@ public class Login : World
         CFG_ServerUrl config = Kernel<ConfigLoaderManager>.Instance().GetServerUrlConfig(0);
         string webUrl = string.Empty;
         webUrl = config.WebServers[1].Url;
-        string url = string.Format("{0}auth_acct_pwd?acct={1}&pwd={2}", webUrl, tempAcct, tempPassword);
+        string url = string.Format("{0}auth_acct_pwd?acct={1}&pwd={2}", webUrl, UnityWebRequest.EscapeURL(tempAcct), UnityWebRequest.EscapeURL(tempPassword));
         _authAcctWebReq = UnityWebRequest.Get(url);
         _authAcctWebReq.Send();
     }
@@ -240,6 +240,8 @@ public class Login : World
 
         SceneManager.UnloadSceneAsync(LOGIN_SCENE_NAME);
         _sceneLoader = null;
+        if (_easyAcctWebReq != null)
+            _easyAcctWebReq.Dispose();
         _easyAcctWebReq = null;
     }
 
@@ -298,6 +300,7 @@ public class Login : World
             if (_easyAcctWebReq.isNetworkError || _easyAcctWebReq.isHttpError)
             {
                 MyDebug.LogError("HTTP请求出错:" + _easyAcctWebReq.error);
+                _easyAcctWebReq.Dispose();
                 _easyAcctWebReq = null;
                 return;
             }
@@ -309,13 +312,14 @@ public class Login : World
             {
                 Account = jsData["info"]["acct"].ToString();
                 Password = jsData["info"]["pwd"].ToString();
+                AuthAcct(Account, Password);
             }
             else
             {
                 Kernel<NetworkManager>.Instance().mMessage.HandleWebError(err);
             }
+            _easyAcctWebReq.Dispose();
             _easyAcctWebReq = null;
-            AuthAcct(Account, Password);
         }
 
         if (_authAcctWebReq != null && _authAcctWebReq.isDone)
@@ -323,6 +327,7 @@ public class Login : World
             if (_authAcctWebReq.isNetworkError || _authAcctWebReq.isHttpError)
             {
                 MyDebug.LogError("HTTP请求出错:" + _authAcctWebReq.error);
+                _authAcctWebReq.Dispose();
                 _authAcctWebReq = null;
                 return;
             }
@@ -345,6 +350,8 @@ public class Login : World
                     Kernel<UIManager>.Instance().OpenWindow("WindowPromptBox",
                         TipType.TipType_OneButton,
                         Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(11400035), null, null);
+                    _authAcctWebReq.Dispose();
+                    _authAcctWebReq = null;
                     return;
                 }
 
@@ -380,6 +387,7 @@ public class Login : World
             {
                 Kernel<NetworkManager>.Instance().mMessage.HandleWebError(err);
             }
+            _authAcctWebReq.Dispose();
             _authAcctWebReq = null;
         }
 

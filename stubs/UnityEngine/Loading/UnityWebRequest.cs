@@ -19,6 +19,11 @@ namespace UnityEngine.Networking
             return new UnityWebRequest(uri);
         }
 
+        public static string EscapeURL(string s)
+        {
+            return System.Net.WebUtility.UrlEncode(s);
+        }
+
         public DownloadHandler downloadHandler { get { return m_downloadHandler; } }
 
         // Starts the request; isDone turns true on a later frame once the answer is in.
