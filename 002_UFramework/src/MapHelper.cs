@@ -139,9 +139,9 @@ public static class MapHelper
             return false;
         }
 
-        // The far edge is inclusive here, so a position exactly at MapSceneWidth passes even
-        // though it floors to column mapWidth, which CheckXYIsValied rejects.
-        return (pos.x >= 0 && pos.x <= map.MapSceneWidth && pos.y >= 0 && pos.y <= map.MapSceneHeight);
+        // The far edge is exclusive here, so a position exactly at MapSceneWidth fails, as it
+        // floors to column mapWidth, which CheckXYIsValied rejects.
+        return (pos.x >= 0 && pos.x < map.MapSceneWidth && pos.y >= 0 && pos.y < map.MapSceneHeight);
     }
 
     public static bool CheckPosIsValied(TileMap map, float posX, float posY)
@@ -152,7 +152,7 @@ public static class MapHelper
             return false;
         }
 
-        return (posX >= 0 && posX <= map.MapSceneWidth && posY >= 0 && posY <= map.MapSceneHeight);
+        return (posX >= 0 && posX < map.MapSceneWidth && posY >= 0 && posY < map.MapSceneHeight);
     }
 
     public static int GetSortingZByPos(Vector2 pos)
