@@ -85,7 +85,7 @@ public class MapNameHead : MonoBehaviour
         {
             //找到对应的Entity
             Entity _EntityTemp;
-            if (this.Id == Map.master.instanceId)
+            if (Map.master != null && this.Id == Map.master.instanceId)
             {
                 _EntityTemp = Map.master;
             }
