@@ -54,7 +54,7 @@ public class MapPool : Kernel<MapPool>, PoolInterface
         }
         else if(TmpPool != null && TmpPool.IsSpawned(trans))
         {
-            TmpPool.Despawn(trans, CommonPool.group);
+            TmpPool.Despawn(trans, TmpPool.group);
         }
     }
 
