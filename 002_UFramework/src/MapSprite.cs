@@ -63,6 +63,7 @@ public class MapSprite : WorldSprite
 			return;
 		}
 		m_Spine = spriteObj.GetComponent<SkeletonAnimation>();
+		IsSetAnimation = true;
 		m_renderer = spriteObj.GetComponent<MeshRenderer>();
 
 		if (m_renderer != null)
