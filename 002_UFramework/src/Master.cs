@@ -174,6 +174,10 @@ public class Master : Hero
     {
         base.Uninitialize();
         InactiveInput();
+        if (mMouse != null)
+        {
+            GameObject.Destroy(mMouse.gameObject);
+        }
     }
 
     public override void Update()
@@ -897,6 +901,10 @@ public class Master : Hero
     MousePoint mMouse;
     void CreatMousePoint()
     {
+        if (mMouse != null)
+        {
+            return;
+        }
         GameObject mPointRes = new GameObject("Point");
         GameObject.DontDestroyOnLoad(mPointRes);
         mMouse = mPointRes.AddComponent<MousePoint>();
@@ -921,7 +929,7 @@ public class Master : Hero
         switch (nexit)
         {
             case 0:
-                if ( !Map.master.GetTask.GetMission(TaskTargetId).IsComplete)
+                if (Map.master.GetTask.GetMission(TaskTargetId) != null && !Map.master.GetTask.GetMission(TaskTargetId).IsComplete)
                 {
                     IsAutoMissonId = TaskTargetId;
                     Map.master.StartTouchMove(new Vector2(missionConfig.TrackingX, missionConfig.TrackingY));
