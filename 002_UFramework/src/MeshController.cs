@@ -204,9 +204,9 @@ public class MeshController : MonoBehaviour
                     Vector2 uvRT = oldUv[bufferVerticesIdx + 1];
                     Vector2 uvRB = oldUv[bufferVerticesIdx + 2];
                     Vector2 uvLT = oldUv[bufferVerticesIdx + 3];
-                    // A tile counts as drawn only if none of its four UVs is exactly (0, 0); tiles
+                    // A tile counts as drawn if any of its four UVs differs from (0, 0); tiles
                     // cleared by ClearAtXY fail this and are dropped.
-                    if (uvLB != Vector2.zero && uvRT != Vector2.zero && uvRB != Vector2.zero && uvLT != Vector2.zero)
+                    if (uvLB != Vector2.zero || uvRT != Vector2.zero || uvRB != Vector2.zero || uvLT != Vector2.zero)
                     {
                         // Example growing 2 × 2 to 3 × 3: tile (1, 1) is read from old slot (1 * 2
                         // + 1) * 4 = 12 and written to new slot (1 * 3 + 1) * 4 = 16.
@@ -242,7 +242,9 @@ public class MeshController : MonoBehaviour
 
         // A fresh Mesh avoids setting new-length arrays on a mesh whose old triangles still index
         // the old vertex count.
+        Mesh oldMesh = Filter.sharedMesh;
         Filter.sharedMesh = new Mesh();
+        Destroy(oldMesh);
         // Bounds are set in grid units: centre (w / 2, h / 2), size w × h.
         Filter.sharedMesh.bounds = new Bounds(new Vector3(w * 0.5f, h * 0.5f), new Vector3(w, h));
         Filter.sharedMesh.vertices = vertices;
@@ -368,7 +370,7 @@ public class MeshController : MonoBehaviour
     }
     public bool CheckXYIsDrawedSprite(XY xy)
     {
-        // Same test ReSize uses: drawn means all four UVs differ from (0, 0).
+        // Same test ReSize uses: drawn means any of its four UVs differs from (0, 0).
         int bufferVerticesIdx = xy.Y * Width + xy.X;
         int bufferVerticesStartIdx = bufferVerticesIdx * 4;
 
@@ -376,7 +378,7 @@ public class MeshController : MonoBehaviour
         Vector2 uvRB = uv[bufferVerticesStartIdx + 1];
         Vector2 uvRT = uv[bufferVerticesStartIdx + 2];
         Vector2 uvLT = uv[bufferVerticesStartIdx + 3];
-        return (uvLB != Vector2.zero && uvRB != Vector2.zero && uvRT != Vector2.zero && uvLT != Vector2.zero);
+        return (uvLB != Vector2.zero || uvRB != Vector2.zero || uvRT != Vector2.zero || uvLT != Vector2.zero);
     }
 
     public void FlipX(XY xy)
