@@ -163,7 +163,9 @@ using System.Collections.Generic;
         {
             if (SortOrReverse)
             {
-                mSList.Reverse();
+                W last = mSList[mSList.Count - 1];
+                mSList.RemoveAt(mSList.Count - 1);
+                mSList.Insert(0, last);
             }
             else
             {
