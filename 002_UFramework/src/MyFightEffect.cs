@@ -31,10 +31,12 @@ public class MyFightEffect : MonoBehaviour
         if (EffectOp != null && EffectOp.IsDone())
         {
             EffectOp = null;
-            GameObject EffectObj = Kernel<WarPool>.Instance().SpawnObj(LoadName, this.transform).gameObject;
+            var EffectTrans = Kernel<WarPool>.Instance().SpawnObj(LoadName, this.transform);
+            GameObject EffectObj = EffectTrans != null ? EffectTrans.gameObject : null;
             if (EffectObj == null)
             {
                 MyDebug.LogError("实例化失败" + LoadName);
+                return;
             }
             GameObject effectObject = EffectObj.gameObject;
             effectObject.transform.localPosition = Vector3.zero;
