@@ -156,6 +156,10 @@ public class NetMessage
                 mgr.OnStrikeCampingResSuccessed(campId, withdraw, withdrawRes);
             }
         }
+        else
+        {
+            HandleError(err);
+        }
     }
 
     private void CampUpgradeRes(byte[] bytes)
@@ -1248,6 +1252,11 @@ public class NetMessage
             }
             return;
         }
+        if (Err != 0)
+        {
+            HandleError(Err);
+            return;
+        }
    
         GeneralLogic general;
         general = Map.master.GetGeneralLogicDic.GetValueT(instanceId);
@@ -2266,7 +2275,10 @@ public class NetMessage
         }
         if (IsGetMsg)
         {
-            m_Heart.ResetTime();
+            if (m_Heart != null)
+            {
+                m_Heart.ResetTime();
+            }
             IsGetMsg = false;
         }
         while (WaitFor.Count != 0)
@@ -2779,7 +2791,7 @@ MyDebug.LogWarning(msg.msgid + "---------" + (Protocol)msg.msgid);
             resistanceSkillCD[i] = ReadData.ReadInt(bytes, ref offset);
             if (resistanceSkillCD[i] < 0)
             {
-                string.Format(string.Format("战场恢复时, 己方第[{0}]个技能CD值为[{1}], 有误,技能CD不应该小于0", i, resistanceSkillCD[i]));
+                MyDebug.LogError(string.Format("战场恢复时, 己方第[{0}]个技能CD值为[{1}], 有误,技能CD不应该小于0", i, resistanceSkillCD[i]));
             }
             else
             {
