@@ -220,9 +220,10 @@ public class NetworkManager : Kernel<NetworkManager>
     public bool IsConnect()
     {
         // Returns false before any connect request has run, because m_socket is still null then.
-        if (m_socket == null)
+        AsySocket socket = m_socket;
+        if (socket == null)
             return false;
-        return m_socket.IsConnect();
+        return socket.IsConnect();
     }
     #region 子线程处理
     /// <summary>
@@ -293,9 +294,10 @@ public class NetworkManager : Kernel<NetworkManager>
     /// </summary>
     internal void Send(byte[] buffer, int size)
     {
-        if (m_socket != null)
+        AsySocket socket = m_socket;
+        if (socket != null)
         {
-            m_socket.Send(buffer, size);
+            socket.Send(buffer, size);
         }
     }
 
