@@ -28,7 +28,7 @@ public class OrderForPage : MonoBehaviour {
                 mHeadList[i].GetComponent<ItemForDrag>().EndAction = Swap;
             } else {
                 if(mHeadList.Count > i) {
-                    mHeadList[i].gameObject.SetActive(true);
+                    mHeadList[i].gameObject.SetActive(false);
                 }
             }
         }
