@@ -70,7 +70,7 @@ public class OrderGeneralHead : MonoBehaviour
                 Icon = icon.gameObject;
                 Icon.transform.localPosition = Vector3.zero;
                 Icon.transform.localScale = Vector3.one;
-                Icon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                Icon.transform.localRotation = Quaternion.identity;
                 var graphic = icon.gameObject.GetComponent<Spine.Unity.SkeletonGraphic>();
                 if (graphic != null && !string.IsNullOrEmpty(SkinName))
                 {
@@ -87,7 +87,7 @@ public class OrderGeneralHead : MonoBehaviour
                 JobIcon = icon.gameObject;
                 JobIcon.transform.localPosition = Vector3.zero;
                 JobIcon.transform.localScale = Vector3.one;
-                JobIcon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                JobIcon.transform.localRotation = Quaternion.identity;
             }
         }
     }
