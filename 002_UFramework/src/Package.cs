@@ -15,6 +15,7 @@ public class Package
     {
         if (mDic.ContainsKey(item.instanceId))
         {
+            mList[mList.IndexOf(mDic[item.instanceId])] = item;
             mDic[item.instanceId] = item;
             PlayItemChange();
         }
