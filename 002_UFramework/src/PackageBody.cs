@@ -166,12 +166,12 @@ public static class PackageBody
         // The prefix holds the UTF-8 byte count, not the character count. For example, two common
         // Chinese characters take 6 bytes, so 2 + 6 = 8 bytes are written.
         ushort UserNameLeng = (ushort)tempByte.Length;
-        WriteUshort(UserNameLeng);
-        if (UseSize + UserNameLeng > MaxSize)
+        if (UseSize + sizeof(ushort) + UserNameLeng > MaxSize)
         {
             Debug.LogError("发送内容已经达到上限");
             return false;
         }
+        WriteUshort(UserNameLeng);
         Array.Copy(tempByte, 0, bytes, UseSize, UserNameLeng);
         UseSize += UserNameLeng;
         return true;
@@ -191,7 +191,7 @@ public static class PackageBody
         byte[] tempByte;
         tempByte = System.Text.Encoding.UTF8.GetBytes(value);
         ushort UserNameLeng = (ushort)tempByte.Length;
-        if (UseSize + UserNameLeng > MaxSize)
+        if (UseSize + Math.Max((int)UserNameLeng, Count) > MaxSize)
         {
             Debug.LogError("发送内容已经达到上限");
             return false;
