@@ -64,6 +64,7 @@ public class PageViewer : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragH
 		for (int idx = m_containerTrans.childCount-1; idx >= 0; --idx)
 		{
 			var childTrans = m_containerTrans.GetChild(idx);
+			childTrans.SetParent(null, false);
 			UnityEngine.Object.Destroy(childTrans.gameObject);
 		}
 
@@ -160,18 +161,16 @@ public class PageViewer : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDragH
             return;
         float maxLeftBorder = IsElasticity ? (2 * _viewWidth) : 0;
         float maxRightBorder = IsElasticity? -(UnitCnt) * _viewWidth:-(UnitCnt-1) * _viewWidth;
+		_referX += eventData.delta.x;
+
 		if (_referX >= maxLeftBorder)
 		{
 			_referX = maxLeftBorder;
-			return;
 		}
 		else if(_referX <= maxRightBorder)
 		{
 			_referX = maxRightBorder;
-			return;
 		}
-
-		_referX += eventData.delta.x;
 	}
 
 	public void OnEndDrag(PointerEventData eventData)
