@@ -68,7 +68,7 @@ public abstract class Ranger : Entity
 
     public virtual void StartPathMove(Vector2 dest, DirectionType dir)
     {
-        float dist = (dest - GetPosition()).sqrMagnitude;
+        float dist = (dest - GetPosition()).magnitude;
 
         if (dist > GetMoveFixedDistance())
         {
@@ -101,7 +101,7 @@ public abstract class Ranger : Entity
         if (m_isPathMoving)
         {
             m_isPathMoving = false;
-            float dist = (dest - GetPosition()).sqrMagnitude;
+            float dist = (dest - GetPosition()).magnitude;
 
             if (dist > GetMoveFixedDistance())
             {
