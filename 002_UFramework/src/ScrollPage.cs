@@ -82,7 +82,10 @@ public class ScrollPage : MonoBehaviour, IEndDragHandler,IBeginDragHandler {
                 for (; Idx < mList.Count; Idx++)
                 {
                     mList[Idx].gameObject.SetActive(false);
-                    mList[Idx].transform.SetParent(null);
+                    if (mList[Idx] != BallPfb)
+                    {
+                        mList[Idx].transform.SetParent(null);
+                    }
                 }
             }
         }
@@ -121,6 +124,10 @@ public class ScrollPage : MonoBehaviour, IEndDragHandler,IBeginDragHandler {
     public void OnEndDrag(PointerEventData eventData)
     {
         isDrag = false;
+        if (page.Count == 0)
+        {
+            return;
+        }
 
         float pos = rect.horizontalNormalizedPosition;
 
