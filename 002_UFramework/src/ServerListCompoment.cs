@@ -80,7 +80,10 @@ public class ServerListCompoment : MonoBehaviour
     {
         int serverNum = Kernel<WorldManager>.Instance().login.GetServerNum();
         _serverNum = serverNum;
-        mSelectTag.gameObject.SetActive(false);
+        if (null != mSelectTag)
+        {
+            mSelectTag.gameObject.SetActive(false);
+        }
         for (int i = 0; i < mUnitList.Count; ++i)
         {
             SeverUnit unit = mUnitList[i];
