@@ -395,7 +395,8 @@ public class SetBattleArray : MonoBehaviour
     private bool IsRepeat(ulong Id)
     {
         bool mbool = false;
-        mSelectList.Add(Id);
+        List<ulong> mDataA = mSelectList.Where(s => s != 0).ToList();
+        mDataA.Add(Id);
         for (int i = 0; i < Map.master.GetFormation.UnLockList.Count; i++)
         {
             Formation f = Map.master.GetFormation.UnLockList[i].UseFormation;
@@ -403,7 +404,6 @@ public class SetBattleArray : MonoBehaviour
             {
                 continue;
             }
-            List<ulong> mDataA = mSelectList;
             List<ulong> mDataB = f.GeneralList;
 
             if (mbool = AContainB(mDataA, mDataB))
@@ -411,7 +411,7 @@ public class SetBattleArray : MonoBehaviour
                 break;
             }
 
-            if (mSelectList.Count == conf.GeneralCount)
+            if (mDataA.Count == conf.GeneralCount)
             {
                 if (mbool = AContainB(mDataB, mDataA))
                 {
@@ -419,8 +419,6 @@ public class SetBattleArray : MonoBehaviour
                 }
             }
         }
-        mSelectList.RemoveAt(mSelectList.Count - 1);
-
         return mbool;
     }
 
