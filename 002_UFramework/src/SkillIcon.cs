@@ -28,6 +28,7 @@ public class SkillIcon : MonoBehaviour
         IsSkillActive = IsActive;
         SkillTid = Tid;
         Gid = GeneralId;
+        mSkillPoint = 0;
         if (Gid != 0)
         {
             GeneralLogic Gldata = Map.master.GetGeneralLogicDic.GetValueT(Gid);
