@@ -42,6 +42,11 @@ public class TalkAnimation : MonoBehaviour
 
         if (IsAnimation)
         {
+            mstringList.Clear();
+            ColorList.Clear();
+            Index = 0;
+            IsColor = false;
+            UseListCount = 0;
             SetAnimationString();
 
             Wait = WaitTime;
