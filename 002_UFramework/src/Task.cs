@@ -187,14 +187,14 @@ public class Task
         {
             if (Branch[i].IsComplete && Branch[i].GetConf.DeliverNpcId == NpcId)
                 return Branch[i].GetConf.ID;
-            if (Branch[i].GetConf.TargetNpc == NpcId)
+            if (!Branch[i].IsComplete && Branch[i].GetConf.TargetNpc == NpcId)
                 return Branch[i].GetConf.ID;
         }
         for (int i = 0; i < Daily.Count; i++)
         {
             if (Daily[i].IsComplete && Daily[i].GetConf.DeliverNpcId == NpcId)
                 return Daily[i].GetConf.ID;
-            if (Daily[i].GetConf.TargetNpc == NpcId)
+            if (!Daily[i].IsComplete && Daily[i].GetConf.TargetNpc == NpcId)
                 return Daily[i].GetConf.ID;
         }
         for (int i = 0; i < Accpet.Count; i++)
