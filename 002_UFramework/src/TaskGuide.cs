@@ -22,7 +22,7 @@ public static class TaskGuide
             return false;
         }
 
-        if (MapIds.Count == 0 && MapIds.Contains(startid))
+        if (MapIds.Count != 0 && MapIds.Contains(startid))
         {
             int cut = MapIds.FindIndex((int x) => { return x == startid; }) + 1;
             if (cut > AfterMapId.Count)
@@ -39,7 +39,7 @@ public static class TaskGuide
                 for (int i = 0; i < UGateIds.Count; i++)
                     GateIds.Insert(0, UGateIds[i]);
                 for ( int i = 0; i < UMapid.Count; i++)
-                    MapIds.Insert(0,UGateIds[i]);
+                    MapIds.Insert(0,UMapid[i]);
                 if (AfterGate.Count != 0)
                 {
                     AfterGate.Pop();
