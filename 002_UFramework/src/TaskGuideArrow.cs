@@ -17,6 +17,8 @@ public class TaskGuideArrow : MonoBehaviour
 
     Vector2 NextPoint;
 
+    Master mTaskHero;
+
     public int SetMapId
     {
         set
@@ -37,6 +39,7 @@ public class TaskGuideArrow : MonoBehaviour
                     if (MapId <= 0 || missionData.TrackingId <= 0)
                     {
                         IsShow = false;
+                        return;
                     }
                     int gate = TaskGuide.GetNextGateId(MapId, missionData.TrackingId);
                     SetNewTarGet(gate);
@@ -46,6 +49,7 @@ public class TaskGuideArrow : MonoBehaviour
                     if (MapId <= 0 || missionData.FinishTrackingId <= 0)
                     {
                         IsShow = false;
+                        return;
                     }
                     int gate = TaskGuide.GetNextGateId(MapId, missionData.FinishTrackingId);
                     SetNewTarGet(gate);
@@ -76,6 +80,7 @@ public class TaskGuideArrow : MonoBehaviour
                     if (MapId <= 0 || missionData.TrackingId <= 0)
                     {
                         IsShow = false;
+                        return;
                     }
                     int gate = TaskGuide.GetNextGateId(MapId, missionData.TrackingId);
                     SetNewTarGet(gate);
@@ -85,6 +90,7 @@ public class TaskGuideArrow : MonoBehaviour
                     if (MapId <= 0 || missionData.FinishTrackingId <= 0)
                     {
                         IsShow = false;
+                        return;
                     }
                     int gate = TaskGuide.GetNextGateId(MapId, missionData.FinishTrackingId);
                     SetNewTarGet(gate);
@@ -135,7 +141,12 @@ public class TaskGuideArrow : MonoBehaviour
         if (mEntity is Master)
         {
             Master mHero = mEntity as Master;
+            if (mTaskHero != null)
+            {
+                mTaskHero.GetTask.TaskCallBack -= TaskCallBack;
+            }
             mHero.GetTask.TaskCallBack += TaskCallBack;
+            mTaskHero = mHero;
             if (mHero != null)
             {
                 tra = mHero.GetNamePoint();
@@ -162,6 +173,14 @@ public class TaskGuideArrow : MonoBehaviour
         else
         {
             this.SetTaskMapId = 0;
+        }
+    }
+    void OnDestroy()
+    {
+        if (mTaskHero != null)
+        {
+            mTaskHero.GetTask.TaskCallBack -= TaskCallBack;
+            mTaskHero = null;
         }
     }
     public void MyUpdate()
