@@ -43,9 +43,9 @@ public class TeamLogic
             return;
         }
         ulong[] Teams = GetTeams(TeamId);
-        for (int i = 0; i < mList.Count; i++)
+        for (int i = 0; i < Teams.Length; i++)
         {
-            Teams[i] = mList[i];
+            Teams[i] = i < mList.Count ? mList[i] : 0;
         }
         if (TeamCallBack != null)
         {
