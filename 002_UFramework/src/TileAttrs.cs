@@ -55,7 +55,7 @@ public class TileAttrs : MonoBehaviour
                 Transform valTraf = traf.Find("Val");
                 if (valTraf != null)
                 {
-                    valTraf.GetComponent<Text>().text = string.Format(kvp.Value > 0 ? "+{0}" : "-{0}", kvp.Value);
+                    valTraf.GetComponent<Text>().text = string.Format(kvp.Value > 0 ? "+{0}" : "{0}", kvp.Value);
                     valTraf.GetComponent<Text>().color = kvp.Value > 0 ? new Color(0.1372f, 0.5725f, 0f) : new Color(0.0627f, 0f, 0f);
                 }
             }
