@@ -29,6 +29,10 @@ public class Transfergate : MonoBehaviour
         {
             _targetMapCfg = manager.GetMapConfig(_transfergateCfg.GateMapId);
         }
+        else
+        {
+            return;
+        }
 
         TransGateParam param = new TransGateParam();
         param.templateID = m_transfergateTId;
