@@ -91,7 +91,7 @@ namespace UFramework {
     }
     public void Init()
     {
-        var JobNameArr = JobNameId.Split(';');
+        var JobNameArr = JobNameId.Split(new[] { ';' }, global::System.StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < JobNameArr.Length; i++)
         {
           JobNameList.Add(int.Parse(JobNameArr[i]));
@@ -115,13 +115,13 @@ namespace UFramework {
         {
           JobRes.Add(JobResIconArr[i]);
         }
-        var countArr = GradeItemCount.Split(';');
+        var countArr = GradeItemCount.Split(new[] { ';' }, global::System.StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < countArr.Length; i++)
         {
           GradeCountList.Add(int.Parse(countArr[i]));
         }
         
-        var countArr1 = TransITemCount.Split(';');
+        var countArr1 = TransITemCount.Split(new[] { ';' }, global::System.StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < countArr1.Length; i++)
         {
           MetempsychosisCountList.Add(int.Parse(countArr1[i]));
