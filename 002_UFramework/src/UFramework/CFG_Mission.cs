@@ -61,7 +61,7 @@ namespace UFramework
             // ActivNpcId is a ';'-separated list of integer ids, for example "101;102" gives
             // ActiveNpc entries 101 and 102. Every piece must be an integer string, because
             // int.Parse throws FormatException on anything else and Init stops at that point.
-            string[] npcs = ActivNpcId.Split(';');
+            string[] npcs = ActivNpcId.Length != 0 ? ActivNpcId.Split(';') : new string[0];
             for (int i = 0; i < npcs.Length; i++)
             {
                 ActiveNpc.Add(int.Parse(npcs[i]));
