@@ -51,7 +51,7 @@ namespace UFramework {
         {
             TalkList.Add(new Talk(talks[i]));
         }
-        if (this.AccessLimit!="0")
+        if (this.AccessLimit!="0" && this.AccessLimit.Length != 0)
         {
             string[] access = this.AccessLimit.Split('|');
             this.NpcFunct.AccessType = new Access(access[0]);
