@@ -19,6 +19,7 @@ public class UIModel:MonoBehaviour
             Model = null;
         }
         ModelName = string.Empty;
+        ModelLoader = null;
     }
 
     public void Init(Vector3 V3, string str)
@@ -86,7 +87,7 @@ public class UIModel:MonoBehaviour
                Model = spine.gameObject;
                Model.transform.localPosition = Vector3.zero;
                Model.transform.localScale = new Vector3(1, 1, 1);
-               Model.transform.localRotation = new Quaternion(0, 0, 0, 0); ;
+               Model.transform.localRotation = Quaternion.identity;
                Model.GetComponent<Spine.Unity.SkeletonAnimation>().AnimationState.SetAnimation(0, ActionName, true);
                Model.layer = LayerMask.NameToLayer("UI_General");
                if (mSkinId != string.Empty)
@@ -107,7 +108,7 @@ public class UIModel:MonoBehaviour
         if (mSkinId != str)
         {
             mSkinId = str;
-            if (mSkinId != string.Empty)
+            if (mSkinId != string.Empty && Model != null)
             {
                 Model.GetComponent<Spine.Unity.SkeletonAnimation>().Skeleton.SetSkin(mSkinId);
             }
@@ -128,6 +129,8 @@ public class UIModel:MonoBehaviour
             Kernel<MapPool>.Instance().DespawnObj(Model.transform);
             Model = null;
         }
+        ModelName = string.Empty;
+        ModelLoader = null;
 
     }
 }
