@@ -119,7 +119,9 @@ namespace UiExtComponent
                 MyDebug.LogError(string.Format("wrong idx: {0} out of arr list, the child sum count is {1}",idx,_group.transform.childCount));
                 return;
             }
-            Destroy(content.transform.GetChild(idx).gameObject);
+            GameObject removed = content.transform.GetChild(idx).gameObject;
+            removed.transform.SetParent(null, false);
+            Destroy(removed);
             m_list.RemoveAt(idx);
             UpdateContentSize();
         }
@@ -128,6 +130,7 @@ namespace UiExtComponent
         {
             if (m_delegateTurnUp != null && m_delegateTurnUp(this) == true)
             {
+                base.OnEndDrag(eventData);
                 content.anchoredPosition = Vector2.zero;
             }
             else
@@ -140,6 +143,7 @@ namespace UiExtComponent
         {
             if (m_delegateTurnDown != null && m_delegateTurnDown(this) == true)
             {
+                base.OnEndDrag(eventData);
                 content.anchoredPosition = Vector2.zero;
             }
             else
