@@ -73,7 +73,7 @@ namespace UiExtComponent
             tarUnit.transform.SetParent(null, false);
             if (destroy)
             {
-                GameObject.Destroy(tarUnit);
+                GameObject.Destroy(tarUnit.gameObject);
             }
             m_childUnits.Remove(tarUnit);
             UpdateChildPosition();
@@ -123,6 +123,10 @@ namespace UiExtComponent
                     Fold(_curExpandedUnit);
                     //更改选择
                     _curExpandedUnit.state = ButtonStateType.Normal;
+                    Expand(tarUnit, anim);
+                }
+                else if (_curExpandedUnit == null)
+                {
                     Expand(tarUnit, anim);
                 }
                 tarUnit.SetTargetOn(btn);
