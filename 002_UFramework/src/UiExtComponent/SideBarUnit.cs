@@ -69,8 +69,8 @@ namespace UiExtComponent
             _curContentSize = new Vector2();
             _curContentSize.y = m_contentGridLayOut.padding.top + //top padding
                 m_contentGridLayOut.padding.bottom + //bot padding
-                    (m_contentGridLayOut.cellSize.y + m_contentGridLayOut.spacing.y) * (m_contentGridLayOut.transform.childCount - 1) +//spacing
-                    (m_contentGridLayOut.cellSize.y);//one cell
+                    (m_contentGridLayOut.cellSize.y + m_contentGridLayOut.spacing.y) * Mathf.Max(0, m_contentGridLayOut.transform.childCount - 1) +//spacing
+                    (m_contentGridLayOut.transform.childCount > 0 ? m_contentGridLayOut.cellSize.y : 0f);//one cell
 
             _curContentSize.x = m_contentGridLayOut.padding.left + m_contentGridLayOut.padding.right + m_contentGridLayOut.cellSize.x;
 
@@ -149,6 +149,11 @@ namespace UiExtComponent
             for (int i = 0; i < gameObjList.Count; ++i)
             {
                 GameObject.Destroy(gameObjList[i]);
+            }
+            this.AdaptionContentSize();
+            if (_bar && _bar.GetCurExpanedUnit() == this)
+            {
+                _bar.UpdateChildPosition();
             }
         }
 
