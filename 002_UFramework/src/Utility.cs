@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 
 public static class Utility
 {
-    private static readonly DateTime s_StartTime = DateTime.Parse("1970-01-01 00:00:00").ToUniversalTime();
+    private static readonly DateTime s_StartTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
     public static long GetInstanceId(byte typeId, int dbId)
     {
