@@ -1268,7 +1268,15 @@ public class War : World
         _lastTileXY = XY.InvalidValue;
         _roundTimer = 0f;
         CurState = emWarState.Init;
+        if (StateBehavior != null)
+        {
+            StateBehavior.Exit();
+        }
         StateBehavior = null;
+        if (_warStateBehaviorRoot != null)
+        {
+            GameObject.Destroy(_warStateBehaviorRoot);
+        }
         _warStateBehaviorRoot = new GameObject("WarStateBehavior");
     }
 
@@ -1717,7 +1725,9 @@ public class War : World
         }
         if (isSuccLoadAnyEffect && EffectLoadedListener != null)
         {
-            EffectLoadedListener();
+            Action effectLoadedListener = EffectLoadedListener;
+            EffectLoadedListener = null;
+            effectLoadedListener();
         }
 
         if (warSceneLoader != null && warSceneLoader.IsDone() &&
@@ -2039,7 +2049,7 @@ public class War : World
                         if (MapHelper.CheckXYIsValied(CurrentMap, newXY))
                         {
                             bb.Add(newXY);
-                            if (newXY != curOccupyXY && i >= minAtkDis - 1 && !set2.Contains(newXY))
+                            if (newXY != curOccupyXY && Mathf.Abs(newXY.X - tmpXY.X) + Mathf.Abs(newXY.Y - tmpXY.Y) >= minAtkDis && !set2.Contains(newXY))
                             {
                                 set2.Add(newXY);
                             }
@@ -2264,9 +2274,9 @@ public class War : World
             {
                 effectNames.Add(skill.DefEffectKnocking);
             }
-            PoolResLoadOperation loader = Kernel<WarPool>.Instance().PreLoadTempRes(effectNames);
-            _allEffectLoaderList.Add(loader);
         }
+        PoolResLoadOperation loader = Kernel<WarPool>.Instance().PreLoadTempRes(effectNames);
+        _allEffectLoaderList.Add(loader);
     }
 
     private void LoadGeneralEffect(General general)
@@ -2338,9 +2348,9 @@ public class War : World
             {
                 effectNames.Add(skill.DefEffectKnocking);
             }
-            PoolResLoadOperation loader = Kernel<WarPool>.Instance().PreLoadTempRes(effectNames);
-            _allEffectLoaderList.Add(loader);
         }
+        PoolResLoadOperation loader = Kernel<WarPool>.Instance().PreLoadTempRes(effectNames);
+        _allEffectLoaderList.Add(loader);
     }
 
     /// <summary>
