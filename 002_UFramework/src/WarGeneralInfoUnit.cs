@@ -61,6 +61,7 @@ public class WarGeneralInfoUnit : MonoBehaviour
             GeneralLogic generalLogic = master.GetGeneralLogicDic.GetValueT(_generalId);
             if (generalLogic != null)
                 generalLogic.ChangeGeneralAction -= UpdateGeneralLogicInfo;
+            _generalId = 0;
         }
     }
 
@@ -196,7 +197,7 @@ public class WarGeneralInfoUnit : MonoBehaviour
                             break;
                     }
                 }
-                else
+                else if (item == null)
                 {
                     if (h != null)
                         h.Init(0UL);
