@@ -108,7 +108,6 @@ public class WarGeneralCureInfoUnit : MonoBehaviour
         FightAttrForEnemy generalBFAForE = new FightAttrForEnemy();
         generalB.GetCureAttrForE(generalA.instanceId, ref generalBFAForE, additionalAttrB, additionalAttrA);
 
-        if (_generalA != generalA || _generalB != generalB)
         {
             // 武将A
             if (operaterInsId == generalA.instanceId)

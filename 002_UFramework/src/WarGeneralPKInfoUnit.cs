@@ -109,7 +109,6 @@ public class WarGeneralPKInfoUnit : MonoBehaviour
         FightAttrForEnemy generalBFAForE = new FightAttrForEnemy();
         generalB.GetFightAttrForE(generalA.instanceId, ref generalBFAForE, additionalAttrB, additionalAttrA);
 
-        if (_generalA != generalA || _generalB != generalB)
         {
             // 武将A
             if (m_atkTxtArr[0] != null)
