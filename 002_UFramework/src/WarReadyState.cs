@@ -29,10 +29,14 @@ public class WarReadyState : WarStateBehavior
 
     public override void Enter(params object[] args)
     {
-        gridSpriteRoot = new GameObject("GridSpriteRoot");
+        gridSpriteRoot = GameObject.Find("GridSpriteRoot");
+        if (gridSpriteRoot == null)
+            gridSpriteRoot = new GameObject("GridSpriteRoot");
         gridSpriteRoot.transform.localPosition = new Vector3(0, 0, 0);
         gridSpriteRoot.transform.localRotation = Quaternion.identity;
-        routeSpriteRoot = new GameObject("RouteSpriteRoot");
+        routeSpriteRoot = GameObject.Find("RouteSpriteRoot");
+        if (routeSpriteRoot == null)
+            routeSpriteRoot = new GameObject("RouteSpriteRoot");
         routeSpriteRoot.transform.localPosition = new Vector3(0, 0, 0);
         routeSpriteRoot.transform.localRotation = Quaternion.identity;
 
@@ -221,7 +225,7 @@ public class WarReadyState : WarStateBehavior
         if (CurState != InnerState.PauseAnim && CurTimer > 0f)
         {
             CurTimer -= Time.deltaTime;
-            if (CurTimer <= 0f)
+            if (CurTimer <= 0f && CurState != InnerState.WatiForEnemyReady)
             {
                 List<General> list = m_fightGenerals;
                 for(int i = list.Count - 1; i >= 0; i--)
@@ -554,17 +558,21 @@ public class WarReadyState : WarStateBehavior
             {
                 if (m_fightGenerals[i] == null)
                 {
-                    int randomBornIdx = Random.Range(0, _bornPoints.Count);
-                    int bornIdx = _bornPoints[randomBornIdx];
+                    int bornIdx = -1;
                     General general = null;
                     //选择站立位置，否则随机
                     if (i < generalPosList.Count && generalPosList[i] != -1)
                     {
                         bornIdx = generalPosList[i];
                         general = war.CreateGeneralInMap(bornIdx, gene, Map.master.instanceId, false);
+                        _bornPoints.Remove(bornIdx);
                     }
                     else
                     {
+                        if (_bornPoints.Count == 0)
+                            continue;
+                        int randomBornIdx = Random.Range(0, _bornPoints.Count);
+                        bornIdx = _bornPoints[randomBornIdx];
                         general = war.CreateGeneralInMap(bornIdx, gene, Map.master.instanceId, false); 
                         _bornPoints.RemoveAt(randomBornIdx);
                     }
@@ -599,7 +607,7 @@ public class WarReadyState : WarStateBehavior
                 int type = war.HeroInstanceId_A == Map.master.instanceId ? 1 : 2;
                 if (idx >= 0 && idx < war.CurrentMap.TileDatas.Count)
                 {
-                    if (war.CurrentMap.TileDatas[idx].BornTp == type && m_posGeneralDic.ContainsKey(idx))
+                    if (war.CurrentMap.TileDatas[idx].BornTp == type && !m_posGeneralDic.ContainsKey(idx))
                     {
                         ResetGeneralBornPoint(_curExpandedSprite.GetEntity(), idx);
                     } 
