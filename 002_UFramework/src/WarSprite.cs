@@ -99,7 +99,7 @@ public class WarSprite : WorldSprite
     public void RushToPos(Vector2 tarPos, Action endAction)
     {
         Vector2 srcPos = GetPosition();
-        SetRendererSortOrder(int.MaxValue);
+        SetRendererSortOrder(short.MaxValue);
         DOTween.Kill(transform, true);
         float distance = Vector2.Distance(srcPos, tarPos);
         transform.DOMove(tarPos, 0.2f*distance / 0.64f).SetEase(DG.Tweening.Ease.OutQuad).onComplete = () => {

@@ -512,7 +512,7 @@ public class WarStartState : WarStateBehavior
 
         _touchedGeneralSprite.transform.DOKill(true);
         _touchedGeneralSprite.SetPosition(worldPos.x, worldPos.y);
-        _touchedGeneralSprite.SetRendererSortOrder(int.MaxValue);
+        _touchedGeneralSprite.SetRendererSortOrder(short.MaxValue);
 
         ExpandGeneralSprite(_touchedGeneralSprite);
 
