@@ -69,6 +69,8 @@ public class WarStartState : WarStateBehavior
             {
                 mWarPool.DespawnObj(_aoeFightFlag[i]);
             }
+            _aoeCureFlag.Clear();
+            _aoeFightFlag.Clear();
 
             if (HidePKInfoListener != null)
             {
@@ -160,6 +162,8 @@ public class WarStartState : WarStateBehavior
                 {
                     mWarPool.DespawnObj(_aoeFightFlag[i]);
                 }
+                _aoeCureFlag.Clear();
+                _aoeFightFlag.Clear();
 
                 List<Transform> curAOEFlag = isCureFlag ? _aoeCureFlag : _aoeFightFlag;
                 List<Transform> extraEnemys = new List<Transform>();
@@ -1506,6 +1510,10 @@ public class WarStartState : WarStateBehavior
                 }
             });
         }
+        else
+        {
+            SwitchState(InnerState.None);
+        }
     }
 
     private void CheckNeedReDrawDangerField()
@@ -1673,7 +1681,8 @@ public class WarStartState : WarStateBehavior
             }
 
             List<XY> route = war.FindPath(decisionPoint, targetPoint, 3);
-            route.Add(enemy.GetXY());  // push enemy xy
+            if (route != null && enemy != null)
+                route.Add(enemy.GetXY());  // push enemy xy
             if (route != null && route.Count > 0)
             {
                 this.DrawRoute(route);
