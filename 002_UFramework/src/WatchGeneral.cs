@@ -58,6 +58,15 @@ public class WatchGeneral : MonoBehaviour
 
 	public void Reset ()
 	{
+		if ( ChooseId != 0 )
+		{
+			GeneralLogic mGeneralLogic = mMaster.GetGeneralLogicDic.GetValueT (ChooseId);
+			if ( mGeneralLogic != null )
+			{
+				mGeneralLogic.ChangeGeneralAction -= UpdateItemInGeneral ;
+				mGeneralLogic.ChangeGeneralAction -= ShowList;
+			}
+		}
 		ChooseId = 0 ;
 	}
 	
@@ -346,6 +355,7 @@ public class WatchGeneral : MonoBehaviour
 				if(JobIcon != null)
 				{
 					Kernel<MapPool>.Instance().DespawnObj(JobIcon.transform);
+					JobIcon = null;
 				}
 			}
 		}
@@ -403,7 +413,7 @@ public class WatchGeneral : MonoBehaviour
 				JobIcon = t.gameObject ;
 				JobIcon.transform.localPosition = Vector3.zero ;
 				JobIcon.transform.localScale = new Vector3( 1,1,1 ) ;
-				JobIcon.transform.localRotation = new Quaternion ( 0,0,0,0);
+				JobIcon.transform.localRotation = Quaternion.identity;
 			}
 		}
 	}
