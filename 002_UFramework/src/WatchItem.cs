@@ -74,15 +74,11 @@ public class WatchItem : MonoBehaviour
 	
 	public void Close ()
 	{
-		if(m_itemid != 0)
+		if(m_Id != 0)
 		{
 			GeneralLogic mGeneralLogic = mMaster.GetGeneralLogicDic.GetValueT (m_Id);
-			if ( mGeneralLogic == null )
-			{
-				MyDebug.LogError("武将里面没有此Id的武将-->"+ mMaster.GeneralId);
-				return ;
-			}
-			mGeneralLogic.ChangeGeneralAction -= UpdateItemInGeneral;
+			if ( mGeneralLogic != null )
+				mGeneralLogic.ChangeGeneralAction -= UpdateItemInGeneral;
 			mMaster.GetPackage.ItemChangeAction -= UpdateItem;
 		}
 		gameObject.SetActive(false);
@@ -100,6 +96,13 @@ public class WatchItem : MonoBehaviour
 			mItemInGeneral[i].ClickAction = HandInClick ;
 		}
 
+		if(m_Id != 0)
+		{
+			GeneralLogic oldLogic = mMaster.GetGeneralLogicDic.GetValueT(m_Id);
+			if(oldLogic != null)
+				oldLogic.ChangeGeneralAction -= UpdateItemInGeneral;
+		}
+		mMaster.GetPackage.ItemChangeAction -= UpdateItem;
 		m_Id = id ;
 		GeneralLogic mGeneralLogic = mMaster.GetGeneralLogicDic.GetValueT(m_Id);
 		if ( mGeneralLogic == null )
