@@ -42,9 +42,9 @@ public class WindowBattleArrayUpgrade : WindowBase
     }
     void PlayAnimation()
     {
-        if (mFomationSlotList.Count == 0 && endAction != null)
+        if (mFomationSlotList.Count == 0)
         {
-            endAction();
+            if (endAction != null) endAction();
             endAction = null;
             Kernel<UIManager>.Instance().CloseWindow(m_name, false);
             return;
@@ -96,7 +96,7 @@ public class WindowBattleArrayUpgrade : WindowBase
         {
             mBattleAttr.Init(tempFormation.UseFormation.Templateid, tempFormation.UseFormation.FormationLv);
             m_UIEffect.gameObject.SetActive(true);
-            m_UIEffect.transform.localPosition=new Vector3(m_UIEffect.transform.localPosition.x, -36.2F * tempValue, m_UIEffect.transform.localPosition.y);
+            m_UIEffect.transform.localPosition=new Vector3(m_UIEffect.transform.localPosition.x, -36.2F * tempValue, m_UIEffect.transform.localPosition.z);
             m_UIEffect.AnimationState.SetAnimation(0, "animation", false);
             Invoke("SpineEffectEnd", 0.5F);
         }
@@ -112,6 +112,7 @@ public class WindowBattleArrayUpgrade : WindowBase
     }
     public void NextClick()
     {
+        if (!IsClick) return;
         mFomationSlotList.RemoveAt(0);
         PlayAnimation();
     }
