@@ -145,6 +145,7 @@ public class WindowChat : WindowBase
         #region 颜色开发规范
         switch (mChat.mtype)
         {
+            default:
             case eChatTypes.EChatTypeGlobal:
                 NewMsg[3].color = Color.white;
                 mText.color = Color.white;
