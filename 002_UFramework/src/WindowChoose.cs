@@ -114,7 +114,7 @@ public class WindowChoose : WindowBase
     public void CreatRole()
     {
         Kernel<UIManager>.Instance().OpenWindow("WindowCreatRole");
-        Kernel<UIManager>.Instance().OpenWindow("WindowChoose");
+        Kernel<UIManager>.Instance().CloseWindow("WindowChoose", false);
     }
 
     public void DeleteCallBack(bool IsOK)
