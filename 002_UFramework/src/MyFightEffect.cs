@@ -40,7 +40,7 @@ public class MyFightEffect : MonoBehaviour
             }
             GameObject effectObject = EffectObj.gameObject;
             effectObject.transform.localPosition = Vector3.zero;
-            effectObject.transform.rotation = new Quaternion(0, 0, 0, 0);
+            effectObject.transform.rotation = Quaternion.identity;
             effectObject.transform.localScale = new Vector3(Mathf.Abs(effectObject.transform.localScale.x), Mathf.Abs(effectObject.transform.localScale.y), Mathf.Abs(effectObject.transform.localScale.z));
             mSpine = effectObject.GetComponent<Spine.Unity.SkeletonAnimation>();
             // If track 0 is already running, the skeleton time is set to that track's animation

@@ -66,6 +66,12 @@ public class WindowFight : WindowBase {
         if (um != null) {
             um.DestroyWindow(m_name);
         }
+        if (m_TextureCamera != null && m_TextureCamera.targetTexture != null) {
+            RenderTexture rt = m_TextureCamera.targetTexture;
+            m_TextureCamera.targetTexture = null;
+            rt.Release();
+            Destroy(rt);
+        }
     }
 
     public void SetDefId() {
@@ -89,13 +95,13 @@ public class WindowFight : WindowBase {
         if (AnimationCount == 0) {
             //清除特效
             while (mQueAtkEffect.Count > 0) {
-                Destroy(mQueAtkEffect.Dequeue());
+                Destroy(mQueAtkEffect.Dequeue().gameObject);
             }
             while (mQueDefEffect.Count > 0) {
-                Destroy(mQueDefEffect.Dequeue());
+                Destroy(mQueDefEffect.Dequeue().gameObject);
             }
             while (mQueWeaponEffect.Count > 0) {
-                Destroy(mQueWeaponEffect.Dequeue());
+                Destroy(mQueWeaponEffect.Dequeue().gameObject);
             }
             mQueAtkEffect.Clear();
             mQueDefEffect.Clear();
@@ -131,7 +137,7 @@ public class WindowFight : WindowBase {
                 GameObject temp = tra.gameObject;
                 temp.transform.localPosition = Vector3.zero;
                 temp.transform.localScale = new Vector3(-1, 1, 1);
-                temp.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                temp.transform.localRotation = Quaternion.identity;
                 temp.layer = LayerMask.NameToLayer("UI_General");
                 if (LeftId == Map.master.GeneralId) {
                     temp.GetComponent<SkeletonAnimation>().Skeleton.SetSkin(Helper.GetSkinName(Map.master.m_ClothId, Map.master.m_FaceId));
@@ -156,7 +162,7 @@ public class WindowFight : WindowBase {
                 GameObject temp = tra.gameObject;
                 temp.transform.localPosition = Vector3.zero;
                 temp.transform.localScale = new Vector3(1, 1, 1);
-                temp.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                temp.transform.localRotation = Quaternion.identity;
                 temp.layer = LayerMask.NameToLayer("UI_General");
                 if (RightId == Map.master.GeneralId)
                 {
@@ -203,11 +209,13 @@ public class WindowFight : WindowBase {
         SetDefId();
         conf = Kernel<ConfigLoaderManager>.Instance().GetActiveSkillConfig(CurAnimation.UseSkillId);
 
-        PrepareResources();
-
         if (conf == null) {
             MyDebug.LogError("传入的技能不存在");
+            PlayAnimation();
+            return;
         }
+
+        PrepareResources();
 
         //双方都执行动画
         SetCSS(mDicSpine[CurAnimation.AtkId].transform, AtkCSS);
@@ -354,7 +362,7 @@ public class WindowFight : WindowBase {
         MyFightEffect effectroot = EffectRoot.AddComponent<MyFightEffect>();
         effectroot.transform.SetParent(tra);
         effectroot.transform.localPosition = Vector3.zero;
-        effectroot.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        effectroot.transform.localRotation = Quaternion.identity;
         effectroot.transform.localScale = new Vector3(Mathf.Abs(effectroot.transform.localScale.x), effectroot.transform.localScale.y, effectroot.transform.localScale.z);
         SetCSS(effectroot.transform, CSS);
         effectroot.Creat(Effect);
