@@ -56,7 +56,10 @@ public class WindowGate : WindowBase
                     JobIconName = mCFG_General.GetJobResName(tempGeneral.Attr.Grade);
                     JobIconLoader = Kernel<MapPool>.Instance().PreLoadTempRes(JobIconName);
                     if (JobIcon != null)
+                    {
                         Kernel<MapPool>.Instance().DespawnObj(JobIcon.transform);
+                        JobIcon = null;
+                    }
                 }
             }
         }
@@ -73,7 +76,7 @@ public class WindowGate : WindowBase
                 JobIcon = tempTranform.gameObject;
                 JobIcon.transform.localPosition = Vector3.zero;
                 JobIcon.transform.localScale = new Vector3(1, 1, 1);
-                JobIcon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                JobIcon.transform.localRotation = Quaternion.identity;
             }
         }
     }
