@@ -56,7 +56,8 @@ public class WindowGeneraAdvance : WindowBase
                     mlist[7].Init(generalLogic.Attr.mOfficerAttrs.mBasicsAttr.MagicAgainestPlus - data.addMagicAgainest, data.addMagicAgainest);
                     mlist[8].Init(generalLogic.Attr.mOfficerAttrs.mBasicsAttr.PhysicalPlus - data.addPhysical, data.addPhysical);
                     mlist[9].Init(generalLogic.Attr.mOfficerAttrs.mBasicsAttr.MoveAbilityPlus - data.addMoveAbility, data.addMoveAbility);
-                    OldJobName.text = Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(info.GetJobName(generalLogic.Attr.Grade - 1));
+                    if (info != null)
+                        OldJobName.text = Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(info.GetJobName(generalLogic.Attr.Grade - 1));
                 }
                 else if (type == ShowType.TurnAround)
                 {
@@ -75,7 +76,8 @@ public class WindowGeneraAdvance : WindowBase
                     mlist[7].Init(generalLogic.Attr.mOfficerAttrs.mBasicsAttr.MagicAgainestPlus, 0);
                     mlist[8].Init(generalLogic.Attr.mOfficerAttrs.mBasicsAttr.PhysicalPlus, 0);
                     mlist[9].Init(generalLogic.Attr.mOfficerAttrs.mBasicsAttr.MoveAbilityPlus, 0);
-                    OldJobName.text = Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(info.GetJobName(generalLogic.Attr.Grade + 1));
+                    if (info != null)
+                        OldJobName.text = Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(info.GetJobName(generalLogic.Attr.Grade + 1));
                 }
 
 
@@ -141,9 +143,11 @@ public class WindowGeneraAdvance : WindowBase
             endAction = null;
         }
         Kernel<UIManager>.Instance().CloseWindow(m_name, false);
-        Kernel<MapPool>.Instance().DespawnObj(Icon.transform);
+        if (Icon != null)
+            Kernel<MapPool>.Instance().DespawnObj(Icon.transform);
 
-        Kernel<MapPool>.Instance().DespawnObj(OldIcon.transform);
+        if (OldIcon != null)
+            Kernel<MapPool>.Instance().DespawnObj(OldIcon.transform);
     }
 
     public  void CloseClick()
@@ -152,10 +156,11 @@ public class WindowGeneraAdvance : WindowBase
 
        
             Kernel<UIManager>.Instance().CloseWindow(m_name, false);
+            if (Icon != null)
+                Kernel<MapPool>.Instance().DespawnObj(Icon.transform);
             if (OldIcon != null)
             {
                 OldIcon.layer = LayerMask.NameToLayer( "Default");
-                Kernel<MapPool>.Instance().DespawnObj(Icon.transform);
 
                 Kernel<MapPool>.Instance().DespawnObj(OldIcon.transform);
             }
