@@ -113,7 +113,7 @@ public class WindowGeneraAdvance : WindowBase
                 Icon = trans.gameObject;
                 Icon.transform.localPosition = Vector3.zero;
                 Icon.transform.localScale = Vector3.one;
-                Icon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                Icon.transform.localRotation = Quaternion.identity;
                 Icon.GetComponent<Spine.Unity.SkeletonAnimation>().AnimationState.SetAnimation(0, "Standby", true);
                 Icon.layer = LayerMask.NameToLayer("UI_General");
             }
@@ -128,7 +128,7 @@ public class WindowGeneraAdvance : WindowBase
                 OldIcon = trans.gameObject;
                 OldIcon.transform.localPosition = Vector3.zero;
                 OldIcon.transform.localScale = Vector3.one;
-                OldIcon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+                OldIcon.transform.localRotation = Quaternion.identity;
                 OldIcon.GetComponent<Spine.Unity.SkeletonAnimation>().AnimationState.SetAnimation(0, "Standby", true);
                 OldIcon.layer = LayerMask.NameToLayer("UI_General");
             }

@@ -371,6 +371,7 @@ public class WindowGeneral : WindowBase
                     if (JobIcon != null)
                     {
                         Kernel<MapPool>.Instance().DespawnObj(JobIcon.transform);
+                        JobIcon = null;
                     }
                 }
                 if (csfConfig != null)
@@ -417,6 +418,7 @@ public class WindowGeneral : WindowBase
         if (levelConf == null)
         {
             MyDebug.LogError("英雄等级超出限制+" + general.Attr.Level);
+            return;
         }
         Lv.text = general.Attr.Level.ToString();
         if (levelConf.GeneralLevelUpExp != 0)
@@ -459,7 +461,7 @@ public class WindowGeneral : WindowBase
                 JobIcon = trans.gameObject;
                 JobIcon.transform.localPosition = Vector3.zero;
                 JobIcon.transform.localScale = new Vector3(1f, 1f, 1f);
-                JobIcon.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+                JobIcon.transform.localRotation = Quaternion.identity;
             }
         }
     }
