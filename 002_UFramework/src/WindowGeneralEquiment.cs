@@ -125,6 +125,8 @@ public class WindowGeneralEquiment : WindowBase
                 GeneralIcon mGeneralIcon = GameObject.Instantiate(mGeneralHeadPfb, mContent);
                 mGeneraList.Add(mGeneralIcon);
                 mGeneralIcon.LongClickAction = ChooseGeneralCallBack;
+                mGeneralIcon.GetComponentInChildren<BaseButton>().group = mBaseButtonGroup;
+                mGeneralIcon.GetComponentInChildren<BaseButton>().state = ButtonStateType.Normal;
             }
             mGeneraList[i].Init(mData[i].instanceId,-1);
             mData[i].ChangeGeneralAction -= GeneralChangeCallBack;
@@ -218,7 +220,7 @@ public class WindowGeneralEquiment : WindowBase
     private void SetInfo()
     {
         mRight.SetRadio((int)IsOpenItem);
-        mBtn.SetRadio((int)IsOpenItem);
+        mBtn.SetRadio(IsShowJobSort ? 0 : 1);
     }
     //道具发生变化
     private void ItemChangeCallBack()
