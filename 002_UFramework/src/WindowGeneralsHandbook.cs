@@ -235,7 +235,7 @@ public class WindowGeneralsHandbook : WindowBase {
 			Transform curPageContainer = iicon == 0 ? BigScrollPageContainer : SmallScrollPageContainer;
 			int iconPerPage = iicon == 0 ? 24 : 48;
 			
-			int totalPage = generals.Count / iconPerPage + 1;
+			int totalPage = (generals.Count + iconPerPage - 1) / iconPerPage;
 			
 			int globalIconId = 0;
 			
