@@ -111,17 +111,17 @@ public class WindowGeneralsOrder : WindowBase
     {
         if(!ShowType)
         {
-            int id = Index1 / mBigList[0].mMaxCount;
+            int id = (Index1 - 1) / mBigList[0].mMaxCount;
             mBigList[id].UpdateIcon(Index1 % mBigList[0].mMaxCount - 1 == -1 ? mBigList[0].mMaxCount - 1 : Index1 % mBigList[0].mMaxCount - 1, (ushort)Index1);
-            id = Index2 / mBigList[0].mMaxCount;
+            id = (Index2 - 1) / mBigList[0].mMaxCount;
             mBigList[id].UpdateIcon(Index2 % mBigList[0].mMaxCount - 1 == -1 ? mBigList[0].mMaxCount - 1 : Index2 % mBigList[0].mMaxCount - 1, (ushort)Index2);
         }
         else
         {
-            int id = Index1 / mSmallList[0].mMaxCount;
-            mSmallList[id].UpdateIcon(Index1 % mSmallList[0].mMaxCount - 1, (ushort)Index1);
-            id = Index2 / mSmallList[0].mMaxCount;
-            mSmallList[id].UpdateIcon(Index2 % mSmallList[0].mMaxCount - 1, (ushort)Index2);
+            int id = (Index1 - 1) / mSmallList[0].mMaxCount;
+            mSmallList[id].UpdateIcon((Index1 - 1) % mSmallList[0].mMaxCount, (ushort)Index1);
+            id = (Index2 - 1) / mSmallList[0].mMaxCount;
+            mSmallList[id].UpdateIcon((Index2 - 1) % mSmallList[0].mMaxCount, (ushort)Index2);
         }
     }
     //交换切换 小图 or 大图
