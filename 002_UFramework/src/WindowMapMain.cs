@@ -85,10 +85,11 @@ public class WindowMapMain : WindowBase
         CampsiteSprite.OnMasterEnterCampsite -= ListenMasterEnterCampRegion;
         CampsiteSprite.OnMasterExitCampsite -= ListenMasterExitCampRegion;
         GateSprite.OnMasterEnterGate -= ListenMasterEnterGate;
-        Map.master.PhyAction -= SetPhyTime;
         if (Map.master != null)
         {
+            Map.master.PhyAction -= SetPhyTime;
             Map.master.OnRenownChange -= UpdateRenown;
+            Map.master.GetTask.TaskCallBack -= ListenTask;
         }
     }
 
