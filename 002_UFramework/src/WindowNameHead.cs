@@ -37,6 +37,7 @@ public class WindowNameHead: WindowBase
             Kernel<WorldManager>.Instance().map.OnEntityCreatedEvent += CreatNameHead;
             Kernel<WorldManager>.Instance().map.OnEntityDestroyedEvent += Remove;
             Kernel<WorldManager>.Instance().map.OnEntityRemovedEvent += Remove;
+            IsFirst = false;
         }
         base.Init(parms);
         CameraController cc = GameObject.FindObjectOfType<CameraController>();
@@ -49,6 +50,13 @@ public class WindowNameHead: WindowBase
 
     public override void Exit()
     {
+        if (!IsFirst)
+        {
+            Kernel<WorldManager>.Instance().map.OnEntityCreatedEvent -= CreatNameHead;
+            Kernel<WorldManager>.Instance().map.OnEntityDestroyedEvent -= Remove;
+            Kernel<WorldManager>.Instance().map.OnEntityRemovedEvent -= Remove;
+            IsFirst = true;
+        }
         base.Exit();
     }
 
