@@ -18,6 +18,8 @@ public class WindowNewcomerBattle : WindowBase
     {
         base.Exit();
         Kernel<WorldManager>.Instance().war.PlayRoundAnimDelegate -= PlayRoundAnimDelegate;
+        Kernel<WorldManager>.Instance().war.OnEntityMoved -= WarMoveActionListener;
+        Kernel<WorldManager>.Instance().war.OnGeneralAtk -= WarAtkActionListener;
         sGuideState = 0;
     }
     public override bool Init(params object[] parms)
@@ -76,6 +78,7 @@ public class WindowNewcomerBattle : WindowBase
             Kernel<WorldManager>.Instance().war.StateBehavior.SwitchState(WarStateBehavior.InnerState.None);
             MoveUIRoot.SetActive(true);
             //先打开移动UI引导界面
+            Kernel<WorldManager>.Instance().war.OnEntityMoved -= WarMoveActionListener;
             Kernel<WorldManager>.Instance().war.OnEntityMoved += WarMoveActionListener;
             ((WarStartState)(Kernel<WorldManager>.Instance().war.StateBehavior)).DrawGuideRoute();
 
@@ -99,6 +102,7 @@ public class WindowNewcomerBattle : WindowBase
             //先打开攻击引导文字
             AtkUIRoot.SetActive(true);
             Kernel<WorldManager>.Instance().war.StateBehavior.SwitchState(WarStateBehavior.InnerState.None);
+            Kernel<WorldManager>.Instance().war.OnGeneralAtk -= WarAtkActionListener;
             Kernel<WorldManager>.Instance().war.OnGeneralAtk += WarAtkActionListener;
             ((WarStartState)(Kernel<WorldManager>.Instance().war.StateBehavior)).DrawGuideRoute();
 
