@@ -180,7 +180,7 @@ public class WindowPub : WindowBase
 
         CFG_Pub Conf = Kernel<ConfigLoaderManager>.Instance().GetPubConfig(PubId);
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < 3 && i < Conf.GeneralIds.Count; i++)
         {
             int index = UnityEngine.Random.Range(0, Conf.GeneralIds.Count);
 
