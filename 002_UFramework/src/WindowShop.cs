@@ -174,6 +174,7 @@ public class WindowShop : WindowBase
         if (Map.master.GetCurrency.m_Copper < CurPrice)
         {
             MyDebug.Log("游戏币不足");
+            return;
         }
         //整理购买的数据
         List<NetworkManager.ShopBuyItem> ItemsList = new List<NetworkManager.ShopBuyItem>();
@@ -408,6 +409,7 @@ public class WindowShop : WindowBase
             if (SellList.Contains(sellItem.ItemId))
             {
                 SellList.Remove(sellItem.ItemId);
+                SetCurPrice = CurPrice - sellItem.GetSellPrice();
             }
             else
             {
