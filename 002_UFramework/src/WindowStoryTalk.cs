@@ -145,10 +145,13 @@ public class WindowStoryTalk : WindowBase
                 PlayRight(CurPlot);
             }
         }
-        else if (FinishCallBack != null)
+        else
         {
-            FinishCallBack();
-            FinishCallBack = null;
+            if (FinishCallBack != null)
+            {
+                FinishCallBack();
+                FinishCallBack = null;
+            }
             // 全部播放完毕
             Kernel<UIManager>.Instance().CloseWindow(m_name, false);
         }
