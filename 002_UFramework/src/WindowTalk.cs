@@ -401,6 +401,10 @@ public class WindowTalk : WindowBase
     /// </summary>
     public void BeforClick()
     {
+        if (CurUseCount < 2)
+        {
+            return;
+        }
         CurUseCount -= 2;
         SetAnimation();
     }
