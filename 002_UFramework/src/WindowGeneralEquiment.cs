@@ -82,6 +82,7 @@ public class WindowGeneralEquiment : WindowBase
                 //设置按钮的初始状态为normal
                 mGeneralIcon.GetComponentInChildren<BaseButton>().state = ButtonStateType.Normal;
             }
+            mGeneraList[i].gameObject.SetActive(true);
             mGeneraList[i].Init(mData[i].instanceId,-1);
             if (i == 0)
             {
@@ -93,6 +94,8 @@ public class WindowGeneralEquiment : WindowBase
 			mData[i].ChangeGeneralAction += GeneralChangeCallBack;
             mData[i].ChangeGeneralAction += UpdateHaveItem;
         }
+        for (int i = mData.Count; i < mGeneraList.Count; i++)
+            mGeneraList[i].gameObject.SetActive(false);
 
         mGeneralAttrWindow.ClickSkillAction = ClickSkillCallBack;
 
@@ -128,12 +131,15 @@ public class WindowGeneralEquiment : WindowBase
                 mGeneralIcon.GetComponentInChildren<BaseButton>().group = mBaseButtonGroup;
                 mGeneralIcon.GetComponentInChildren<BaseButton>().state = ButtonStateType.Normal;
             }
+            mGeneraList[i].gameObject.SetActive(true);
             mGeneraList[i].Init(mData[i].instanceId,-1);
             mData[i].ChangeGeneralAction -= GeneralChangeCallBack;
             mData[i].ChangeGeneralAction -= UpdateHaveItem;
             mData[i].ChangeGeneralAction += GeneralChangeCallBack;
             mData[i].ChangeGeneralAction += UpdateHaveItem;
         }
+        for (int i = mData.Count; i < mGeneraList.Count; i++)
+            mGeneraList[i].gameObject.SetActive(false);
     }
 
     //更新已有的道具

@@ -48,9 +48,12 @@ public class WindowTeam : WindowBase
                 Genral.LongClickAction = ChooseGeneralCallBack;
                 Genral.GetComponent<BaseButton>().group = mBaseButtonGroup;
             }
+            mGeneraList[i].gameObject.SetActive(true);
             mGeneraList[i].Init(list[i].instanceId, ChooseTeamId);
             mGeneraList[i].GetComponent<BaseButton>().state = ButtonStateType.Normal;
         }
+        for (int i = list.Count; i < mGeneraList.Count; i++)
+            mGeneraList[i].gameObject.SetActive(false);
     }
     public void UpdateGeneral()
     {
@@ -65,8 +68,11 @@ public class WindowTeam : WindowBase
                 Genral.GetComponent<BaseButton>().group = mBaseButtonGroup;
                 Genral.GetComponent<BaseButton>().state = ButtonStateType.Normal;
             }
+            mGeneraList[i].gameObject.SetActive(true);
             mGeneraList[i].Init(list[i].instanceId, ChooseTeamId);
         }
+        for (int i = list.Count; i < mGeneraList.Count; i++)
+            mGeneraList[i].gameObject.SetActive(false);
     }
     /// <summary>
     /// 初始化选中阵容的武将
