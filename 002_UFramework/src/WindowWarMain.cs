@@ -501,7 +501,7 @@ public class WindowWarMain : WindowBase
         GameObject obj = null;
 
 
-        if (Map.master.instanceId == war.HeroInstanceId_A || Map.master.instanceId == war.HeroInstanceId_B)
+        if (Map.master != null && (Map.master.instanceId == war.HeroInstanceId_A || Map.master.instanceId == war.HeroInstanceId_B))
         {
             obj = Map.master.instanceId == curOperatorInsId ?
         mRoundSwitchObjs[0] : mRoundSwitchObjs[1];
@@ -548,7 +548,7 @@ public class WindowWarMain : WindowBase
             return;
         }
 
-        Text roundText = war.HeroInstanceId_A == curOperatorInsId ?
+        Text roundText = obj == mRoundSwitchObjs[0] ?
             mRoundTexts[0] : mRoundTexts[1];
 
         roundText.text = string.Format(Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(11000001), killTimer);
