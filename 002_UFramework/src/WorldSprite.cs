@@ -252,6 +252,15 @@ public abstract class WorldSprite : MonoBehaviour
         this.m_bodyGameObject.transform.localRotation = Quaternion.identity;
         this.m_bodyGameObject.transform.localScale = Vector3.one;
         this.bodyResName = m_bodyLoadResName;
+
+        if (mSkinId != string.Empty)
+        {
+            Spine.Unity.SkeletonAnimation spineSA = m_bodyGameObject.GetComponent<Spine.Unity.SkeletonAnimation>();
+            if (spineSA != null)
+            {
+                spineSA.Skeleton.SetSkin(mSkinId);
+            }
+        }
     }
     protected virtual void Update()
     {
@@ -260,11 +269,11 @@ public abstract class WorldSprite : MonoBehaviour
             if (m_bodyLoadOperation.IsDone())
             {
                 Object rawPrefab = m_bodyLoadOperation.GetAsset<Object>();
-                GameObject bodyObject = GameObject.Instantiate(rawPrefab) as GameObject;
+                GameObject bodyObject = rawPrefab != null ? GameObject.Instantiate(rawPrefab) as GameObject : null;
 
                 this.OnBodyLoaded(bodyObject);
                 m_bodyLoadOperation = null;
-                bodyResName = string.Empty;
+                m_bodyLoadResName = string.Empty;
             }
         }
     }
