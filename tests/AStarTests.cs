@@ -27,4 +27,14 @@ public class AStarTests
         cells[1, 2].walkable = false;
         Assert.Empty(star.FindPath(0, 0, 0, 2, 0));
     }
+
+    [Fact]
+    public void FindPathTakesTheShortestWayOverAWall()
+    {
+        var cells = Grid(7, 5);
+        foreach (var (x, y) in new[] { (1, 3), (4, 3), (4, 2), (2, 1), (4, 1), (3, 0) })
+            cells[x, y].walkable = false;
+        var path = new AStar(cells, false).FindPath(0, 0, 3, 5, 0);
+        Assert.Equal(11, path.Count);
+    }
 }
