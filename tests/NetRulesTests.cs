@@ -134,6 +134,10 @@ public class NetRulesTests
                     Assert.True(received.TryTake(out string got, 5000), "missing " + frame);
                     Assert.Equal(frame, got);
                 }
+                // An empty frame once connected (a heartbeat) in one write with a message: the message still comes.
+                stream.Write(Concat(Frame(0, null), Frame(1010, Encoding.UTF8.GetBytes("y"))));
+                Assert.True(received.TryTake(out string afterEmpty, 5000), "missing 1010:y");
+                Assert.Equal("1010:y", afterEmpty);
 
                 // A request: an 8-byte header (hlen 8, tos 1, tlen, seq) before the id and the body.
                 PackageBody.Reset();
