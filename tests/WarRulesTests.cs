@@ -16,7 +16,8 @@ public class WarRulesTests : IClassFixture<WarRulesTests.Loaded>
     {
         public Loaded()
             : base(new Table<CFG_War_Loader>(CFG_War_Loader.resName, Wars()),
-                new Table<CFG_GameConfig_Loader>(CFG_GameConfig_Loader.resName, Restraints()))
+                new Table<CFG_GameConfig_Loader>(CFG_GameConfig_Loader.resName, Restraints()),
+                new Table<CFG_Mission_Loader>(CFG_Mission_Loader.resName, Missions()))
         {
         }
     }
@@ -55,6 +56,15 @@ public class WarRulesTests : IClassFixture<WarRulesTests.Loaded>
         return table;
     }
 
+    static CFG_Mission_ARRAY Missions()
+    {
+        CFG_Mission_ARRAY table = new CFG_Mission_ARRAY();
+        // A side mission and a daily one, each done at one NPC and handed in at another.
+        table.Items.Add(new CFG_Mission { ID = 2001, MissionType = (int)eMissionType.Branch, ActivNpcId = "7", TargetNpc = 7, DeliverNpcId = 8 });
+        table.Items.Add(new CFG_Mission { ID = 3001, MissionType = (int)eMissionType.Day, ActivNpcId = "17", TargetNpc = 17, DeliverNpcId = 18 });
+        return table;
+    }
+
     readonly ConfigLoaderManager m_manager;
 
     public WarRulesTests(Loaded loaded)
@@ -89,6 +99,20 @@ public class WarRulesTests : IClassFixture<WarRulesTests.Loaded>
 
         master.PassedWarSet = null;                                  // a sync with no set clears the passed wars
         Assert.False(master.CheckWarOpened(1001));
+    }
+
+    [Fact]
+    public void ADoneSideOrDailyMissionTalksOnlyAtItsDeliveryNpc()
+    {
+        m_manager.AssignInstance();
+        global::Task task = new global::Task();
+        task.Branch.Add(new Mission { MissionId = 2001, Missiontype = eMissionType.Branch });   // no targets left: done
+        task.Daily.Add(new Mission { MissionId = 3001, Missiontype = eMissionType.Day });
+
+        Assert.Equal(0, task.GetMissionTalk(7));
+        Assert.Equal(2001, task.GetMissionTalk(8));
+        Assert.Equal(0, task.GetMissionTalk(17));
+        Assert.Equal(3001, task.GetMissionTalk(18));
     }
 
     [Fact]
