@@ -81,4 +81,14 @@ public class MapRulesTests
         Assert.Equal(4, region.Count);
         Assert.All(region, xy => Assert.True(MapHelper.CheckXYIsValied(map, xy)));
     }
+
+    [Fact]
+    public void APositionOnTheMapsFarEdgeIsOutsideTheMap()
+    {
+        // A 16 x 16 map: x = MapSceneWidth floors to column 16, past the last one.
+        TileMap map = Load(Shipped("scene/war_1001/WarData_1001.json"), 16, 16, cells => { });
+        Assert.True(MapHelper.CheckPosIsValied(map, new Vector2(map.MapSceneWidth - 0.01f, 0)));
+        Assert.False(MapHelper.CheckPosIsValied(map, new Vector2(map.MapSceneWidth, 0)));
+        Assert.False(MapHelper.CheckPosIsValied(map, 0, map.MapSceneHeight));
+    }
 }
