@@ -115,6 +115,26 @@ public class WarJobTests
         "expect OpenWindow + WindowWarMain",
         "wait 60");
 
+    // Job 29: confirming a team with every general taken off is refused; the team in the war stays as it was.
+    [Fact]
+    public void AnEmptyTeamIsNotConfirmedInThePreparation()
+    {
+        const string Choose = "UIRoot/WindowWarReady(Clone)/FightGeneralChoseCompoment";
+        Player player = new Player();
+        string output = player.Play(Then(Then(GuideWar, ToStage),
+            "click UIRoot/WindowWarReady(Clone) WindowWarReady.OnClickAdjustFightGeneral",
+            "wait 10",
+            "click " + Choose + "/m_cardList[0] GeneralCard.OnClickTakeOffBtn",
+            "click " + Choose + "/m_cardList[1] GeneralCard.OnClickTakeOffBtn",
+            "click " + Choose + "/m_cardList[2] GeneralCard.OnClickTakeOffBtn",
+            "click " + Choose + " FightGeneralChoose.OnClickAdjustComplete",
+            "click UIRoot/WindowWarReady(Clone) WindowWarReady.OnClickAdjustFightGeneral",
+            "wait 10",
+            "look",
+            "quit"));
+        Assert.Contains("m_cardList[0]/m_generalInfoRoot/m_nameText: Hero", output.Substring(output.LastIndexOf("> look")));
+    }
+
     // Jobs 30 and 33: giving up the turn (1012 -> 2037, 1013) hands it to the enemy and back (2030); surrender (1007)
     // loses (2031), and the result window's retry starts the stage again (1046).
     [Fact]
