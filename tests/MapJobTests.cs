@@ -78,6 +78,22 @@ public class MapJobTests
     }
 
     [Fact]
+    public void PreviousOnTheFirstDialogueLineKeepsIt()
+    {
+        string[] enter;
+        Player player = NewPlayerOnMap(out enter);
+        string output = player.Play(Then(enter,
+            "click SpriteRoot/Innkeeper EventTrigger.OnPointerClick 640,360",
+            "expect OpenWindow + WindowTalk",
+            "wait 60",
+            "click UIRoot/WindowTalk(Clone) WindowTalk.BeforClick",
+            "wait 5",
+            "look",
+            "quit"));
+        Assert.Contains("WindowTalk(Clone)/m_TalkAnimation/mtext: Heroes drink here.", output.Substring(output.LastIndexOf("> look")));
+    }
+
+    [Fact]
     public void MissionIsTakenDoneByVisitingAMapAndHandedIn()
     {
         string[] enter;
