@@ -1,4 +1,4 @@
-// Jobs of group C (building the army): level up generals, manage their items, upgrade skills, build teams, set
+// Building the army: level up generals, manage their items, upgrade skills, build teams, set
 // formations, look through the generals' order and the handbook. A new role has its own general and the two of its
 // CFG_Player row (OwnedGenerals), its start items (ItemIds) and a purse of copper and spirit of jade.
 using System.IO;

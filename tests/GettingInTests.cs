@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-// Getting in (jobs.md §4 A): the start up to the login window, a guest login, registering and signing in elsewhere.
+// Getting in: the start up to the login window, a guest login, registering and signing in elsewhere.
 [Collection("Game")]
 public class GettingInTests
 {

@@ -1,4 +1,4 @@
-// Jobs of jobs.md §4 A 2-4, 6, 39 and E 35-36 played through the host: choose the server, log in with a saved guest
+// Played through the host: choose the server, log in with a saved guest
 // account, register and bind, delete a character, be kicked by a second login, chat, read and claim mail.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// Jobs of group B (exploring the map): move by tapping, talk to NPCs, take and hand in a mission, track it and
+// Exploring the map: move by tapping, talk to NPCs, take and hand in a mission, track it and
 // auto-path, travel through a gate (open and locked), gather at a collection NPC, look at the map.
 // A tap on the map or on an NPC/gate sprite goes through its EventTrigger with a pointer at a screen point
 // ("EventTrigger.OnPointerDown x,y"), as the boot scene's event system delivers it.

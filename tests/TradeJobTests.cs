@@ -1,4 +1,4 @@
-// The trade jobs played through the host (jobs.md §4 B 14-16, 18-21): doctor, shops, pub, duel, campsite.
+// The trade jobs played through the host: doctor, shops, pub, duel, campsite.
 using System;
 using System.Collections.Generic;
 using System.IO;

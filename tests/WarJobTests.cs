@@ -1,4 +1,4 @@
-// Jobs of group D (battle) and the guide war of E.37: a new player's first map entry plays the scripted war 9002,
+// Battle, and the guide war: a new player's first map entry plays the scripted war 9002,
 // tapping tiles of the war map ("tap x y", world units: tile (x, y) is centred at ((x + .5) * .64, (y + .5) * .64)).
 // War 9002's data puts the hero's one born tile at (5, 2) and the bandit (general 103) at (6, 6).
 using Xunit;
@@ -56,7 +56,7 @@ public class WarJobTests
         return all;
     }
 
-    // Jobs 37, 30, 31, 32, 33: the story, the move lesson to (5, 4) (1009), the attack lesson on general 103 (1010),
+    // The story, the move lesson to (5, 4) (1009), the attack lesson on general 103 (1010),
     // then auto battle to the win; the result window's tap returns to the map.
     [Fact]
     public void TheGuideWarIsPlayedOnTheFirstMapEntryAndLeadsToTheMap()
@@ -82,7 +82,7 @@ public class WarJobTests
         "wait 10",
     };
 
-    // Job 12: the stage list shows war 1001's cost and the start request enters its preparation.
+    // The stage list shows war 1001's cost and the start request enters its preparation.
     [Fact]
     public void AStageChosenAtTheGateStartsItsBattle()
     {
@@ -93,7 +93,7 @@ public class WarJobTests
         Assert.Contains("[UIRoot/WindowWarReady(Clone)]", output.Substring(output.LastIndexOf("> look")));
     }
 
-    // Job 29: leaving in preparation surrenders (1007 -> 2031) back to the map; ready starts the first turn (1006 -> 2029).
+    // Leaving in preparation surrenders (1007 -> 2031) back to the map; ready starts the first turn (1006 -> 2029).
     [Fact]
     public void LeavingThePreparationReturnsToTheMapAndReadyStartsTheBattle()
     {
@@ -115,7 +115,7 @@ public class WarJobTests
         "expect OpenWindow + WindowWarMain",
         "wait 60");
 
-    // Job 29: confirming a team with every general taken off is refused; the team in the war stays as it was.
+    // Confirming a team with every general taken off is refused; the team in the war stays as it was.
     [Fact]
     public void AnEmptyTeamIsNotConfirmedInThePreparation()
     {
@@ -135,7 +135,7 @@ public class WarJobTests
         Assert.Contains("m_cardList[0]/m_generalInfoRoot/m_nameText: Hero", output.Substring(output.LastIndexOf("> look")));
     }
 
-    // Jobs 30 and 33: giving up the turn (1012 -> 2037, 1013) hands it to the enemy and back (2030); surrender (1007)
+    // Giving up the turn (1012 -> 2037, 1013) hands it to the enemy and back (2030); surrender (1007)
     // loses (2031), and the result window's retry starts the stage again (1046).
     [Fact]
     public void GivingUpTheTurnThenSurrenderLosesAndTheStageCanBeRetried()
@@ -157,7 +157,7 @@ public class WarJobTests
         Assert.Contains("m_Title/Lose: Defeat", output);
     }
 
-    // Jobs 31 and 32: auto battle moves the generals toward the enemy (1009) and attacks after a move (1011) by itself; the attacker's
+    // Auto battle moves the generals toward the enemy (1009) and attacks after a move (1011) by itself; the attacker's
     // exp comes with it (2040).
     [Fact]
     public void AutoBattleMovesAndAttacksOnItsOwn()
@@ -207,7 +207,7 @@ public class WarJobTests
         Assert.DoesNotContain("Leftobj", last);
     }
 
-    // Job 34: a player who leaves during a battle and logs in again gets it back (2025) and plays on; when it ends, the
+    // A player who leaves during a battle and logs in again gets it back (2025) and plays on; when it ends, the
     // map's windows are back.
     [Fact]
     public void ABattleLeftByLoggingOutComesBackOnTheNextLogin()
@@ -234,7 +234,7 @@ public class WarJobTests
         Assert.Contains("[UIRoot/WindowMapMain(Clone)]", output.Substring(output.LastIndexOf("> look")));
     }
 
-    // Jobs 30 and 32: a fighter walks up (1009, its turns given up) until the enemies come next to it and hit it; then a tap on
+    // A fighter walks up (1009, its turns given up) until the enemies come next to it and hit it; then a tap on
     // the selected fighter shows its HP, a tap on the bandit next to it (general 103, 8 hp, at (4, 10)) its fight preview, a
     // second tap attacks (1010): the bandit's shown HP drops by the server's damage (20 - (10 + 10 / 2) = 5) and the exp
     // gain shows. War 1001 puts three fighters on four random start tiles of (4..7, 2): the taps at (4, 2) and (5, 2) bring

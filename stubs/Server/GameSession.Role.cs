@@ -7,7 +7,7 @@ using UFramework;
 
 namespace Server
 {
-    // ErrorCode values the client shows as language text 11500000 + err (protocol.md §5.2).
+    // ErrorCode values the client shows as language text 11500000 + err.
     public static partial class Err
     {
         public const int Success = 0;

@@ -595,7 +595,7 @@ namespace Server
             }
         }
 
-        // After a role select: a role still in a war gets it back. 2025 NmWarReconnectSyn (see protocol.md §4.4).
+        // After a role select: a role still in a war gets it back. 2025 NmWarReconnectSyn.
         void SendWarReconnect()
         {
             WarState war = World.WarOf(Role);

@@ -1,4 +1,4 @@
-// Stand-in for the game server's shared record layouts (protocol.md §4.1): Item, GeneralInfo, Mission, ... as the client's readers take them.
+// Stand-in for the game server's shared record layouts: Item, GeneralInfo, Mission, ... as the client's readers take them.
 namespace Server
 {
     public static class Records
