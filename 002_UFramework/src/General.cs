@@ -946,21 +946,21 @@ public class General : Entity
             MyDebug.LogError("传入的实例Id不存在");
             return;
         }
-        Entity obj2 = Kernel<WorldManager>.Instance().war.GetEntity(EId);
-        if (obj2 == null)
+        Entity target = Kernel<WorldManager>.Instance().war.GetEntity(EId);
+        if (target == null)
         {
             MyDebug.LogError("传入的实例Id不存在");
             return;
         }
 
-        if (obj == null || !(obj2 is General))
+        if (obj == null || !(target is General))
         {
             Debug.LogError("居然不是武将，，，奇怪的实例Id---> ----->" + EId);
             return;
         }
 
         General me = obj;
-        General en = (General)obj2;
+        General en = (General)target;
 
 
         //拿到当前武将的武器
@@ -1032,21 +1032,21 @@ public class General : Entity
             MyDebug.LogError("传入的实例Id不存在");
             return;
         }
-        Entity obj2 = Kernel<WorldManager>.Instance().war.GetEntity(EId);
-        if (obj2 == null)
+        Entity target = Kernel<WorldManager>.Instance().war.GetEntity(EId);
+        if (target == null)
         {
             MyDebug.LogError("传入的实例Id不存在");
             return;
         }
 
-        if (obj == null || !(obj2 is General))
+        if (obj == null || !(target is General))
         {
             Debug.LogError("居然不是武将，，，奇怪的实例Id---> ----->" + EId);
             return;
         }
 
         General me = obj;
-        General en = (General)obj2;
+        General en = (General)target;
 
         //拿到当前武将的武器
         myWeapone = me.GetWeapon();
@@ -1113,21 +1113,21 @@ public class General : Entity
             MyDebug.LogError("传入的实例Id不存在");
             return 0;
         }
-        Entity obj2 = Kernel<WorldManager>.Instance().war.GetEntity(EId);
-        if (obj2 == null)
+        Entity target = Kernel<WorldManager>.Instance().war.GetEntity(EId);
+        if (target == null)
         {
             MyDebug.LogError("传入的实例Id不存在");
             return 0;
         }
 
-        if (obj == null || !(obj2 is General))
+        if (obj == null || !(target is General))
         {
             Debug.LogError("居然不是武将，，，奇怪的实例Id---> ----->" + EId);
             return 0;
         }
 
         General me = obj;
-        General en = (General)obj2;
+        General en = (General)target;
 
         //获取敌我之间的克制系数
         switch (type)

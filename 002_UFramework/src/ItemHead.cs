@@ -20,13 +20,13 @@ public class ItemHead : MonoBehaviour
     PoolResLoadOperation IconLoader;
     string IconName = string.Empty;
 
-    public void Init(UInt64 id, UInt64 id2 = 0)
+    public void Init(UInt64 id, UInt64 generalId = 0)
     {
         BackGroud.SetActive(false);
         if (id == 0)
         {
             item_id = id;
-            general_id = id2;
+            general_id = generalId;
             IconName = string.Empty;
             IconLoader = null;
 
@@ -40,7 +40,7 @@ public class ItemHead : MonoBehaviour
             return;
         }
         item_id = id;
-        general_id = id2;
+        general_id = generalId;
         ItemBase itemData = Map.master.GetPackage.GetItemBase(item_id);
         if (!IconName.Equals(itemData.GetBaseConf.IconRes))
         {

@@ -129,8 +129,8 @@ public class TaskGuideArrow : MonoBehaviour
             default:
                 {
                     IsShow = true;
-                    CFG_TransferGate DCFG_TransferGate = Kernel<ConfigLoaderManager>.Instance().GetTransfergateConfig(gate);
-                    NextPoint = (Vector2)DCFG_TransferGate.GatePos;
+                    CFG_TransferGate gateConfig = Kernel<ConfigLoaderManager>.Instance().GetTransfergateConfig(gate);
+                    NextPoint = gateConfig.GatePos;
                 }
                 break;
         }

@@ -2003,7 +2003,7 @@ public class War : World
         general.PassableGridXYs = moveResultSet;
 
         i = 0;
-        HashSet<XY> set2 = new HashSet<XY>();
+        HashSet<XY> atkGridXYs = new HashSet<XY>();
         int minAtkDis = general.GetConf().MinAtkDis;
         int maxAtkDis = general.GetConf().MaxAtkDis;
         MyDebug.Log("攻击距离:" + minAtkDis + " -- " + maxAtkDis);
@@ -2049,16 +2049,16 @@ public class War : World
                         if (MapHelper.CheckXYIsValied(CurrentMap, newXY))
                         {
                             bb.Add(newXY);
-                            if (newXY != curOccupyXY && Mathf.Abs(newXY.X - tmpXY.X) + Mathf.Abs(newXY.Y - tmpXY.Y) >= minAtkDis && !set2.Contains(newXY))
+                            if (newXY != curOccupyXY && Mathf.Abs(newXY.X - tmpXY.X) + Mathf.Abs(newXY.Y - tmpXY.Y) >= minAtkDis && !atkGridXYs.Contains(newXY))
                             {
-                                set2.Add(newXY);
+                                atkGridXYs.Add(newXY);
                             }
                         }
                     }
                 }
             }
         }
-        general.AtkGridXYs = set2;
+        general.AtkGridXYs = atkGridXYs;
     }
 
     /// <summary>

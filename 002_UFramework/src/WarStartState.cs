@@ -1774,7 +1774,7 @@ public class WarStartState : WarStateBehavior
             int QueueCount = 0;
             
             Vector3 prevPos = Vector3.zero;
-            Vector2 curPos = (Vector2)_cameraController.transform.position;
+            Vector2 curPos = _cameraController.transform.position;
 
             if (Mathf.Abs(_cameraController.GetOrthorgSize() - CameraController.GetOrthorgSizeRangeByHeight(war.CurrentMap.mapHeight)) <= 0.2f)
             {

@@ -423,18 +423,18 @@ public class WindowFight : WindowBase {
             mQueue.Enqueue(mAnimations[i]);
         }
 
-        Entity ent1 = Kernel<WorldManager>.Instance().war.GetEntity(RightId);
-        Entity ent2 = Kernel<WorldManager>.Instance().war.GetEntity(LeftId);
+        Entity rightEntity = Kernel<WorldManager>.Instance().war.GetEntity(RightId);
+        Entity leftEntity = Kernel<WorldManager>.Instance().war.GetEntity(LeftId);
 
-        if (ent1 == null || ent2 == null) {
+        if (rightEntity == null || leftEntity == null) {
             MyDebug.LogError("传入的实体Id不存在");
             return;
         }
         //整理人物数据
         LeftAttr.Init(LeftId, RightId);
         RightAttr.Init(RightId, LeftId);
-        RightOp = Kernel<WarPool>.Instance().PreLoadTempRes((ent1 as General).GetConf().GetResNameInWar((ent1 as General).m_attrs.Grade));
-        LeftOp = Kernel<WarPool>.Instance().PreLoadTempRes((ent2 as General).GetConf().GetResNameInWar((ent2 as General).m_attrs.Grade));
+        RightOp = Kernel<WarPool>.Instance().PreLoadTempRes((rightEntity as General).GetConf().GetResNameInWar((rightEntity as General).m_attrs.Grade));
+        LeftOp = Kernel<WarPool>.Instance().PreLoadTempRes((leftEntity as General).GetConf().GetResNameInWar((leftEntity as General).m_attrs.Grade));
         Ready();
     }
 

@@ -278,9 +278,8 @@ namespace A_STAR
             // A step that changes x or y by exactly one costs m_kCost1; any other step, which here
             // can only be a diagonal, costs m_kCost2. With both set to 10, straight and diagonal
             // steps cost the same.
-            int m_extraG1 = Mathf.Abs(point.x - temp_start.x) + Mathf.Abs(point.y - temp_start.y) == 1 ? m_kCost1 : m_kCost2;
-            int parentG = temp_start.G; // 当前节点的 G 值
-            return parentG + m_extraG1;
+            int stepCost = Mathf.Abs(point.x - temp_start.x) + Mathf.Abs(point.y - temp_start.y) == 1 ? m_kCost1 : m_kCost2;
+            return temp_start.G + stepCost;
         }
 
         /// <summary>
@@ -298,7 +297,7 @@ namespace A_STAR
             // The cast truncates the square root before the multiply, so H moves in steps of 10.
             // For dx = 3 and dy = 4 it gives 5 × 10 = 50. For one diagonal cell, sqrt(2) ≈ 1.41
             // truncates to 1 and gives 10.
-            return (int)Mathf.Sqrt(x * x + y * y) * 10;
+            return (int)Mathf.Sqrt(x * x + y * y) * m_kCost1;
         }
 
         /// <summary>
