@@ -16,7 +16,7 @@ namespace Server
 
     public sealed partial class GameSession
     {
-        const int CurrencySpiritOfJade = 3;     // eCurrencyType.SpiritOfJade
+        internal const int CurrencySpiritOfJade = 3;    // eCurrencyType.SpiritOfJade
 
         // Level-up tries sent as 2041 and not yet answered (1016): general id -> the ChangeAttr offered.
         readonly Dictionary<ulong, int[]> _levelTries = new Dictionary<ulong, int[]>();

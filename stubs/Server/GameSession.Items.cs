@@ -26,8 +26,8 @@ namespace Server
     public sealed partial class GameSession
     {
         const int MaxFighterBag = 4;            // StringLeng.MAX_FIGHTER_BAG_LENGTH
-        const int CurrencyCopper = 5;           // eCurrencyType.Copper
-        const int CurrencyAcer = 4;             // eCurrencyType.Acer
+        internal const int CurrencyCopper = 5;       // eCurrencyType.Copper
+        internal const int CurrencyAcer = 4;         // eCurrencyType.Acer
 
         WorldTables Tables { get { return WorldTables.Of(World.Data); } }
 

@@ -333,14 +333,14 @@ namespace Server
             {
                 return;
             }
-            int exp = level.Int(8) + (dfs.Alive ? 0 : level.Int(9));
+            int exp = level.Int(CFG_LevelUpGeneral.AttackExpFieldNumber) + (dfs.Alive ? 0 : level.Int(CFG_LevelUpGeneral.KilledExpFieldNumber));
             if (exp > 0)
             {
                 atk.General.Exp += exp;
                 Send(2040, new PacketWriter().ULong(atk.Id).UShort(exp));
                 TryLevelUp(atk.General);
             }
-            int formationExp = level.Int(10) + (dfs.Alive ? 0 : level.Int(11));
+            int formationExp = level.Int(CFG_LevelUpGeneral.AttackFormationExpFieldNumber) + (dfs.Alive ? 0 : level.Int(CFG_LevelUpGeneral.KilledFormationExpFieldNumber));
             List<int> slots = new List<int>();
             for (int s = 0; s < Role.Formations.Length && slots.Count < 3; s++)
             {

@@ -104,9 +104,9 @@ namespace Server
             }
             // A new role's purse (by eCurrencyType): copper and spirit of jade to train its first generals (copper buys
             // the exp of levels 1-19 at the CFG_GameConfig 9005 rate: 19000), acer for a paid pub draw (CFG_Pub Cv).
-            role.Currency[3] = 500;
-            role.Currency[4] = 100;
-            role.Currency[5] = 20000;
+            role.Currency[GameSession.CurrencySpiritOfJade] = 500;
+            role.Currency[GameSession.CurrencyAcer] = 100;
+            role.Currency[GameSession.CurrencyCopper] = 20000;
             role.AcceptableMissions.AddRange(AcceptableMissions(role));
             // A welcome mail carrying the rewards of CFG_Rewards row 1.
             MailState welcome = new MailState { Id = 1, Title = "Welcome", Content = "Welcome, " + name + "! A gift for your journey." };

@@ -232,7 +232,7 @@ namespace Server
             return _warRows.TryGetValue(id, out found) ? found : null;
         }
 
-        // CFG_LevelUpGeneral row of a level: 8 AttackExp, 9 KilledExp, 10 AttackFormationExp, 11 KilledFormationExp.
+        // CFG_LevelUpGeneral row of a level.
         public ConfigRow GeneralLevel(int level)
         {
             if (_generalLevels == null)
@@ -240,7 +240,7 @@ namespace Server
                 _generalLevels = new SortedDictionary<int, ConfigRow>();
                 foreach (ConfigRow row in ConfigRow.ReadAll(Path.Combine(Data.Folder, "CFG_LevelUpGeneral.bytes")))
                 {
-                    _generalLevels[row.Int(1)] = row;
+                    _generalLevels[row.Int(CFG_LevelUpGeneral.LevelFieldNumber)] = row;
                 }
             }
             ConfigRow found;
