@@ -66,7 +66,7 @@ public class GateSprite : MapSprite
                     PackageBody.WriteUint((uint)targetMap);
                     PackageBody.WriteFloat(gate.TransGateconf.TargetPos.x);
                     PackageBody.WriteFloat(gate.TransGateconf.TargetPos.y);
-                    Kernel<NetworkManager>.Instance().SendToGame(1005);
+                    Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmChangeMapReq);
                     
                     Map.master.Transmission();
                 }

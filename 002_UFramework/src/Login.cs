@@ -191,7 +191,7 @@ public class Login : World
 			if(type == 0)
 			{
 				PackageBody.Reset();
-				Kernel<NetworkManager>.Instance().SendToGame(3001);
+				Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmGameserverListReq);
 			}
 			else if (type == 1)
 			{

@@ -389,7 +389,7 @@ public class Map : World
             {
                 PackageBody.Reset();
                 PackageBody.WriteUint((uint)Guidance.GUID_WAR_TID);
-                Kernel<NetworkManager>.Instance().SendToGame(1046);
+                Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmPveStartReq);
             }
         }
     }

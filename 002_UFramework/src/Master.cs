@@ -519,7 +519,7 @@ public class Master : Hero
                 PackageBody.WriteFloat(GetPosition().x);
                 PackageBody.WriteFloat(GetPosition().y);
                 PackageBody.WriteInt((int)GetDirection());
-                Kernel<NetworkManager>.Instance().SendToGame(1004);
+                Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmMapMoveStopReq);
             }
         }
         if (m_isTouchMoving)
@@ -534,7 +534,7 @@ public class Master : Hero
                 PackageBody.WriteFloat(GetPosition().x);
                 PackageBody.WriteFloat(GetPosition().y);
                 PackageBody.WriteInt((int)GetDirection());
-                Kernel<NetworkManager>.Instance().SendToGame(1004);
+                Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmMapMoveStopReq);
             }
         }
     }
@@ -570,7 +570,7 @@ public class Master : Hero
             PackageBody.WriteFloat(GetPosition().x);
             PackageBody.WriteFloat(GetPosition().y);
             PackageBody.WriteInt((int)GetDirection());
-            Kernel<NetworkManager>.Instance().SendToGame(1003);
+            Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmMapMoveStartReq);
             m_activeMoveSendTime = 0f;
         }
     }
@@ -622,7 +622,7 @@ public class Master : Hero
             PackageBody.WriteFloat(GetPosition().x);
             PackageBody.WriteFloat(GetPosition().y);
             PackageBody.WriteInt((int)GetDirection());
-            Kernel<NetworkManager>.Instance().SendToGame(1003);
+            Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmMapMoveStartReq);
             m_activeMoveSendTime = 0f;
         }
     }

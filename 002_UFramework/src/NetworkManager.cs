@@ -342,7 +342,7 @@ public class NetworkManager : Kernel<NetworkManager>
         // order the server reads them, then call SendToGame with the message id.
         PackageBody.Reset();
         PackageBody.WriteUlong(campsiteInstanceId);
-        SendToGame(1038);
+        SendToGame((ushort)Protocol.NmCampsiteQueryReq);
         MyDebug.Log(string.Format("营地查询成功发送: 请求查询[{0}]处营地", campsiteInstanceId));
     }
     //向服务器请求扎营操作
@@ -350,28 +350,28 @@ public class NetworkManager : Kernel<NetworkManager>
     {
         PackageBody.Reset();
         PackageBody.WriteUlong(campsiteId);
-        SendToGame(1039);
+        SendToGame((ushort)Protocol.NmCampsiteCampingReq);
         MyDebug.Log(string.Format("扎营指令成功发送: 在营区:[{0}]请求扎营", campsiteId));
     }
     //向服务器请求拔营
     public void SendStrikeCampingReq()
     {
         PackageBody.Reset();
-        SendToGame(1040);
+        SendToGame((ushort)Protocol.NmCampsiteDiscampingReq);
         MyDebug.Log(string.Format("拔营指令成功发送: 主角处请求拔营"));
     }
     //向服务器请求营地升级
     public void SendCampUpgradeReq()
     {
         PackageBody.Reset();
-        SendToGame(1041);
+        SendToGame((ushort)Protocol.NmCampsiteUpgradeReq);
         MyDebug.Log(string.Format("营地升级指令成功发送"));
     }
     //向服务器请求查看营地战报信息
     public void SendCampBattleReportViewReq()
     {
         PackageBody.Reset();
-        SendToGame(1043);
+        SendToGame((ushort)Protocol.NmCampsiteReportReq);
         MyDebug.Log(string.Format("请求查看营地战报"));
     }
     //向服务器发出的掠夺请求
@@ -382,7 +382,7 @@ public class NetworkManager : Kernel<NetworkManager>
         // WriteUlong would give.
         PackageBody.WriteLong(campId);
         PackageBody.WriteLong((long)heroId);
-        SendToGame(1042);
+        SendToGame((ushort)Protocol.NmCampsiteFireReq);
         MyDebug.Log(string.Format("营地掠夺指令成功发送: 请求掠夺区域:[{0}]中英雄[{1}]的营地", campId, heroId));
     }
 
@@ -393,7 +393,7 @@ public class NetworkManager : Kernel<NetworkManager>
         PackageBody.WriteUshort(level);
         PackageBody.WriteBool(IsUp);
         // The body is 11 bytes: an 8-byte id, a 2-byte ushort level and a single bool byte.
-        Kernel<NetworkManager>.Instance().SendToGame(1016);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmFighterLevelupTryResultReq);
     }
     //请求武将技能升级
     public void Send_Fighter_LevelUp(ulong id)
@@ -402,19 +402,19 @@ public class NetworkManager : Kernel<NetworkManager>
         // them apart.
         PackageBody.Reset();
         PackageBody.WriteUlong(id);
-        Kernel<NetworkManager>.Instance().SendToGame(1019);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmFighterLevelupReq);
     }
     public void Send_Fighter_Grade_Level(ulong id)
     {
         PackageBody.Reset();
         PackageBody.WriteUlong(id);
-        Kernel<NetworkManager>.Instance().SendToGame(1017);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmFighterGradeLevelupReq);
     }
     public void Send_Fighter_Trans_Level(ulong id)
     {
         PackageBody.Reset();
         PackageBody.WriteUlong(id);
-        Kernel<NetworkManager>.Instance().SendToGame(1018);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmFighterTransLevelupReq);
     }
     /// <summary>
     /// 阵点激活
@@ -437,7 +437,7 @@ public class NetworkManager : Kernel<NetworkManager>
         {
             PackageBody.WriteUlong(0);
         }
-        Kernel<NetworkManager>.Instance().SendToGame(1036);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmFormationActiveReq);
     }
     /// <summary>
     /// 阵点去激活
@@ -446,7 +446,7 @@ public class NetworkManager : Kernel<NetworkManager>
     {
         PackageBody.Reset();
         PackageBody.WriteInt(Index);
-        Kernel<NetworkManager>.Instance().SendToGame(1037);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmFormationUnactiveReq);
     }
     /// <summary>
     /// 武将技能升级包发包协议
@@ -459,7 +459,7 @@ public class NetworkManager : Kernel<NetworkManager>
         PackageBody.WriteUlong(fighterInstanceID);
         // A negative Skillid keeps its bit pattern through the uint cast.
         PackageBody.WriteUint((uint)Skillid);
-        Kernel<NetworkManager>.Instance().SendToGame(1020);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmSkillLevelupReq);
     }
     /// <summary>
     /// 武将替换
@@ -476,7 +476,7 @@ public class NetworkManager : Kernel<NetworkManager>
         {
             PackageBody.WriteUlong(Generals[i]);
         }
-        Kernel<NetworkManager>.Instance().SendToGame(1014);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmFighterGandupReq);
     }
     /// <summary>
     /// 激活队伍
@@ -487,7 +487,7 @@ public class NetworkManager : Kernel<NetworkManager>
         // Only the low byte of TeamId is sent.
         PackageBody.Reset();
         PackageBody.WriteByte((byte)TeamId);
-        Kernel<NetworkManager>.Instance().SendToGame(1015);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmFighterGroupActiveReq);
     }
     /// <summary>
     /// 向服务器发出查看其他用户信息的网络请求
@@ -498,7 +498,7 @@ public class NetworkManager : Kernel<NetworkManager>
         PackageBody.Reset();
         PackageBody.WriteByte(1); //第一个参数1表示查看其他用户信息
         PackageBody.WriteUlong(entityId);
-        SendToGame(1001);
+        SendToGame((ushort)Protocol.NmQueryRoleBaseInfoReq);
         MyDebug.Log(string.Format("成功向[{0}]发送查看其他英雄信息请求包: ", entityId));
     }
 
@@ -512,7 +512,7 @@ public class NetworkManager : Kernel<NetworkManager>
         // Duel send, cancel and reply all lead with the other hero's 8-byte id; the reply then
         // adds one bool byte.
         PackageBody.WriteUlong(entityId);
-        SendToGame(1030);
+        SendToGame((ushort)Protocol.NmChallengeInviteReq);
         MyDebug.Log(string.Format("成功向[{0}]发送切磋请求包: ", entityId));
     }
     /// <summary>
@@ -523,7 +523,7 @@ public class NetworkManager : Kernel<NetworkManager>
     {
         PackageBody.Reset();
         PackageBody.WriteUlong(entityId);
-        SendToGame(1032);
+        SendToGame((ushort)Protocol.NmChallengeCancelReq);
         MyDebug.Log(string.Format("成功向[{0}]发送撤回切磋请求包: ", entityId));
     }
     /// <summary>
@@ -534,7 +534,7 @@ public class NetworkManager : Kernel<NetworkManager>
         PackageBody.Reset();
         PackageBody.WriteUlong(heroInsId);
         PackageBody.WriteBool(agree);
-        SendToGame(1031);
+        SendToGame((ushort)Protocol.NmChallengeReplyReq);
         MyDebug.Log(string.Format("成功向对方提出的切磋响应请求发送了回应包: "));
     }
     //聊天模块  发送聊天信息
@@ -550,7 +550,7 @@ public class NetworkManager : Kernel<NetworkManager>
         }
         // WriteString puts a 2-byte UTF-8 length in front of the text bytes.
         PackageBody.WriteString(str);
-        SendToGame(1044);
+        SendToGame((ushort)Protocol.NmChatSendChatReq);
     }
     /// <summary>
     /// 物品可以给予武将
@@ -560,7 +560,7 @@ public class NetworkManager : Kernel<NetworkManager>
         PackageBody.Reset();
         PackageBody.WriteUlong(id);
         PackageBody.WriteUlong(itemid);
-        Kernel<NetworkManager>.Instance().SendToGame(1025);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmItemConfiscateReq);
     }
     /// <summary>
     /// ' 物品卸装
@@ -572,7 +572,7 @@ public class NetworkManager : Kernel<NetworkManager>
         PackageBody.WriteUlong(EquipId);
         PackageBody.WriteUlong(id);
         PackageBody.WriteUlong(itemid);
-        Kernel<NetworkManager>.Instance().SendToGame(1024);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmItemDispenseReq);
     }
     /// <summary>
     /// 物品装备
@@ -583,7 +583,7 @@ public class NetworkManager : Kernel<NetworkManager>
         PackageBody.WriteUlong(id);
         PackageBody.WriteUlong(itemid);
         // Equip and Confiscate share the same two-id layout and differ only in message id.
-        Kernel<NetworkManager>.Instance().SendToGame(1022);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmItemEquipReq);
     }
     /// <summary>
     /// 只交换两个物体
@@ -595,7 +595,7 @@ public class NetworkManager : Kernel<NetworkManager>
         PackageBody.WriteUlong(Generalid2);
         PackageBody.WriteUlong(itemid1);
         PackageBody.WriteUlong(itemid2);
-        Kernel<NetworkManager>.Instance().SendToGame(1027);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmItemSwapReq);
     }
     /// <summary>
     /// 使用物体
@@ -606,7 +606,7 @@ public class NetworkManager : Kernel<NetworkManager>
         // itemid comes before Generalid in the body, the reverse of the parameter order.
         PackageBody.WriteUlong(itemid);
         PackageBody.WriteUlong(Generalid);
-        Kernel<NetworkManager>.Instance().SendToGame(1021);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmItemUseReq);
     }
     /// <summary>
     /// 更换
@@ -617,7 +617,7 @@ public class NetworkManager : Kernel<NetworkManager>
         PackageBody.WriteUlong(Generalid);
         PackageBody.WriteUlong(itemid1);
         PackageBody.WriteUlong(itemid2);
-        Kernel<NetworkManager>.Instance().SendToGame(1026);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmItemReplaceReq);
     }
     /// <summary>
     /// 购买物品
@@ -638,7 +638,7 @@ public class NetworkManager : Kernel<NetworkManager>
             PackageBody.WriteInt(buylist[i].mprice);      //每份物品的购买价格
             PackageBody.WriteInt(buylist[i].mgrpCnt); //购买物品的份数
         }
-        Kernel<NetworkManager>.Instance().SendToGame(1033);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmShopBuyReq);
     }
     //SHOP购买类
     public class ShopBuyItem
@@ -674,7 +674,7 @@ public class NetworkManager : Kernel<NetworkManager>
             PackageBody.WriteUlong(selllist[i].mitemId);  //序列ID
             PackageBody.WriteInt(selllist[i].mcount);     //物品数量
         }
-        Kernel<NetworkManager>.Instance().SendToGame(1034);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmShopSaleReq);
     }
     //SHOP出售类
     public class ShopSellItem
@@ -702,7 +702,7 @@ public class NetworkManager : Kernel<NetworkManager>
         PackageBody.Reset();
         PackageBody.WriteInt(Pubid);
         PackageBody.WriteByte((byte)type);
-        Kernel<NetworkManager>.Instance().SendToGame(1035);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmPubOpenReq);
     }
 
     #endregion

@@ -40,7 +40,7 @@ public class Task
                 PackageBody.Reset();
 
                 PackageBody.WriteInt(data.MissionId);
-                Kernel<NetworkManager>.Instance().SendToGame(1029);
+                Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmMissionSubmitReq);
             }
             else if (data.GetConf.ForceTalkType == 2 || data.GetConf.ForceTalkType == 3)
             {
@@ -123,7 +123,7 @@ public class Task
                 PackageBody.Reset();
 
                 PackageBody.WriteInt(data.MissionId);
-                Kernel<NetworkManager>.Instance().SendToGame(1029);
+                Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmMissionSubmitReq);
             }
             else if (data.GetConf.ForceTalkType == 2 || data.GetConf.ForceTalkType == 3)
             {

@@ -659,7 +659,7 @@ public class War : World
         PackageBody.Reset();
         PackageBody.WriteUlong(entityId);
         PackageBody.WriteUint(round);
-        Kernel<NetworkManager>.Instance().SendToGame(1008);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmWarIdleReq);
         MyDebug.Log(string.Format("战棋成功发送休息包: 在第[{0}]回合中, [{1}]武将选择休息 ", round, entityId));
     }
 
@@ -684,7 +684,7 @@ public class War : World
 
         PackageBody.Reset();
         PackageBody.WriteUint((UInt32)warId);
-        Kernel<NetworkManager>.Instance().SendToGame(1046);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmPveStartReq);
     }
 
     /// <summary>
@@ -701,7 +701,7 @@ public class War : World
         PackageBody.WriteUint(x);
         PackageBody.WriteUint(y);
         PackageBody.WriteUint(round);
-        Kernel<NetworkManager>.Instance().SendToGame(1009);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmWarMoveReq);
         MyDebug.Log(string.Format("战棋成功发送移动包 [{0}] 移动到 X:[{1}] Y:[{2}]列", entityId, x, y));
     }
 
@@ -724,7 +724,7 @@ public class War : World
         }
         PackageBody.Reset();
         PackageBody.WriteUint(round);
-        Kernel<NetworkManager>.Instance().SendToGame(1012);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmWarRoundGiveupReq);
         MyDebug.Log(string.Format("战棋成功发送放弃第[{0}]回合的操作包", round));
         IsReqingGiveupThisRound = true;
     }
@@ -735,7 +735,7 @@ public class War : World
     public void SendWarSurrenderReq()
     {
         PackageBody.Reset();
-        Kernel<NetworkManager>.Instance().SendToGame(1007);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmWarSurrenderReq);
         IsReqingGiveupThisRound = true;
         MyDebug.Log("战棋成功发送投降请求");
     }
@@ -754,7 +754,7 @@ public class War : World
         PackageBody.WriteUlong(fighterBInsId);
         PackageBody.WriteUint(round);
         PackageBody.WriteUint(skillTID);
-        Kernel<NetworkManager>.Instance().SendToGame(1010);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmWarFightReq);
         MyDebug.Log(string.Format("战棋成功发送比试包: 请求: [{0}] 使用技能[{1}] 攻击 [{2}]", fighterAInsId, skillTID, fighterBInsId));
     }
 
@@ -777,7 +777,7 @@ public class War : World
         PackageBody.WriteUint(y);
         PackageBody.WriteUlong(fighterBInsId);
         PackageBody.WriteUint(skillTID);
-        Kernel<NetworkManager>.Instance().SendToGame(1011);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmWarMoveFightReq);
         MyDebug.Log(string.Format("战棋成功发送(移动并比试)请求: [{0}] 移动到 X:[{1}],Y:[{2}]列 并 使用技能[{3}] 攻击 [{4}]",
             fighterAInsId, x, y, skillTID, fighterBInsId));
     }
@@ -802,7 +802,7 @@ public class War : World
         IsWaitNextRoundBegin = true;
         PackageBody.Reset();
         PackageBody.WriteUint(round);
-        Kernel<NetworkManager>.Instance().SendToGame(1013);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmWarRoundFreeReq);
         MyDebug.Log(string.Format("当前英雄已经完成本回合的操作,成功发送了[{0}]回合Free的请求", round));
     }
 

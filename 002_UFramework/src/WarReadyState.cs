@@ -184,7 +184,7 @@ public class WarReadyState : WarStateBehavior
                         PackageBody.WriteUint(0);
                     }
                 }
-                Kernel<NetworkManager>.Instance().SendToGame(1006);
+                Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmWarPreparedReq);
                 SwitchState(InnerState.WatiForEnemyReady);
             });
 
@@ -261,7 +261,7 @@ public class WarReadyState : WarStateBehavior
                         PackageBody.WriteUint(0);
                     }
                 }
-                Kernel<NetworkManager>.Instance().SendToGame(1006);
+                Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmWarPreparedReq);
                 SwitchState(InnerState.WatiForEnemyReady);
                 CurTimer = 0;
                 return;

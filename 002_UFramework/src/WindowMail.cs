@@ -97,6 +97,6 @@ public class WindowMail : WindowBase {
     {
 		PackageBody.Reset ();
 		PackageBody.WriteInt(CurId);
-		Kernel<NetworkManager> .Instance().SendToGame(1048);
+		Kernel<NetworkManager> .Instance().SendToGame((ushort)Protocol.NmMailRecvReq);
     }
 }

@@ -427,7 +427,7 @@ public class WindowTalk : WindowBase
 
         PackageBody.Reset();
         PackageBody.WriteInt(TaskId);
-        Kernel<NetworkManager>.Instance().SendToGame(1029);
+        Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmMissionSubmitReq);
     }
     /// <summary>
     /// 点击接收任务
@@ -439,7 +439,7 @@ public class WindowTalk : WindowBase
             //领取接受任务
             PackageBody.Reset();
             PackageBody.WriteInt(TaskId);
-            Kernel<NetworkManager>.Instance().SendToGame(1028);
+            Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmMissionAcceptReq);
             Kernel<UIManager>.Instance().CloseWindow(m_name);
             return;
         }
@@ -495,7 +495,7 @@ public class WindowTalk : WindowBase
                 PackageBody.WriteUint((uint)mapId);
                 PackageBody.WriteFloat(mis.GetConf.PointX);
                 PackageBody.WriteFloat(mis.GetConf.PointY);
-                Kernel<NetworkManager>.Instance().SendToGame(1005);
+                Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmChangeMapReq);
                 MyDebug.Log(string.Format("发送传送门请求访问消息给服务器,目标地图:[{0}]", mis.GetConf.TransId));
             }
         }

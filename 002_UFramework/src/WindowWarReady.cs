@@ -131,7 +131,7 @@ public class WindowWarReady : WindowBase {
                     PackageBody.WriteUint(0);
                 }
             }
-            Kernel<NetworkManager>.Instance().SendToGame(1006);
+            Kernel<NetworkManager>.Instance().SendToGame((ushort)Protocol.NmWarPreparedReq);
             wrs.SwitchState(WarStateBehavior.InnerState.WatiForEnemyReady);
             MyDebug.Log("已经发送了战棋准备完成的请求");
             SetReady();
