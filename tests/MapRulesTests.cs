@@ -12,7 +12,7 @@ public class MapRulesTests
 {
     static string Shipped(string relative, [CallerFilePath] string here = "")
     {
-        return Path.Combine(Path.GetDirectoryName(here), "..", "002_UFramework", "StreamingAssets", "AssetBundles", "Windows", relative);
+        return Path.Combine(Path.GetDirectoryName(here), "..", "UFramework", "StreamingAssets", "AssetBundles", "Windows", relative);
     }
 
     static TileMap Load(string json, int width, int height, System.Action<List<TileEventData>> edit)

@@ -82,7 +82,7 @@ namespace Server
     }
 
     // The CFG_Mission fields the server needs. The game's CFG_Mission class uses the engine, so its bytes are read
-    // field by field (numbers from 002_UFramework/Config/CFG_Mission.proto).
+    // field by field (numbers from UFramework/Config/CFG_Mission.proto).
     public sealed class MissionRow
     {
         public int ID;               // 1

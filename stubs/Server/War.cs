@@ -9,7 +9,7 @@ using UFramework;
 namespace Server
 {
     // The CFG_War fields the server needs. The game's CFG_War class uses the engine's enums, so its bytes are read
-    // field by field (numbers from 002_UFramework/Config/CFG_War.proto).
+    // field by field (numbers from UFramework/Config/CFG_War.proto).
     public sealed class WarRow
     {
         public int ID;                  // 1
