@@ -66,7 +66,6 @@ public class ItemInGeneral : MonoBehaviour {
                 if (Icon != null) {
                     Kernel<MapPool>.Instance().DespawnObj(Icon.transform);
                     Icon = null;
-                    IconName = string.Empty;
                 }
                 IconLoader = null;
                 IconName = string.Empty;
@@ -81,7 +80,6 @@ public class ItemInGeneral : MonoBehaviour {
             if (Icon != null) {
                 Kernel<MapPool>.Instance().DespawnObj(Icon.transform);
                 Icon = null;
-                IconName = string.Empty;
             }
             IconLoader = null;
             IconName = string.Empty;
