@@ -69,6 +69,7 @@ public class LoginAndSocialJobTests
         Assert.DoesNotContain("at ServerListCompoment", output);
     }
 
+    // A saved guest's account page names it by its number; the bind reminder enters the game.
     [Fact]
     public void ASavedGuestEntersFromTheBindReminderAndFindsItsRole()
     {
@@ -79,11 +80,15 @@ public class LoginAndSocialJobTests
         string output = player.Play(
             "expect ReceiveDataCallback, 4001", "expect [UIRoot/WindowLogin(Clone)]",
             "look",
+            "click " + Login + " WindowLogin.OnClickAccountCenter", "wait 5",
+            "look",
+            "click " + Login + "/mCenter/Main AccountCenterPageMain.OnClickClose",
             "click " + Login + "/mBindingTip AccountBindTip.OnClickEnterGame",
             "expect CreateRole Enter.", "wait 30",
             "look", "quit");
 
         Assert.Matches(new Regex(Regex.Escape(Login + "/mBindingTip/mNameText: ") + @"\d+"), output);
+        Assert.Matches(new Regex(Regex.Escape(Login + "/mCenter/Main/AcctText: Guest ") + @"\d+"), output);
         Assert.Contains("WindowChoose/ChooseTitle[1]/ChooseHero/RoleName: " + name, LastLook(output));
         Assert.Contains("WindowChoose/ChooseTitle[1]/ChooseHero/RoleLv: Lv.1", LastLook(output));
     }

@@ -6,7 +6,8 @@ using UnityEngine;
 using Xunit;
 
 // The map's tile rules the walking, the camps and the wars rest on: the shipped tile JSON read as Map
-// does, cells found by MapHelper's row-major index, blocked and missing cells, and the camp regions.
+// does, cells found by MapHelper's row-major index, blocked and missing cells, and the camp regions;
+// and an NPC's function as its table row gives it.
 [Collection("Engine")]
 public class MapRulesTests
 {
@@ -90,5 +91,15 @@ public class MapRulesTests
         Assert.True(MapHelper.CheckPosIsValied(map, new Vector2(map.MapSceneWidth - 0.01f, 0)));
         Assert.False(MapHelper.CheckPosIsValied(map, new Vector2(map.MapSceneWidth, 0)));
         Assert.False(MapHelper.CheckPosIsValied(map, 0, map.MapSceneHeight));
+    }
+
+    [Fact]
+    public void AnNpcWithoutTalkLinesStillRunsTheFunctionOfItsAccessLimit()
+    {
+        UFramework.CFG_Npc npc = new UFramework.CFG_Npc { AccessLimit = "1,1,100|2|1" };
+        npc.Init();
+        Assert.Empty(npc.TalkList);
+        Assert.Equal(eNpcFunctionType.Grocery, npc.NpcFunct.FunctionType);
+        Assert.Equal(1, npc.NpcFunct.NpcFunctionId);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using Google.Protobuf;
@@ -53,6 +54,7 @@ public class WarRulesTests : IClassFixture<WarRulesTests.Loaded>
             table.Items.Add(new CFG_GameConfig { Id = (int)eGameConfig.GameConfigRestraintJob1 + i, StrValue = row });
         }
         table.Items.Add(new CFG_GameConfig { Id = 1000, StrValue = "0.5" });
+        table.Items.Add(new CFG_GameConfig { Id = 1020, StrValue = "1.2" });   // the element advantage's attack factor
         return table;
     }
 
@@ -62,6 +64,9 @@ public class WarRulesTests : IClassFixture<WarRulesTests.Loaded>
         // A side mission and a daily one, each done at one NPC and handed in at another.
         table.Items.Add(new CFG_Mission { ID = 2001, MissionType = (int)eMissionType.Branch, ActivNpcId = "7", TargetNpc = 7, DeliverNpcId = 8 });
         table.Items.Add(new CFG_Mission { ID = 3001, MissionType = (int)eMissionType.Day, ActivNpcId = "17", TargetNpc = 17, DeliverNpcId = 18 });
+        // A thread mission and a side one, each to win a war, with a story before the war and one after it.
+        table.Items.Add(new CFG_Mission { ID = 1001, MissionType = (int)eMissionType.Thread, ActivNpcId = "1", Warid = 1001, Startalk = 1, Endtalk = 2 });
+        table.Items.Add(new CFG_Mission { ID = 2002, MissionType = (int)eMissionType.Branch, ActivNpcId = "1", Warid = 1002, Startalk = 3, Endtalk = 4 });
         return table;
     }
 
@@ -113,6 +118,52 @@ public class WarRulesTests : IClassFixture<WarRulesTests.Loaded>
         Assert.Equal(2001, task.GetMissionTalk(8));
         Assert.Equal(0, task.GetMissionTalk(17));
         Assert.Equal(3001, task.GetMissionTalk(18));
+    }
+
+    [Fact]
+    public void AnOpenMissionsWarTellsItsStartStoryBeforeItAndItsEndStoryAfterIt()
+    {
+        m_manager.AssignInstance();
+        Master saved = Map.master;
+        Map.master = new Master();
+        try
+        {
+            Mission thread = new Mission { MissionId = 1001, Missiontype = eMissionType.Thread };
+            thread.Target.Add(new MissionTarget(eMissionTargetType.Clearance, 1001, 0, 1));
+            Map.master.GetTask.Thread.Add(thread);
+            Mission side = new Mission { MissionId = 2002, Missiontype = eMissionType.Branch };
+            side.Target.Add(new MissionTarget(eMissionTargetType.Clearance, 1002, 0, 1));
+            Map.master.GetTask.Branch.Add(side);
+
+            Assert.Equal(1, Helper.GetPlotDialogue(true, 1001));
+            Assert.Equal(2, Helper.GetPlotDialogue(false, 1001));
+            Assert.Equal(3, Helper.GetPlotDialogue(true, 1002));
+            Assert.Equal(4, Helper.GetPlotDialogue(false, 1002));
+            Assert.Equal(0, Helper.GetPlotDialogue(false, 9002));
+        }
+        finally
+        {
+            Map.master = saved;
+        }
+    }
+
+    // The tables write their factors with a decimal point; a device whose locale writes a decimal comma reads them alike.
+    [Fact]
+    public void AFactorOfTheTablesReadsTheSameUnderACommaLocale()
+    {
+        m_manager.AssignInstance();
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            elementRelationship element = new elementRelationship();
+            element.UpdateMyself(1);
+            Assert.Equal(1.2f, element.atk);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

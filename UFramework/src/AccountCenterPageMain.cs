@@ -20,7 +20,7 @@ public class AccountCenterPageMain : AccountCenterPageBase
             AcctText.transform.parent.gameObject.SetActive(!string.IsNullOrEmpty(login.Account));
             if (login.Account.IndexOf('@') == 0)
             {
-                AcctText.text = string.Format(Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(11510004), login.Account.Substring(1));
+                AcctText.text = string.Format(Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(11510005), login.Account.Substring(1));
             }
             else
             {

@@ -107,6 +107,7 @@ public class AssetBundleManager : Kernel<AssetBundleManager>
             case RuntimePlatform.IPhonePlayer:
                 return "iOS";
             case RuntimePlatform.WindowsPlayer:
+            case RuntimePlatform.WindowsEditor:
                 return "Windows";
             default:
                 return null;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 
 public class BaseAttr
@@ -263,15 +264,15 @@ public class BasicsAttr
         avancedAttrTemp.PhysicsDefense = GarrisonPlus + (int)(PhysicalPlus * 0.5f);
         avancedAttrTemp.SpellDefense = MagicAgainestPlus + (int)(PhysicalPlus * 0.5f);
         float Factor3;
-        float.TryParse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1000).StrValue, out Factor3);
+        float.TryParse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1000).StrValue, NumberStyles.Float, CultureInfo.InvariantCulture, out Factor3);
         float Factor4;
-        float.TryParse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1001).StrValue, out Factor4);
+        float.TryParse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1001).StrValue, NumberStyles.Float, CultureInfo.InvariantCulture, out Factor4);
         avancedAttrTemp.Hit = (int)(TechniquePlus * 2 * Factor3) + (int)(LuckyPlus * 0.5f * Factor4);
         float Factor5;
-        float.TryParse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1002).StrValue, out Factor5);
+        float.TryParse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1002).StrValue, NumberStyles.Float, CultureInfo.InvariantCulture, out Factor5);
         avancedAttrTemp.Killrate = (int)(TechniquePlus * 0.5f * Factor5);
         avancedAttrTemp.KillAvoidance = LuckyPlus;
-        avancedAttrTemp.AvoidRate = (int)(avancedAttrTemp.AtkSpeed * 2 * float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1003).StrValue)) + (int)(LuckyPlus * float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1004).StrValue));
+        avancedAttrTemp.AvoidRate = (int)(avancedAttrTemp.AtkSpeed * 2 * float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1003).StrValue, CultureInfo.InvariantCulture)) + (int)(LuckyPlus * float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1004).StrValue, CultureInfo.InvariantCulture));
         avancedAttrTemp.TwoMoveAbility = MoveAbilityPlus;
 
         return avancedAttrTemp;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UFramework;
+using System.Globalization;
 
 /// <summary>
 /// =========================================================
@@ -33,7 +34,7 @@ public class CFG_TransferGate_Loader : ConfigLoaderT<CFG_TransferGate_ARRAY>
                 for (int j = 0; j < vecStr.Length; ++j)
                 {
                     float value;
-                    if (float.TryParse(vecStr[j], out value))
+                    if (float.TryParse(vecStr[j], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                     {
                         if (j == 0)
                             config.TargetPos.x = value;
@@ -54,7 +55,7 @@ public class CFG_TransferGate_Loader : ConfigLoaderT<CFG_TransferGate_ARRAY>
                 for (int j = 0; j < vecStr.Length; ++j)
                 {
                     float value;
-                    if (float.TryParse(vecStr[j], out value))
+                    if (float.TryParse(vecStr[j], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                     {
                         if (j == 0)
                             config.GatePos.x = value;

@@ -1,4 +1,5 @@
 using UFramework;
+using System.Globalization;
 
 public class elementRelationship
 {
@@ -16,10 +17,10 @@ public class elementRelationship
                 atk = 1;
                 break;
             case 1:
-                atk = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1020).StrValue);
+                atk = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1020).StrValue, CultureInfo.InvariantCulture);
                 break;
             case -1:
-                atk = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1021).StrValue);
+                atk = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1021).StrValue, CultureInfo.InvariantCulture);
                 break;
             default:
                 break;
@@ -47,14 +48,14 @@ public class jobRelationship
                 atk = 1;
                 break;
             case 1:
-                kill = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1012).StrValue);
-                hit = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1016).StrValue);
-                atk = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1014).StrValue);
+                kill = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1012).StrValue, CultureInfo.InvariantCulture);
+                hit = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1016).StrValue, CultureInfo.InvariantCulture);
+                atk = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1014).StrValue, CultureInfo.InvariantCulture);
                 break;
             case -1:
-                kill = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1013).StrValue);
-                hit = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1017).StrValue);
-                atk = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1015).StrValue);
+                kill = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1013).StrValue, CultureInfo.InvariantCulture);
+                hit = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1017).StrValue, CultureInfo.InvariantCulture);
+                atk = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1015).StrValue, CultureInfo.InvariantCulture);
                 break;
             default:
                 break;
@@ -82,14 +83,14 @@ public class weaponRelationship
                 weapon = 0;
                 break;
             case 1:
-                hit = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1006).StrValue);
-                kill = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1022).StrValue);
-                weapon = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1008).StrValue);
+                hit = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1006).StrValue, CultureInfo.InvariantCulture);
+                kill = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1022).StrValue, CultureInfo.InvariantCulture);
+                weapon = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1008).StrValue, CultureInfo.InvariantCulture);
                 break;
             case -1:
-                hit = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1007).StrValue);
-                kill = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1023).StrValue);
-                weapon = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1009).StrValue);
+                hit = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1007).StrValue, CultureInfo.InvariantCulture);
+                kill = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1023).StrValue, CultureInfo.InvariantCulture);
+                weapon = float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(1009).StrValue, CultureInfo.InvariantCulture);
                 break;
             default:
                 break;

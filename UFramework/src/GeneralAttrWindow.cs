@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UFramework;
+using System.Globalization;
 public class GeneralAttrWindow : MonoBehaviour {
     public System.Action<int, bool> ClickSkillAction;
     public SkillIcon mSkillIconPfb;
@@ -75,7 +76,7 @@ public class GeneralAttrWindow : MonoBehaviour {
                 mCurIcon.Init(conf.ResIcon);
             } else {
                 mBtns.SetRadio(0);
-                mCurCount.text = (int)((gen.GetUpLevelExp()- gen.Attr.Exp) *float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(9005).StrValue)) + "";
+                mCurCount.text = (int)((gen.GetUpLevelExp()- gen.Attr.Exp) *float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(9005).StrValue, CultureInfo.InvariantCulture)) + "";
                 var conf = Kernel<ConfigLoaderManager>.Instance().GetOtherItem(1, 5);
                 mCurIcon.Init(conf.ResIcon);
             }

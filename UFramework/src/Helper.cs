@@ -51,7 +51,7 @@ public static class Helper
                     }
                     else
                     {
-                        return t.GetConf.Startalk;
+                        return t.GetConf.Endtalk;
                     }
                 }
             }
@@ -71,7 +71,7 @@ public static class Helper
                     }
                     else
                     {
-                        return t.GetConf.Startalk;
+                        return t.GetConf.Endtalk;
                     }
                 }
             }

@@ -73,6 +73,7 @@ public class ItemHead : MonoBehaviour
             Init(0UL);
             return;
         }
+        item_id = item.instanceId;
         if (!IconName.Equals(item.GetBaseConf.IconRes))
         {
             IconName = item.GetBaseConf.IconRes;

@@ -479,7 +479,7 @@ public class Map : World
     /// </summary>
     /// <param name="x"></param>
     /// <param name="y"></param>
-    public static void CoordinateToTile(float x, float y, out int tileX, int tileY)
+    public static void CoordinateToTile(float x, float y, out int tileX, out int tileY)
     {
         tileX = Mathf.FloorToInt(x * m_CoordToTile);
         tileY = Mathf.FloorToInt(y * m_CoordToTile);

@@ -11,7 +11,7 @@ public class ScrollPage : MonoBehaviour, IEndDragHandler,IBeginDragHandler {
     public int CurPage { get; private set; }
     int Count; // 页面数量
     public float smooting = 4f; // 移动速度
-    private float targethorizontal; // 目标页的normalizedPosition.x
+    private float targethorizontal; // 目标页的normalizedPosition.x（竖直时为 1 - normalizedPosition.y）
     private bool isDrag; // 是否拖拽中
     public bool IsShowArrow;
     public GameObject Arrow;
@@ -111,7 +111,15 @@ public class ScrollPage : MonoBehaviour, IEndDragHandler,IBeginDragHandler {
         {
             ShowArrow(); 
             // 拖拽中不插值，此时由拖拽接管
-            rect.horizontalNormalizedPosition = Mathf.Lerp(rect.horizontalNormalizedPosition, targethorizontal, Time.deltaTime * smooting);
+            if (rect.vertical)
+            {
+                // 竖直时 1 为顶部，第一页在顶部
+                rect.verticalNormalizedPosition = Mathf.Lerp(rect.verticalNormalizedPosition, 1 - targethorizontal, Time.deltaTime * smooting);
+            }
+            else
+            {
+                rect.horizontalNormalizedPosition = Mathf.Lerp(rect.horizontalNormalizedPosition, targethorizontal, Time.deltaTime * smooting);
+            }
         }
 
     }
@@ -129,7 +137,7 @@ public class ScrollPage : MonoBehaviour, IEndDragHandler,IBeginDragHandler {
             return;
         }
 
-        float pos = rect.horizontalNormalizedPosition;
+        float pos = rect.vertical ? 1 - rect.verticalNormalizedPosition : rect.horizontalNormalizedPosition;
 
         int index = 0;
         float offset = Mathf.Abs(page[index] - pos);

@@ -119,6 +119,7 @@ public class WindowOpenOperation : CustomYieldInstruction
 			else
 			{
 				window.Exit ();
+				window = null;
 			}
 		}
 	}

@@ -11,7 +11,7 @@ public static class Utility
 
     public static long GetInstanceId(byte typeId, int dbId)
     {
-        return (typeId << 0) | dbId;
+        return ((long)typeId << 56) | dbId;
     }
 
     /// <summary>

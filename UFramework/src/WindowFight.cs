@@ -222,6 +222,7 @@ public class WindowFight : WindowBase {
         SetCSS(mDicSpine[CurAnimation.DefId].transform, DefCSS);
 
         Kernel<AudioManager>.Instance().PlaySound(mDicSpine[CurAnimation.AtkId].gameObject, conf.AtkSound);
+        mDicSpine[CurAnimation.AtkId].GetSkeletonAnimation().AnimationState.SetAnimation(0, (Kernel<WorldManager>.Instance().war.GetEntity(CurAnimation.AtkId) as General).GetConf().AtkAction, false);
         mDicSpine[CurAnimation.AtkId].GetSkeletonAnimation().AnimationState.GetCurrent(0).Complete += EndAtkEvent;
         mDicSpine[CurAnimation.AtkId].GetSkeletonAnimation().AnimationState.GetCurrent(0).Event += AtkEvent;
         SetAnimationCount(true);

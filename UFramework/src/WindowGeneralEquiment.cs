@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UFramework;
 using UiExtComponent;
+using System.Globalization;
 
 public class WindowGeneralEquiment : WindowBase
 {
@@ -277,7 +278,7 @@ public class WindowGeneralEquiment : WindowBase
         CFG_LevelUpGeneral mLUC = Kernel<ConfigLoaderManager>.Instance().GetLevelUpGeneral(mGL.Attr.Level);
         if (null == mLUC)
             MyDebug.LogError("英雄等级超出限制+"+ mGL.Attr.Level);
-        if(Map.master.GetCurrency.MoneyIsEnough(eCurrencyType.Copper,(int)((mGL.GetUpLevelExp() - mGL.Attr.Exp) * float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(9005).StrValue))))
+        if(Map.master.GetCurrency.MoneyIsEnough(eCurrencyType.Copper,(int)((mGL.GetUpLevelExp() - mGL.Attr.Exp) * float.Parse(Kernel<ConfigLoaderManager>.Instance().GetGameConfig(9005).StrValue, CultureInfo.InvariantCulture))))
             Kernel<NetworkManager>.Instance().Send_Fighter_LevelUp(ChooseId);
         else
             Kernel<UIManager>.Instance().OpenWindow("WindowPromptBox", TipType.TipType_OneButton, Kernel<ConfigLoaderManager>.Instance().GetLanguageConfig(11400123), null, null);

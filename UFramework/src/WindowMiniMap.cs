@@ -47,8 +47,8 @@ public class WindowMiniMap : WindowBase
         if (s_renderTexture == null)
         {
             s_renderTexture = new RenderTexture((int)rsize.x, (int)rsize.y, 24, RenderTextureFormat.ARGB32);
-            mRawImage.texture = s_renderTexture;
         }
+        mRawImage.texture = s_renderTexture;
         _cameraController = GameObject.FindObjectOfType<MiniMapCamera>();
         if (_cameraController != null)
         {

@@ -15,6 +15,7 @@ using System;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 using System.Diagnostics;
+using System.Globalization;
 
 namespace UFramework
 {
@@ -83,8 +84,8 @@ namespace UFramework
                     // to 0, because TryParse writes the default on failure.
                     string[] detils = npcCfg.NpcMapId.Split(',');
                     int.TryParse(detils[0], out TrackingId);
-                    float.TryParse(detils[1], out TrackingX);
-                    float.TryParse(detils[2], out TrackingY);
+                    float.TryParse(detils[1], NumberStyles.Float, CultureInfo.InvariantCulture, out TrackingX);
+                    float.TryParse(detils[2], NumberStyles.Float, CultureInfo.InvariantCulture, out TrackingY);
                 }
             }
 
@@ -99,8 +100,8 @@ namespace UFramework
                 // GatePoint holds "x,y" and needs at least two comma-separated parts; for example
                 // "8,-2.5" sets TrackingX 8 and TrackingY -2.5.
                 string[] detils = npcCfg.GatePoint.Split(',');
-                float.TryParse(detils[0], out TrackingX);
-                float.TryParse(detils[1], out TrackingY);
+                float.TryParse(detils[0], NumberStyles.Float, CultureInfo.InvariantCulture, out TrackingX);
+                float.TryParse(detils[1], NumberStyles.Float, CultureInfo.InvariantCulture, out TrackingY);
             }
 
             // Same steps as the start tracking, for the hand-in NPC, writing the Finish* fields
@@ -112,8 +113,8 @@ namespace UFramework
                 {
                     string[] detils = npcCfg.NpcMapId.Split(',');
                     int.TryParse(detils[0], out FinishTrackingId);
-                    float.TryParse(detils[1], out FinishTrackingX);
-                    float.TryParse(detils[2], out FinishTrackingY);
+                    float.TryParse(detils[1], NumberStyles.Float, CultureInfo.InvariantCulture, out FinishTrackingX);
+                    float.TryParse(detils[2], NumberStyles.Float, CultureInfo.InvariantCulture, out FinishTrackingY);
                 }
             }
 
@@ -124,8 +125,8 @@ namespace UFramework
                 CFG_TransferGate npcCfg = Kernel<ConfigLoaderManager>.Instance().GetTransfergateConfig(FinishTrackingGateId);
                 FinishTrackingId = npcCfg.GateMapId;
                 string[] detils = npcCfg.GatePoint.Split(',');
-                float.TryParse(detils[0], out FinishTrackingX);
-                float.TryParse(detils[1], out FinishTrackingY);
+                float.TryParse(detils[0], NumberStyles.Float, CultureInfo.InvariantCulture, out FinishTrackingX);
+                float.TryParse(detils[1], NumberStyles.Float, CultureInfo.InvariantCulture, out FinishTrackingY);
             }
         }
 

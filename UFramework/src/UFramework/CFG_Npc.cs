@@ -44,9 +44,9 @@ namespace UFramework {
         }
         else
         {
-            return;
+            talk = string.Empty;
         }
-        string[] talks = talk.Split('&');
+        string[] talks = talk.Length == 0 ? new string[0] : talk.Split('&');
         for (int i = 0; i < talks.Length; i++)
         {
             TalkList.Add(new Talk(talks[i]));

@@ -39,6 +39,12 @@ namespace UnityEngine.UI
             set { SetNormalizedPosition(value, 0); }
         }
 
+        public float verticalNormalizedPosition
+        {
+            get { return GetNormalizedPosition(1); }
+            set { SetNormalizedPosition(value, 1); }
+        }
+
         // How much of the content on this axis lies outside the view.
         float HiddenLength(int axis)
         {
